@@ -6,9 +6,6 @@ using System.Text;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Reflection;
 
-using UnityEngine.UI;
-using Com;
-using GameDataEncoding;
 
 
 public class AMisc

@@ -2,11 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using CommonUIMain;
-using FCMGameCommon;
-using CommonUITeamanagement;
-using CommonUILeagueCenter;
-using CommonUITrainingCenter;
+using static CommonUIMain;
+using static FCMGameCommon;
 using System.Reflection;
 
 using UnityEngine;

@@ -75,11 +75,11 @@ public class BitStream : BaseBitStream
 				byTemp[i] = bySrc[i + 1];
 				byTemp[i + 1] = bySrc[i];
 			}
-			Buffer.BlockCopy(bySrc, 0, byDst, 0, bySrc.Length); // 2차저으로 Copy
+			System.Buffer.BlockCopy(bySrc, 0, byDst, 0, bySrc.Length); // 2차저으로 Copy
 		}
 		else
 		{
-			Buffer.BlockCopy(bySrc, 0, byDst, 0, bySrc.Length);
+			System.Buffer.BlockCopy(bySrc, 0, byDst, 0, bySrc.Length);
 		}
 
 		MakePacket(byDst);
@@ -333,11 +333,11 @@ public class BitStream : BaseBitStream
 				byTemp[i] = bySrc[i + 1];
 				byTemp[i + 1] = bySrc[i];
 			}
-			Buffer.BlockCopy(bySrc, 0, byDst, 0, bySrc.Length); // 2차저으로 Copy
+			System.Buffer.BlockCopy(bySrc, 0, byDst, 0, bySrc.Length); // 2차저으로 Copy
 		}
 		else
 		{
-			Buffer.BlockCopy(bySrc, 0, byDst, 0, bySrc.Length);
+			System.Buffer.BlockCopy(bySrc, 0, byDst, 0, bySrc.Length);
 		}
 
 		return ReplacePacket(nLoc, byDst);
@@ -360,11 +360,11 @@ public class BitStream : BaseBitStream
 				byTemp[i] = bySrc[i + 1];
 				byTemp[i + 1] = bySrc[i];
 			}
-			Buffer.BlockCopy(bySrc, 0, byDst, 0, bySrc.Length);
+			System.Buffer.BlockCopy(bySrc, 0, byDst, 0, bySrc.Length);
 		}
 		else
 		{
-			Buffer.BlockCopy(bySrc, 0, byDst, 0, bySrc.Length);
+			System.Buffer.BlockCopy(bySrc, 0, byDst, 0, bySrc.Length);
 		}
 		return ReplacePacket(nLoc, byDst);
 	}
@@ -387,11 +387,11 @@ public class BitStream : BaseBitStream
 				byTemp[i] = bySrc[i + 1];
 				byTemp[i + 1] = bySrc[i];
 			}
-			Buffer.BlockCopy(bySrc, 0, byDst, 0, bySrc.Length);
+			System.Buffer.BlockCopy(bySrc, 0, byDst, 0, bySrc.Length);
 		}
 		else
 		{
-			Buffer.BlockCopy(bySrc, 0, byDst, 0, bySrc.Length);
+			System.Buffer.BlockCopy(bySrc, 0, byDst, 0, bySrc.Length);
 		}
 
 		MakePacket(byDst);
@@ -415,11 +415,11 @@ public class BitStream : BaseBitStream
 				byTemp[i] = bySrc[i + 1];
 				byTemp[i + 1] = bySrc[i];
 			}
-			Buffer.BlockCopy(bySrc, 0, byDst, 0, bySrc.Length);
+			System.Buffer.BlockCopy(bySrc, 0, byDst, 0, bySrc.Length);
 		}
 		else
 		{
-			Buffer.BlockCopy(bySrc, 0, byDst, 0, bySrc.Length);
+			System.Buffer.BlockCopy(bySrc, 0, byDst, 0, bySrc.Length);
 		}
 
 		MakePacket(byDst);

@@ -92,8 +92,15 @@ public class ClientSocket : BaseSock
 	}
 	protected virtual void ReceiveCallback(IAsyncResult ar)
 	{
-		// recv size == 0, disconnected.
-		Int32 iRecv = ResetRecvCallBack(ar);
+		// recv size == 0, or the receive failed (socket closed or reset): disconnected.
+		Int32 iRecv = 0;
+		try
+		{
+			iRecv = ResetRecvCallBack(ar);
+		}
+		catch(Exception)
+		{
+		}
 		if( 0 == iRecv ) // recvsize가 0이면 연결을 끊는다.
 		{
 			Disconnect();

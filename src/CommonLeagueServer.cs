@@ -1,5 +1,4 @@
 using UnityEngine;
-using FCMGameCommon;
 
 public class CommonLeagueServer : MonoBehaviour {
 	/// <summary>

@@ -1091,31 +1091,31 @@ public class CommonTableData
                 sLicensePlayerData.sInfo.iMaxCostLevel = Convert.ToInt32(sTemp[14] as string);
 
                 //능력치
-                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbility_V2.PLAYER_AB_ATT_SHOOT] = Convert.ToInt32(sTemp[15] as string);
-                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbility_V2.PLAYER_AB_ATT_PASS] = Convert.ToInt32(sTemp[16] as string);
-                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbility_V2.PLAYER_AB_ATT_OFFTHEBALL] = Convert.ToInt32(sTemp[17] as string);
-                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbility_V2.PLAYER_AB_ATT_FINISH] = Convert.ToInt32(sTemp[18] as string);
-                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbility_V2.PLAYER_AB_GK_HANDLING] = Convert.ToInt32(sTemp[19] as string);
-                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbility_V2.PLAYER_AB_GK_COMMUNICATION] = Convert.ToInt32(sTemp[20] as string);
-                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbility_V2.PLAYER_AB_GK_REFLEX] = Convert.ToInt32(sTemp[21] as string);
-                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbility_V2.PLAYER_AB_GK_GOALKICK] = Convert.ToInt32(sTemp[22] as string);
-                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbility_V2.PLAYER_AB_TEC_DRIBBLE] = Convert.ToInt32(sTemp[23] as string);
-                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbility_V2.PLAYER_AB_DEF_TACKLE] = Convert.ToInt32(sTemp[24] as string);
-                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbility_V2.PLAYER_AB_TEC_HEADING] = Convert.ToInt32(sTemp[25] as string);
-                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbility_V2.PLAYER_AB_TEC_TECHNIQUE] = Convert.ToInt32(sTemp[26] as string);
-                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbility_V2.PLAYER_AB_TEC_CROSS] = Convert.ToInt32(sTemp[27] as string);
-                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbility_V2.PLAYER_AB_DEF_CONCENTRATION] = Convert.ToInt32(sTemp[28] as string);
-                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbility_V2.PLAYER_AB_DEF_POSITIONING] = Convert.ToInt32(sTemp[29] as string);
-                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbility_V2.PLAYER_AB_DEF_MARKING] = Convert.ToInt32(sTemp[CommonTableData.MAX_TEAMCOLOR_SUB] as string);
-                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbility_V2.PLAYER_AB_PHY_VELOCITY] = Convert.ToInt32(sTemp[31] as string);
-                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbility_V2.PLAYER_AB_PHY_AGILITY] = Convert.ToInt32(sTemp[32] as string);
-                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbility_V2.PLAYER_AB_PHY_STAMINA] = Convert.ToInt32(sTemp[33] as string);
-                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbility_V2.PLAYER_AB_PHY_STRENGTH] = Convert.ToInt32(sTemp[34] as string);
+                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_ATT_SHOOT] = Convert.ToInt32(sTemp[15] as string);
+                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_ATT_PASS] = Convert.ToInt32(sTemp[16] as string);
+                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_ATT_OFFTHEBALL] = Convert.ToInt32(sTemp[17] as string);
+                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_ATT_FINISH] = Convert.ToInt32(sTemp[18] as string);
+                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_GK_HANDLING] = Convert.ToInt32(sTemp[19] as string);
+                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_GK_COMMUNICATION] = Convert.ToInt32(sTemp[20] as string);
+                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_GK_REFLEX] = Convert.ToInt32(sTemp[21] as string);
+                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_GK_GOALKICK] = Convert.ToInt32(sTemp[22] as string);
+                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_TEC_DRIBBLE] = Convert.ToInt32(sTemp[23] as string);
+                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_DEF_TACKLE] = Convert.ToInt32(sTemp[24] as string);
+                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_TEC_HEADING] = Convert.ToInt32(sTemp[25] as string);
+                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_TEC_TECHNIQUE] = Convert.ToInt32(sTemp[26] as string);
+                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_TEC_CROSS] = Convert.ToInt32(sTemp[27] as string);
+                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_DEF_CONCENTRATION] = Convert.ToInt32(sTemp[28] as string);
+                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_DEF_POSITIONING] = Convert.ToInt32(sTemp[29] as string);
+                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_DEF_MARKING] = Convert.ToInt32(sTemp[CommonTableData.MAX_TEAMCOLOR_SUB] as string);
+                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_PHY_VELOCITY] = Convert.ToInt32(sTemp[31] as string);
+                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_PHY_AGILITY] = Convert.ToInt32(sTemp[32] as string);
+                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_PHY_STAMINA] = Convert.ToInt32(sTemp[33] as string);
+                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_PHY_STRENGTH] = Convert.ToInt32(sTemp[34] as string);
 
-                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbility_V2.PLAYER_AB_MEN_DECISION] = Convert.ToInt32(sTemp[35] as string);
-                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbility_V2.PLAYER_AB_MEN_ANTICIPATION] = Convert.ToInt32(sTemp[36] as string);
-                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbility_V2.PLAYER_AB_MEN_DETERMINATION] = Convert.ToInt32(sTemp[37] as string);
-                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbility_V2.PLAYER_AB_MEN_LEADERSHIP] = Convert.ToInt32(sTemp[38] as string);
+                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_MEN_DECISION] = Convert.ToInt32(sTemp[35] as string);
+                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_MEN_ANTICIPATION] = Convert.ToInt32(sTemp[36] as string);
+                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_MEN_DETERMINATION] = Convert.ToInt32(sTemp[37] as string);
+                sLicensePlayerData.sInfo.aiAbValues[(int)FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_MEN_LEADERSHIP] = Convert.ToInt32(sTemp[38] as string);
 
                 sLicensePlayerData.sInfo.iPlayingSense = Convert.ToInt32(sTemp[39] as string);
                 sLicensePlayerData.sInfo.eBestPosAbType = (FCMGameCommon.E_PlayerPosAbType)Convert.ToInt32(sTemp[40] as string);

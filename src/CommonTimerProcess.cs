@@ -171,7 +171,7 @@ public class CommonTimerProcess : MonoBehaviour {
 			
 			cancelRankingSearch();
 			
-			GameNetST.N.REQUEST2_Main( LoginInfo.existTeamworldId);
+			GameNetST.N.REQUEST2_Main( LoginInfo.existTeamworldId, 0);
 		break;
 		case 1: // 랭킹 게임 동일 유저 연결
 		

@@ -1,4 +1,4 @@
-using FCMGameCommon;
+using static FCMGameCommon;
 
 
 public class CommonUIInventory

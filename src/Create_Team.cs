@@ -4,9 +4,8 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using CommonUIMain;
-using CommonUITeamanagement;
-using FCMGameCommon;
+using static CommonUIMain;
+using static FCMGameCommon;
 
 /// <summary>
 /// Scene controller for the six-step team-creation wizard; steps are indexed by CreateTeamState and

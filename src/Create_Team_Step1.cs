@@ -3,8 +3,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using CommonUIMain;
-using FCMGameCommon;
 
 /// <summary>
 /// First wizard step: lists ten emblems for the chosen country and publishes the centered one as

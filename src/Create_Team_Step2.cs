@@ -4,9 +4,8 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using CommonUIMain;
-using CommonUITeamanagement;
-using FCMGameCommon;
+using static CommonUIMain;
+using static CommonUITeamanagement;
 
 /// <summary>
 /// Second wizard step: fetches licensed players for the chosen club and shows them as small cards

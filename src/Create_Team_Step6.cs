@@ -1,5 +1,5 @@
 using UnityEngine;
-using FCMGameCommon;
+using static FCMGameCommon;
 
 /// <summary>
 /// Final step that checks the team name, then packs and sends the full creation request.

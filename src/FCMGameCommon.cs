@@ -267,6 +267,17 @@ public class FCMGameCommon : MonoBehaviour {
 		PLAYER_FOOT_TYPE_BOTH	= 3,
 	};
 
+	// 선수 재계약 결과
+	public enum E_RenewPlayerContract
+	{
+		OK = 0,
+		ERROR_TRADE_FA,
+		ERROR_TRADE_TRADING,
+		ERROR_NOT_ENOUGH_MONEY,
+		ERROR_TRADING_PLAYER,
+		ERROR_TRADING_PLAYER_LOCKER,
+	};
+
 	// 선수상태
 	public enum E_PlayerState_V2
 	{
@@ -310,6 +321,14 @@ public class FCMGameCommon : MonoBehaviour {
 		PLAYER_POS_AB_TYPE_RB		= 14,
 
 		PLAYER_POS_AB_TYPE_GK		= 15,
+
+		// Group bounds under the older position names: forwards up to CF, midfielders AMC to MC,
+		// defenders CD to SWP.
+		PLAYER_POS_AB_TYPE_CF		= PLAYER_POS_AB_TYPE_RWF,
+		PLAYER_POS_AB_TYPE_AMC		= PLAYER_POS_AB_TYPE_CAM,
+		PLAYER_POS_AB_TYPE_MC		= PLAYER_POS_AB_TYPE_CDM,
+		PLAYER_POS_AB_TYPE_CD		= PLAYER_POS_AB_TYPE_LWB,
+		PLAYER_POS_AB_TYPE_SWP		= PLAYER_POS_AB_TYPE_RB,
 
 		PLAYER_POS_AB_TYPE_END		= 16,
 		PLAYER_POS_AB_TYPE_COUNT	= PLAYER_POS_AB_TYPE_END - PLAYER_POS_AB_TYPE_START,
@@ -1328,6 +1347,7 @@ public class FCMGameCommon : MonoBehaviour {
         /// </summary>
         ITEM_TYPE_PLAYER_GROW_EXPEREANCE_RANDOM     = 30,   // 선수성장_RANDOM
         ITEM_TYPE_PLAYER_GROW_EXPEREANCE_NORMAL     = 31,   // 선수성장_NORMAL
+        ITEM_TYPE_TRAINING_SLOT_ACTIVE_PLAYER       = 32,
     };
 
     public enum E_MoneyType_V2
@@ -1400,6 +1420,7 @@ public class FCMGameCommon : MonoBehaviour {
     public enum E_LeagueEventType
     {
         EVENT_NO_MATCH = -1,
+        NONE = EVENT_NO_MATCH,
         /// <summary>
         /// Two separate members carry the same five-minutes-before comment. Their values 0 and 6
         /// are different, and the code never treats them as interchangeable.
@@ -1453,6 +1474,13 @@ public class FCMGameCommon : MonoBehaviour {
         GAMES_TYPE_FEDERATION_SYSTEM,     //0831 Federation System
 		GAMES_TYPE_SINGLE,   //0905 Federation Super Cup(챔피언 결정전 (주최측팀) vs (SUCCESS LIST 1팀))/
         GAMES_TYPE_NATIONALLEAGUE,
+        GAMES_TYPE_FRIENDLY,
+        GAMES_TYPE_PRACTICECUP,
+        GAMES_TYPE_ACHIEVECUP,
+        GAMES_TYPE_FREECHAMP,
+        GAMES_TYPE_VIRTUALWORLD,
+        GAMES_TYPE_COMPETITIONWORLD,
+        GAMES_TYPE_ILLEGALMATCH,
     };
 
     public enum E_GM_ERROR

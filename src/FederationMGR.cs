@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using CommonUIFederation;
+using static CommonUIFederation;
 
 /// <summary>
 /// Singleton that keeps the alliance's buff and member lists. Init runs once, when the instance is

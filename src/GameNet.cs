@@ -1908,7 +1908,7 @@ public class GameNet {
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
-    public void REQUEST2_Inventory_Item_Use(int iTeamId, int iSlotNum, int iItemId, FCMGameCommon.E_ItemType_V2 eItemType, object obj) {
+    public void REQUEST2_Inventory_Item_Use(int iTeamId, int iSlotNum, int iItemId, FCMGameCommon.E_ItemType_V2 eItemType, object obj = null) {
         this._socket.sendBitStream.Add((byte)120);
         this._socket.sendBitStream.Add((short)6302);
         this._socket.sendBitStream.Add(iTeamId);
@@ -1964,7 +1964,7 @@ public class GameNet {
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
-    public void REQUEST2_Inventory_Item_Use_PlayerCard_Exp(int iTeamId, int iSlotNum, int iItemId, FCMGameCommon.E_ItemType_V2 eItemType, object obj) {
+    public void REQUEST2_Inventory_Item_Use_PlayerCard_Exp(int iTeamId, int iSlotNum, int iItemId, FCMGameCommon.E_ItemType_V2 eItemType, object obj = null) {
         this._socket.sendBitStream.Add((byte)120);
         this._socket.sendBitStream.Add((short)6316);
         this._socket.sendBitStream.Add(iTeamId);

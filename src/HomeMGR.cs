@@ -1,5 +1,4 @@
-using CommonMatchServer;
-using FCMGameCommon;
+using static FCMGameCommon;
 
 /// <summary>
 /// Lazily created singleton holding home-screen state: the next match and the daily team reward

@@ -2,9 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 
-using MU3.UI;
-using MU3.GUIData;
-using MU3.Net.Protocol;
 
 /// <summary>
 /// News inbox scene: requests the list, builds one row per entry, and shows the detail popup once a

@@ -499,7 +499,7 @@ public class Home_TeamManagement : BaseScene
 		//	Update 상황이라면	Enable를 진행하자
 		if( TeamManagementMGR.I.m_iUpdateCount > 0 )
 		{
-			TeamManagementMGR.I.m_teamMenu._scTeamManagementTraining.OnApply();
+			TeamManagementMGR.I.m_teamMenu._scTeamManagementTraining.OnApply(null);
 		}
 		//	단일	Slot에	대한	Update상황
 		else if( TeamManagementMGR.I.m_uiRetSlot != null )

@@ -1,10 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using CommonMatchServer;
-using FCMGameCommon;
 using UnityEngine;
-using calmelinInspectsMgr;
-using calmelinLocalDataBase;
 
 /// <summary>
 /// Login scene. Most lifecycle steps ask the Lua "Intro" table first, and any nonzero return skips

@@ -1,5 +1,3 @@
-using MU3.UI;
-using MU3.GUIData;
 
 /// <summary>
 /// Lazily created singleton that holds the player an inventory item was last used on.

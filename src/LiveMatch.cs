@@ -1,6 +1,4 @@
 using UnityEngine;
-using vsmDetailTactics;
-using MatchAI;
 
 /// <summary>
 /// Live match screen; it sets team names, emblems and score from LiveMatchProcess and shows server

@@ -1,6 +1,5 @@
 using UnityEngine;
-using vsmDetailTactics;
-using MatchAI;
+using static vsmDetailTactics;
 /// <summary>
 /// Commentary list; team 0 uses the blue templates and other teams the red ones.
 /// </summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
-using vsmDetailTactics;
-using MatchAI;
+using static vsmDetailTactics;
 /// <summary>
 /// Scoreboard tab showing team statistics side by side and goal and assist lists.
 /// </summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
-using FCMGameCommon;
 using vsmMatchFormation;
-using vsmDetailTactics;
+using static vsmDetailTactics;
 
 /// <summary>
 /// Shows the starting eleven of one team at a time on fixed formation slots, driven by the shared

@@ -1,12 +1,8 @@
 using System.Collections.Generic;
 using System.IO;
-using CommonMatchServer;
-using CommonMatchServer.Sim_Detail;
-using CommonMatchServer.Sim_Live;
-using FCMGameCommon;
+using static CommonMatchServer;
 using UnityEngine;
-using vsmDetailTactics;
-using vsmGrMatchFormation;
+using static vsmDetailTactics;
 using vsmMatchFormation;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using UnityEngine.Assertions;
 using UnityEngine;
 
 
@@ -174,7 +173,7 @@ public class LoginNet
 			return;
 
         // 로딩처리
-        PopupManager.ReqLoading();
+        PopupManager.ReqLoading(true);
 
 		_socket.Send(data);
 		// Resets the shared stream after sending; without this the next request would be appended

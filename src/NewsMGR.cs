@@ -1,5 +1,3 @@
-using MU3.UI;
-using MU3.GUIData;
 
 /// <summary>
 /// Lazily created singleton holding the unread news count and the news entry currently selected.

@@ -1,6 +1,4 @@
 using UnityEngine;
-using MU3.GUIData;
-using MU3.UI;
 
 /// <summary>
 /// Daily login reward board with seven day slots and a premium slot at index 7.
@@ -92,7 +90,7 @@ public class PopupDailyKor : MonoBehaviour {
 
 			_group._plEffToday.enabled = false;
 
-			if( _sInfo.status != CommonMainData.E_DailyTeamRewardStatus._IMPOSSIBLE )
+			if( _sInfo.status != CommonUIMain.S_DailyTeamReward_List.S_RewardInfo.RewardStatus.DONT_RECEIVE_REWARD )
 			{
 				_group.loadItem( nResItemID );
 				_group._spriteCheck.enabled = true;

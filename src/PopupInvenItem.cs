@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using MU3.GUIData;
-using MU3.UI;
 
 /// <summary>
 /// Popup showing one inventory item with its name, count, description, image and a cash marker.

@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using MU3.GUIData;
-using MU3.UI;
 
 /// <summary>
 /// Popup listing the contents of an item package.
@@ -61,12 +59,12 @@ public class PopupInvenPackage : MonoBehaviour
 		
 		gridItems.Reposition();
 		
-		UIDraggablePanel script				= gridItems.transform.parent.GetComponent<UIDraggablePanel>();
+		UIDraggablePanel panel				= gridItems.transform.parent.GetComponent<UIDraggablePanel>();
 		
-		if(script != null)
+		if(panel != null)
 		{
 			// Scrolls back to the start after the contents change.
-			script.ResetPosition();
+			panel.ResetPosition();
 		}
 	}
 

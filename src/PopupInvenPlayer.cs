@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using MU3.GUIData;
-using MU3.UI;
 
 /// <summary>
 /// Popup revealing a new player card behind a short effect.

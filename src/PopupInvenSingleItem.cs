@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using MU3.GUIData;
-using MU3.UI;
 
 /// <summary>
 /// Result popup for a single reward: a normal item, a random box item, a bonus or tactic card, or
@@ -127,7 +125,7 @@ public class PopupInvenSingleItem : MonoBehaviour
 			setItemResultIconType(E_RESULTICON.TACTIC);
 			// _dataTacticCard is fetched but not used.
 			CommonTableData.TacticCardData _dataTacticCard = CommonTableData.I.getTacticCardData(nBonusID);
-			this.TacticCard.setTacticCard(nBonusID);
+			this.TacticCard.setTacticCard(nBonusID, 0);
 			this.goTactic.active = true;
 		}
 	}

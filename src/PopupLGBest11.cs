@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using MU3.UI;
-using MU3.GUIData;
 
 /// <summary>
 /// League best-eleven popup that puts one small card in each formation slot.

@@ -18,6 +18,15 @@ public class PopupLineUpPlayer : MonoBehaviour
         NOGK,   // GK는 선수소환 리스트에 나타나지 않음
     }
 
+    // Values of LineupType.
+    public enum LINEUP_TYPE : int
+    {
+        Lineup = 0,
+        Tactics,
+        Compare,
+        ItemUse,
+    }
+
     public enum PlayerLineUpState : int
     {
         _INIT = 0,

@@ -2,10 +2,8 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using EventProcess;
-using CommonUIInventory;
-using NetMessageDefine;
-using CommonUITeamanagement;
-using CommonUITrainingCenter;
+using static CommonUIInventory;
+using static CommonUITeamanagement;
 
 /// <summary>
 /// Persistent singleton that opens popups by PopupType, stacks them in depth, labels their buttons
@@ -444,12 +442,12 @@ public class PopupManager : MonoBehaviour {
 	/// keeps the existing label. The type is not recorded in eActivePopupType.
 	/// </summary>
 	public static T popupBasic<T>(PopupType Type
-									, string strTitleName
-									, int iBtn01, EventProcess.EventProcessFunction eventBtn01
-									, int iBtn02, EventProcess.EventProcessFunction eventBtn02
-									, int iBtn03, EventProcess.EventProcessFunction eventBtn03
-									, int iBtn04, EventProcess.EventProcessFunction eventBtn04
-									, EventProcess.EventProcessFunction eventPopupProcessX) where T : MonoBehaviour
+									, string strTitleName = ""
+									, int iBtn01 = 0, EventProcess.EventProcessFunction eventBtn01 = null
+									, int iBtn02 = 0, EventProcess.EventProcessFunction eventBtn02 = null
+									, int iBtn03 = 0, EventProcess.EventProcessFunction eventBtn03 = null
+									, int iBtn04 = 0, EventProcess.EventProcessFunction eventBtn04 = null
+									, EventProcess.EventProcessFunction eventPopupProcessX = null) where T : MonoBehaviour
 	{
 			GameObject goPopup = Ins.getPopupBase(Type, strTitleName);
 			

@@ -348,7 +348,7 @@ public class PopupPlayerInfo : MonoBehaviour
         int nLicenseNumber = 0;
         for (int i = 0; i < 11; i++)
         {
-            if (iLine == fmtval.loc_normal[i].line && iSequence == fmtval.loc_normal[i].seq)
+            if (iLine == (byte)fmtval.loc_normal[i].line && iSequence == (byte)fmtval.loc_normal[i].seq)
             {
                 foreach (CommonUITeamanagement.S_TeamManagement_TeamInfo_PlayerList_V2 TempPlayerList in players)
                 {

@@ -783,6 +783,6 @@ public class PopupPlayerInfoAbility : MonoBehaviour
 			TeamManagementLineUp lineUp = (TeamManagementLineUp)PopupPlayerInfo._objUpdate;
 			lineUp.SendMessage("OnEnable");
 		}
-		PopupManager.popupPlayerLevelUp(CommonTextData.I.getGameText(41282), mPlayerInfo, PopupPlayerInfo.aiAbValuesStatusBase, mstAbilResult);
+		PopupManager.popupPlayerLevelUp(CommonTextData.I.getGameText(41282), mPlayerInfo, PopupPlayerInfo.aiAbValuesStatusBase, mstAbilResult, null);
 	}
 }

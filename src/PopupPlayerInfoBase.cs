@@ -1,7 +1,6 @@
 using UnityEngine;
-using CommonUITeamanagement;
-using FCMGameCommon;
-using NTBaselib;
+using static CommonUITeamanagement;
+using static FCMGameCommon;
 
 /// <summary>
 /// Player-details popup: shows profile, contract state and five averaged skill groups on a pentagon

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
-using MainBase.Utility;
 
 /// <summary>
 /// Popup that applies one bulk action (squad move, release or contract renewal) to the selected

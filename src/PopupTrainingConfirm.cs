@@ -86,7 +86,7 @@ public class PopupTrainingConfirm : MonoBehaviour
             float fDecreaseCostPer = 0;
             // nCost is replaced by the reduced cost and the reduction percent comes back through
             // fDecreaseCostPer; green highlight is used only when that percent is above zero.
-            nCost = TeamManagementMGR.I.getDecreaseTotalCost(nCost, out fDecreaseCostPer);
+            nCost = TeamManagementMGR.I.getDecreaseTotalCost(nCost, ref fDecreaseCostPer);
 
             string strGold = fDecreaseCostPer > 0 ? ColorText.getColorText(ColorText.ColorType._GREEN
                 , nCost.ToString() + "G" + string.Format("  (-{0})", fDecreaseCostPer.ToString("n2") + "%")) 

@@ -155,7 +155,7 @@ public class PopupTrainingPlayerList : MonoBehaviour
 			return false;
 
 		// 정상 상태가 아닐 경우 팝업 출력시키지 않음. (000030605)
-		if( stPlayer.ePlayerState != CommonUITeamanagement.S_TeamManagement_TeamInfo_PlayerList_V2.ePlayerState._Normal )
+		if( stPlayer.ePlayerState != FCMGameCommon.E_PlayerState_V2.PLAYER_STATE_NORMAL )
 			return false;
 
 		// Grade(학년) 처리.

@@ -20,7 +20,7 @@ public class Popup_Dynamic : SubMonoBehaviour
     {
         // The grid's starting scroll position is saved once so Init can restore it every time the
         // popup is reused.
-        getGridInitPos(grid, out m_fInitDragY, out m_fInitCenterY);
+        getGridInitPos(grid, ref m_fInitDragY, ref m_fInitCenterY);
     }
 
     void Start()

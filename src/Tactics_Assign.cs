@@ -1,9 +1,6 @@
 using UnityEngine;
 
-using Teampage;
-using vbLeague;
 using System;
-using vsPuzzleCharacterInfo;
 
 /// <summary>
 /// This is the key-player assignment tab. Each slot stores a packed location in
@@ -130,7 +127,7 @@ public class Tactics_Assign : MonoBehaviour
         if ((CommonTextData.eGameTextID)CommonTableData.I.getGameTextID(strPopupTitle) != CommonTextData.eGameTextID.GID_2162)
             PopupLineUpPlayer.eTeamInfoList_Popup = PopupLineUpPlayer.E_TEAMINFOLIST_POPUP.NOGK;
 
-        PopupManager.popupLineUpPlayerList(strPopupTitle);
+        PopupManager.popupLineUpPlayerList(strPopupTitle, null);
     }
 
     private void OnDelete(GameObject go)

@@ -25,6 +25,15 @@ public class Tactics_Mgr
     public delegate void OnShowTap();
 
     public delegate void OnTacticsShow(bool isShow);
+
+    // Personal tactic columns: attack 0 to 13, defence from 20, interception 28.
+    public enum TACTICS_TYPE
+    {
+        INFIGHTING_PRESS = 0,
+        WING_PRIORITY = 13,
+        INFIGHTING_OFFSIDE_TRAP = 20,
+        INFIGHTING_INTERCEPTION = 28
+    }
     #endregion
     public byte[] m_SimpleTacticCnt = new byte[2];
     public byte[] m_AttackTacticCnt = new byte[15];

@@ -1,7 +1,6 @@
 using UnityEngine;
-using CommonUIRefeerence;
-using FCMGameCommon;
-using CommonUITeamanagement;
+using static FCMGameCommon;
+using static CommonUITeamanagement;
 using vsmMatchFormation;
 using System.Collections.Generic;
 using System;

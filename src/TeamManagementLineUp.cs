@@ -2,8 +2,7 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using vsmMatchFormation;
-using CommonUITeamanagement;
-using FCMGameCommon;
+using static FCMGameCommon;
 
 public class TeamManagementLineUp : SubMonoBehaviour {       
 

@@ -2,11 +2,11 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 
-using FCMGameCommon;
-using CommonUITrainingCenter;
-using CommonUITeamanagement;
-using FCMGameCommon.CommonTableData;
-using CommonUIInventory;
+using static FCMGameCommon;
+using static CommonUITrainingCenter;
+using static CommonUITeamanagement;
+using static CommonTableData;
+using static CommonUIInventory;
 
 public class TeamManagementMGR
 {

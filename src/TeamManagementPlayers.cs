@@ -5,17 +5,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using Scm.Game;
-using Scm.Common;
-using Scm.Common.GameParameter;
-using Scm.Common.Master;
-using Scm.Common.Packet;
 
-using UILib;
-using FCSCommonLib;
-using FCSCLIENT.GameManagement;
 
-using PacketStrPlayerTradeInfo = Packet.PacketStrPlayerTradeInfo;
 
 public class TeamManagementPlayers : SubMonoBehaviour  {
 
@@ -117,7 +108,7 @@ public class TeamManagementPlayers : SubMonoBehaviour  {
     {
         if (_lbPlayerCount != null)
         {
-            _lbPlayerCount.text = Scm.Common.GameInfo.GameInfo.Instance.listTeamInfoPlayers.Count + " / " + Scm.Common.GameInfo.GameInfo.Instance.stTeamInfo.iMaxPlayerCount;
+            _lbPlayerCount.text = GameInfo.Instance.listTeamInfoPlayers.Count + " / " + GameInfo.Instance.stTeamInfo.iMaxPlayerCount;
         }
     }
 
@@ -333,7 +324,7 @@ public class TeamManagementPlayers : SubMonoBehaviour  {
         //팀 구성원 정보
         foreach (CommonUITeamanagement.S_TeamManagement_TeamInfo_PlayerList_V2 teamInfoPlayer in ltTeamInfoPlayers)
         {
-            CommonUITeamanagement.S_TeamManagement_TeamInfo_PlayerList_V2 playerInfo = AMisc.CopyData(teamInfoPlayer);
+            CommonUITeamanagement.S_TeamManagement_TeamInfo_PlayerList_V2 playerInfo = AMisc.CopyData<CommonUITeamanagement.S_TeamManagement_TeamInfo_PlayerList_V2>(teamInfoPlayer);
 
             ltCloneTeamInfoPlayers.Add(playerInfo);
         }

@@ -1,5 +1,5 @@
 using UnityEngine;
-using FCMGameCommon;
+using static FCMGameCommon;
 
 /// <summary>
 /// One league table row: stats, own-team highlight, promotion or relegation marker, cup markers and

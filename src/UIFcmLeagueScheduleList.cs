@@ -1,5 +1,5 @@
 using UnityEngine;
-using FCMGameCommon;
+using static FCMGameCommon;
 
 /// <summary>
 /// One match schedule row: competition, opponent, round, kickoff time and the state shown by

@@ -1,6 +1,5 @@
 using UnityEngine;
-using FCMGameCommon;
-using CommonUITeamanagement;
+using static FCMGameCommon;
 
 /// <summary>
 /// Lineup card that can be dragged onto formation slots. In tactics mode a drag instead draws an

@@ -1,8 +1,5 @@
 using UnityEngine;
 using System;
-using FCMGameCommon;
-using FCMTeamManagement;
-using CommonUITeamanagement;
 
 /// <summary>
 /// A row in the player list popup. The click behaviour depends on the ClickType it was set up with.
@@ -387,7 +384,7 @@ public class UIFcmLineupPlayerList : MonoBehaviour {
                                     PopupAlramPic.AlramImageType._SMALL,
                                     m_teamPlayerInfo,
                                     CommonTextData.I.getGameText(GameTextStringIndex._65455_374_CONDITION_USE),
-                                    new EventProcess.EventProcessFunction(Home_Inventory.Ins.reqUseInvenItemPlayer), null);
+                                    new EventProcess.EventProcessFunction(Home_Inventory.Ins.reqUseInvenItemPlayer), null, null);
         PopupManager.ClosePopup(PopupManager.PopupType._TEAM_MANAGEMENT_LINEUP_PLAYERLIST);
     }
 }

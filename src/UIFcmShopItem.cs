@@ -81,19 +81,19 @@ public class UIFcmShopItem :MonoBehaviour
 			// With "#,##" 1500 becomes "1,500".
 			_lbCost.text = m_sShopItemData.iPriceGame.ToString("#,##");
 			
-			AMisc.activeGameObjectArray(_arrspriteMarkGameMoney);
+			AMisc.activeGameObjectArray(_arrspriteMarkGameMoney, true);
 		}
 		else if(m_sShopItemData.iPriceCash > 0)	{
 			
 			_lbCost.text = m_sShopItemData.iPriceCash.ToString("#,##");
 			
-			AMisc.activeGameObjectArray(_arrspriteMarkCash);
+			AMisc.activeGameObjectArray(_arrspriteMarkCash, true);
 		}
 		else if(m_sShopItemData.iPriceGoldenball > 0) {
 			
 			_lbCost.text = m_sShopItemData.iPriceGoldenball.ToString("#,##");
 			
-			AMisc.activeGameObjectArray(_arrsrpiteMarkGoldenBall);
+			AMisc.activeGameObjectArray(_arrsrpiteMarkGoldenBall, true);
 		}
 		else {
 			

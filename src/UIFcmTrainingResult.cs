@@ -1,8 +1,5 @@
 using UnityEngine;
 
-using PacketStruct;
-using FCMGameCommon;
-using GameTable;
 
 /// <summary>
 /// Shows one player's training report: a card, a result panel with stat changes, and an optional

@@ -37,7 +37,7 @@ public class UINewsList : MonoBehaviour {
         if (stNews.sNews.iMentId != 109)
         {
             string[] strParam = stNews.sParam.Split(';');
-            GameTable.CommonTableData.NewsData NData = GameTable.CommonTableData.I.getNewsData(stNews.sNews.iMentId);
+            CommonTableData.NewsData NData = CommonTableData.I.getNewsData(stNews.sNews.iMentId);
             strTemp = CommonTextData.I.FormatCpp(CommonTextData.I.getGameText(NData.iHeadLineID) , strParam);
         }
         else
@@ -81,7 +81,7 @@ public class UINewsList : MonoBehaviour {
         // Always sets the item to 1, whatever its current value.
         stBaseData.sNews.iIsRead = stBaseData.sNews.iIsRead == 0 ? 1 : 1;
         SetNewsData(stBaseData);
-        GameTable.CommonTableData.I.closeNewsData();
+        CommonTableData.I.closeNewsData();
 
         NewsMGR.I.SelectNews = stBaseData;
 

@@ -1,8 +1,5 @@
 using UnityEngine;
 
-using PacketStruct;
-using FCMGameCommon;
-using GameTable;
 
 public class UIRankingListItem : MonoBehaviour {
     

@@ -1,8 +1,6 @@
 using UnityEngine;
 
-using PacketStruct;
-using FCMGameCommon;
-using GameTable;
+using static FCMGameCommon;
 
 /// <summary>
 /// Fixture row: shows opponent, time, state, score and the lineup choice.

@@ -376,7 +376,7 @@ namespace LuaInterface
         /// upvalue holds the index that AddFuncToLuaTbl returned, and that index picks the binding
         /// to run.
         /// </summary>
-        public static int LuaRawBindFunction(IntPtr luaState)
+        public int LuaRawBindFunction(IntPtr luaState)
         {
             // Lua stores the upvalue as a floating-point number. Convert.ToInt32 turns it back
             // into the integer index, so an index such as 7 pushed as 7.0 reads back as 7.

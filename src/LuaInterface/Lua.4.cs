@@ -1,4 +1,3 @@
-using LuaInterface.Exceptions;
 
 
 namespace LuaInterface {

@@ -1,9 +1,7 @@
 using WebCache;
 using ProtocolCommon;
-using Common;
 #if !UNITY_ANDROID && !UNITY_IOS  && !USE_EXTERNAL_JSON
 
-using com.spacepuppy.Collections;
 
 #endif
 

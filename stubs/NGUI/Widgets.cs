@@ -33,7 +33,7 @@ public class UILabel : UIWidget
 		set
 		{
 			mStringID = value;
-			// lead: set text from the game's text table here
+			if (value > 0) text = CommonTextData.I.getGameText(value);
 		}
 	}
 

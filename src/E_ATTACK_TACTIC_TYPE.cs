@@ -1,0 +1,5 @@
+// Index into FmtFormation.iKeyPlayerUniqueIndex; entry 0 is the captain.
+public enum E_ATTACK_TACTIC_TYPE
+{
+	VATTACKDURDEFAULT
+}

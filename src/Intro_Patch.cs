@@ -1,8 +1,10 @@
 using UnityEngine;
+using LuaInterface;
 
 /// <summary>
-/// Patch scene root. Lua reaches the static manager as Gl.m_patchmanager to queue and start the
-/// patches; this component gives the running patch its frame and its coroutines.
+/// Patch scene root. Lua drives the patch (Patch.Start and Patch.Update in the prelua scripts): it
+/// reads the patch list, queues the patches through addPatchForLua and reaches the manager as
+/// Gl.m_patchmanager; this component gives the running patch its frame and its coroutines.
 /// </summary>
 public class Intro_Patch : MonoBehaviour
 {
@@ -15,8 +17,27 @@ public class Intro_Patch : MonoBehaviour
 		m_patchmanager = new Patch.PatchManager();
 	}
 
+	void Start()
+	{
+		// The first use of TelneDor builds the Lua state and runs the prelua scripts.
+		TelneDor.Instance.GetInterface().CallFunctionFromTbl<int, Intro_Patch>("Patch", "Start", this);
+	}
+
 	void Update()
 	{
 		m_patchmanager.Check(this);
+		TelneDor.Instance.GetInterface().CallFunctionFromTbl<int>("Patch", "Update");
+	}
+
+	/// <summary>
+	/// Queues one patch whose callbacks are Lua functions (Lua cannot hand the manager its
+	/// delegates).
+	/// </summary>
+	public bool addPatchForLua(int fileversion, string url, LuaCallback process, LuaCallback save, LuaCallback unpack)
+	{
+		return m_patchmanager.addPatch(fileversion, url,
+			pb => process.CallFunctionFromStack<int, Patch.PatchBase>(pb),
+			pb => save.CallFunctionFromStack<bool, Patch.PatchBase>(pb),
+			(pb, ta) => unpack.CallFunctionFromStack<bool, Patch.PatchBase, TextAsset>(pb, ta));
 	}
 }

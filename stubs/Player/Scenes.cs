@@ -1,5 +1,7 @@
 // Stand-in for the host program's scene files: the scene table (build index, name, root class) and the wiring a scene would give.
 using System;
+using System.Linq;
+using AnimationOrTween;
 using UnityEngine;
 
 public static class Scenes
@@ -11,6 +13,38 @@ public static class Scenes
 		for (int i = 0; i < roots.Length; i++)
 			Host.AddScene(i, roots[i], roots[i]);
 		Host.CommonObjects.AddRange(new[] { "PopupManager", "Toast", "Root" });
+
+		// PopupManager: one inactive window per PopupType, named after it, and the names of its buttons.
+		Host.Wiring["PopupManager._arrgoPopup"] = Enum.GetNames(typeof(PopupManager.PopupType)).Where(n => n != "__NOPOPUP__").ToArray();
+		Host.Inactive.Add("PopupManager._arrgoPopup");
+		Host.Wiring["PopupManager._arrstrSearchMenuBtn"] = new[] { "btn_menu01", "btn_menu02", "btn_menu03", "btn_menu04", "btn_menu05" };
+		Host.Wiring["PopupManager._strSearchLabelTitle"] = "lb_title";
+		Host.Wiring["PopupManager._strSearchBtnOk"] = "btn_OK";
+		Host.Wiring["PopupManager._strSearchBtnCancel"] = "btn_Cancel";
+		Host.Wiring["PopupManager._strSearchBtnSub"] = "btn_Sub";
+		Host.Wiring["PopupManager._strSearchBtnX"] = "btn_X";
+		Host.Inactive.Add("PopupManager._goSceneLoading");
+		Host.Inactive.Add("PopupManager._goReqLoading");
+		// A window's OK, Cancel, Sub and X buttons play its tweens back and then hide it.
+		Host.Setup["PopupManager"] = c =>
+		{
+			foreach (GameObject window in ((PopupManager)c)._arrgoPopup)
+				foreach (string name in new[] { "btn_OK", "btn_Cancel", "btn_Sub", "btn_X" })
+				{
+					UIButtonTween close = window.transform.FindChild(name).GetComponent<UIButtonTween>();
+					close.tweenTarget = window;
+					close.playDirection = Direction.Reverse;
+					close.disableWhenFinished = DisableCondition.DisableAfterReverse;
+				}
+		};
+
+		// The patch scene's progress bar.
+		Host.Setup["Intro_Patch"] = c => c.transform.FindChild("PatchProgress").GetComponent<PatchProgress>();
+
+		// The login scene: the nation tabs (Asia, Japan, Korea), the SEA nations and what only Japan shows.
 		Host.Wiring["Intro_Login._arrtrTabNationLogin"] = 3;
+		Host.Wiring["Intro_Login._arrstrBrisavioNation"] = new[] { "Thailand", "SEA Player ID", "Vietnam", "DZO ID" };
+		Host.Wiring["Intro_Login._arrgoJapanActive"] = 2;
+		Host.Inactive.Add("Intro_Login._arrgoJapanActive");
 	}
 }

@@ -1,5 +1,8 @@
 using System;
+using System.Collections;
 using System.IO;
+using System.Reflection;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -15,9 +18,28 @@ namespace Client.Tests
 			Host.Reset();
 			string dir = Path.Combine(Path.GetTempPath(), "client-tests", Guid.NewGuid().ToString("N"));
 			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dir);
+			// sav.ini as a new process reads it: the settings of this folder only.
+			((Hashtable)typeof(IniManager).GetField("keyPairs", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+			IniManager.Instance.Init();
 			Scenes.Register();
 			Host.LoadScene(scene);
 			return dir;
+		}
+
+		// The server stand-in in this process on free loopback ports (the shipped accounts and web folder unless given).
+		public static StandInServer Server(string webFolder = null)
+		{
+			StandInServer server = new StandInServer(null, webFolder);
+			server.Start();
+			return server;
+		}
+
+		// Points the settings the Lua scripts read at that server.
+		public static void UseServer(StandInServer server)
+		{
+			IniManager.Instance.SetString("LOGINIP", "127.0.0.1");
+			IniManager.Instance.SetInt("LOGINPORT", server.LoginPort);
+			IniManager.Instance.SetString("PATCHURL", "http://127.0.0.1:" + server.WebPort + "/");
 		}
 
 		// Steps frames of 1/30 s until the condition holds or the seconds pass; returns the game time it took.
@@ -28,6 +50,27 @@ namespace Client.Tests
 				Host.Frame(1f / 30f);
 			Assert.True(done(), "condition not reached in " + seconds + " s of game time");
 			return Time.time - start;
+		}
+
+		// Like Until, with a frame every 1/30 s of real time (as the Player runs), for waits on the network.
+		public static float Wait(Func<bool> done, float seconds = 10f)
+		{
+			float start = Time.time;
+			while (!done() && Time.time - start < seconds)
+			{
+				Host.Frame(1f / 30f);
+				Thread.Sleep(33);
+			}
+			Assert.True(done(), "condition not reached in " + seconds + " s");
+			return Time.time - start;
+		}
+
+		// Steps frames of 1/30 s for that much game time.
+		public static void Run(float seconds)
+		{
+			float end = Time.time + seconds;
+			while (Time.time < end)
+				Host.Frame(1f / 30f);
 		}
 	}
 }

@@ -89,6 +89,9 @@ public class TelneDor
 		m_lua.RegisterVariable<Application>("_Application");
 		m_lua.RegisterVariable<Resources>("_Resources");
 		m_lua.RegisterVariable<AMisc>("_AMisc" );
+		m_lua.RegisterVariable<AMiscPacket>("_AMiscPacket" );
+		m_lua.RegisterVariable<PopupManager>("_PopupManager" );
+		m_lua.RegisterVariable<CommonTextData>("_CommonTextData" );
 		m_lua.RegisterVariable<WWW>("_WWW");
 		m_lua.RegisterVariable<WWWForm>("_WWWForm");
 		m_lua.RegisterVariable<LoginInfo>("_LoginInfo" );

@@ -25,7 +25,8 @@ public class UILabel : UIWidget
 	public bool password;
 	public int lineWidth;
 
-	public string text { get { return mText; } set { mText = value ?? ""; } }
+	// A label draws no NUL: the fixed-size name fields of the replies end in them.
+	public string text { get { return mText; } set { mText = (value ?? "").Replace("\0", ""); } }
 
 	public int StringID
 	{

@@ -38,6 +38,21 @@ public static class Scenes
 				}
 		};
 
+		// The login server list: its row prefab.
+		Host.Setup["PopupServerList"] = c =>
+		{
+			PopupServerList list = (PopupServerList)c;
+			UnityEngine.Object.DestroyImmediate(list.goResServerItem);
+			list.goResServerItem = (GameObject)Resources.Load("UIFcmServerItem");
+		};
+
+		// Home: the next-match panel shows until a reply picks another; the tutorial prefab has a page per TutorialType.
+		Host.Inactive.Add("Home_Home._trPrepareMatch");
+		Host.Inactive.Add("Home_Home._trCreateRookieMatch");
+		Host.Wiring["TutorialManager._arrgoTutorial"] = Enum.GetNames(typeof(TutorialManager.TutorialType)).Where(n => n != "_INIT").ToArray();
+		Host.Inactive.Add("TutorialManager._arrgoTutorial");
+		Host.Inactive.Add("TutorialManager._goClose");
+
 		// The patch scene's progress bar.
 		Host.Setup["Intro_Patch"] = c => c.transform.FindChild("PatchProgress").GetComponent<PatchProgress>();
 

@@ -16,6 +16,10 @@ namespace Client.Tests
 		public static string Start(int scene = 0)
 		{
 			Host.Reset();
+			// The Lua VM (bound to the engine's GameNetST) and the sockets are the process's: new ones each start.
+			ClientSocketManager.DisconnectAll();
+			typeof(TelneDor).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			typeof(BaseScene).GetField("bOnce", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 			string dir = Path.Combine(Path.GetTempPath(), "client-tests", Guid.NewGuid().ToString("N"));
 			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dir);
 			// sav.ini as a new process reads it: the settings of this folder only.

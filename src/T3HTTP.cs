@@ -3,14 +3,19 @@ using LuaInterface;
 
 /// <summary>
 /// One HTTP request at a time over WWW. Lua calls Update every frame; when the request is done the
-/// reply text (UTF-8) or the error goes to OnDone/OnError. A new Start drops a running request.
+/// reply text (UTF-8) or the error goes to OnDone/OnError, by default the Lua callbacks m_callbackDone
+/// and m_callbackError. A new Start drops a running request.
 /// </summary>
 public class T3HTTPTask
 {
 	private WWW m_www;
+	protected LuaCallback m_callbackDone;
+	protected LuaCallback m_callbackError;
 
 	protected void Begin(string strUrl, WWWForm form = null)
 	{
+		if (m_www != null)
+			m_www.Dispose();
 		m_www = (form == null) ? new WWW(strUrl) : new WWW(strUrl, form);
 	}
 
@@ -27,8 +32,8 @@ public class T3HTTPTask
 			OnError(www.error);
 	}
 
-	protected virtual void OnDone(string strText) {}
-	protected virtual void OnError(string strError) {}
+	protected virtual void OnDone(string strText)		{ CallLua(m_callbackDone, strText); }
+	protected virtual void OnError(string strError)	{ CallLua(m_callbackError, strError); }
 
 	protected static void CallLua(LuaCallback callback, string strValue)
 	{
@@ -60,16 +65,10 @@ public class T3HTTPCheckLuncher : T3HTTPTask
 	private static readonly T3HTTPCheckLuncher s_instance = new T3HTTPCheckLuncher();
 	public static T3HTTPCheckLuncher Instance { get { return s_instance; } }
 
-	private LuaCallback m_callbackCheck;
-	private LuaCallback m_callbackError;
-
 	public void Start(string strUrl)		{ Begin(strUrl); }
 	public void Visible(bool bVisible)		{ PopupManager.ReqLoadingForce(bVisible); }
-	public void CallbackCheckLuncherForLua(LuaCallback callback)		{ m_callbackCheck = callback; }
+	public void CallbackCheckLuncherForLua(LuaCallback callback)		{ m_callbackDone = callback; }
 	public void CallbackCheckLuncherErrorForLua(LuaCallback callback)	{ m_callbackError = callback; }
-
-	protected override void OnDone(string strText)		{ CallLua(m_callbackCheck, strText); }
-	protected override void OnError(string strError)	{ CallLua(m_callbackError, strError); }
 }
 
 /// <summary>
@@ -123,9 +122,6 @@ public class T3HTTPLogin : T3HTTPTask
 /// </summary>
 public class T3HTTPPlatformLogin : T3HTTPTask
 {
-	private LuaCallback m_callbackRun;
-	private LuaCallback m_callbackError;
-
 	public void Start(string strUrl, string strUserId)
 	{
 		WWWForm form = new WWWForm();
@@ -133,11 +129,8 @@ public class T3HTTPPlatformLogin : T3HTTPTask
 		Begin(strUrl, form);
 	}
 
-	public void CallbackRunForLua(LuaCallback callback)		{ m_callbackRun = callback; }
+	public void CallbackRunForLua(LuaCallback callback)		{ m_callbackDone = callback; }
 	public void CallbackErrorForLua(LuaCallback callback)	{ m_callbackError = callback; }
-
-	protected override void OnDone(string strText)		{ CallLua(m_callbackRun, strText); }
-	protected override void OnError(string strError)	{ CallLua(m_callbackError, strError); }
 }
 
 public class T3HTTPDaltaniaLogin : T3HTTPPlatformLogin

@@ -61,7 +61,7 @@ public class vsmDetailTactics
 	/// <summary>
 	/// A player of a match team; sqnum is the formation slot, 11 and above the bench.
 	/// </summary>
-	public class CFCMPlayerInfo
+	public class CFCMPlayerInfo : CommonBase
 	{
 		public int playerId;
 		public char[] name = new char[50];
@@ -74,21 +74,6 @@ public class vsmDetailTactics
 		public int licenseNumber;
 		public int ab_hp;
 		public int ab_dailyCondition;
-
-		public void Read(BitStream val)
-		{
-			playerId = val.ReadInt();
-			name = val.ReadChars(name.Length);
-			sqnum = val.ReadByte();
-			posBest = val.ReadInt();
-			costLev = val.ReadInt();
-			licenseType = val.ReadInt();
-			resID = val.ReadInt();
-			playingNationId = val.ReadInt();
-			licenseNumber = val.ReadInt();
-			ab_hp = val.ReadInt();
-			ab_dailyCondition = val.ReadInt();
-		}
 	}
 
 	/// <summary>
@@ -148,18 +133,13 @@ public class vsmDetailTactics
 	}
 
 	// The head of every live event; what follows depends on eventType.
-	public class GSIM_MOBILE_REPLAY_EVENT_T
+	public class GSIM_MOBILE_REPLAY_EVENT_T : CommonBase
 	{
 		public MatchAI.eGSIM_EVENT_TYPE eventType;
-
-		public void Read(BitStream val)
-		{
-			eventType = (MatchAI.eGSIM_EVENT_TYPE)val.ReadInt();
-		}
 	}
 
 	// A commentary line; the first playerCount entries of PlayerID are its players (0: none).
-	public class GSIM_MOBILE_REPLAY_EVENT_MENT_T
+	public class GSIM_MOBILE_REPLAY_EVENT_MENT_T : CommonBase
 	{
 		public EGSIM_MOBILE_REPLAY_MENT_TYPE mentType;
 		public int time_m;
@@ -167,39 +147,20 @@ public class vsmDetailTactics
 		public int teamId;
 		public int playerCount;
 		public int[] PlayerID = new int[4];
-
-		public void Read(BitStream val)
-		{
-			mentType = (EGSIM_MOBILE_REPLAY_MENT_TYPE)val.ReadInt();
-			time_m = val.ReadInt();
-			time_s = val.ReadInt();
-			teamId = val.ReadInt();
-			playerCount = val.ReadInt();
-			PlayerID = val.ReadInts(PlayerID.Length);
-		}
 	}
 
 	// A goal; iScorer 0 marks an unused entry, iAssist 0 no assist.
-	public class GSIM_MOBILE_REPLAY_SCORE_INFO_T
+	public class GSIM_MOBILE_REPLAY_SCORE_INFO_T : CommonBase
 	{
 		public int teamID;
 		public int iMin;
 		public int iSec;
 		public int iScorer;
 		public int iAssist;
-
-		public void Read(BitStream val)
-		{
-			teamID = val.ReadInt();
-			iMin = val.ReadInt();
-			iSec = val.ReadInt();
-			iScorer = val.ReadInt();
-			iAssist = val.ReadInt();
-		}
 	}
 
 	// Team statistics, index 0 and 1 per team, then 20 goal entries.
-	public class GSIM_MOBILE_REPLAY_SCORE_BOARD_T
+	public class GSIM_MOBILE_REPLAY_SCORE_BOARD_T : CommonBase
 	{
 		public int[] iShoot = new int[2];
 		public int[] iShootOnTarget = new int[2];
@@ -212,22 +173,10 @@ public class vsmDetailTactics
 		public int[] iYellowCard = new int[2];
 		public GSIM_MOBILE_REPLAY_SCORE_INFO_T[] sScoreInfo = new GSIM_MOBILE_REPLAY_SCORE_INFO_T[20];
 
-		public void Read(BitStream val)
+		public GSIM_MOBILE_REPLAY_SCORE_BOARD_T()
 		{
-			iShoot = val.ReadInts(2);
-			iShootOnTarget = val.ReadInts(2);
-			iPossession = val.ReadInts(2);
-			iCorner = val.ReadInts(2);
-			iFreekick = val.ReadInts(2);
-			iFoul = val.ReadInts(2);
-			iPassTry = val.ReadInts(2);
-			iPassSucc = val.ReadInts(2);
-			iYellowCard = val.ReadInts(2);
 			for (int i = 0; i < sScoreInfo.Length; i++)
-			{
 				sScoreInfo[i] = new GSIM_MOBILE_REPLAY_SCORE_INFO_T();
-				sScoreInfo[i].Read(val);
-			}
 		}
 	}
 }

@@ -18,11 +18,6 @@ namespace LuaInterface
 			m_ref = LuaDLL.luaL_ref(luaState, LuaIndexes.LUA_REGISTRYINDEX);
 		}
 
-		public R CallFunctionFromStack<R>()
-		{
-			return m_lua.CallFunctionFromStack<R>(m_ref);
-		}
-
 		public R CallFunctionFromStack<R, P1>(P1 p1)
 		{
 			return m_lua.CallFunctionFromStack<R, P1>(m_ref, p1);
@@ -31,11 +26,6 @@ namespace LuaInterface
 		public R CallFunctionFromStack<R, P1, P2>(P1 p1, P2 p2)
 		{
 			return m_lua.CallFunctionFromStack<R, P1, P2>(m_ref, p1, p2);
-		}
-
-		public R CallFunctionFromStack<R, P1, P2, P3>(P1 p1, P2 p2, P3 p3)
-		{
-			return m_lua.CallFunctionFromStack<R, P1, P2, P3>(m_ref, p1, p2, p3);
 		}
 	}
 }

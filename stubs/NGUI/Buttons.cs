@@ -158,8 +158,6 @@ public class UICheckboxControlledObject : MonoBehaviour
 public class UIInput : MonoBehaviour
 {
 	public UILabel label;
-	[HideInInspector] public GameObject eventReceiver;
-	public string functionName = "OnSubmit";
 
 	string mText = "";
 
@@ -167,12 +165,6 @@ public class UIInput : MonoBehaviour
 	{
 		get { return mText; }
 		set { mText = value ?? ""; if (label != null) label.text = mText; }
-	}
-
-	public void Submit()
-	{
-		if (!string.IsNullOrEmpty(functionName))
-			(eventReceiver != null ? eventReceiver : gameObject).SendMessage(functionName, mText, SendMessageOptions.DontRequireReceiver);
 	}
 }
 

@@ -1,14 +1,4 @@
 // Stand-in for the game server (class 120, with league 110 and chat 130 on the same connection): what Home asks at start.
-//
-// Replies have the class byte, Int16 command, Int32 result (0 ok, 1 fail), then the body that the
-// client's handler reads. "size" fields count the bytes from the size field to the end of the body.
-// 5051 -> 5200 (the account's team, checked against the login's ticket), 5021 -> 5223, 5015 -> 5215,
-// 5001 -> 5201 then pushes 5224 (cash: result = total; real, bonus, game) and 5258 (result = golden
-// balls), 2700 -> 2750, 5500 -> 5600, 110/2100 and 110/2103 -> 2200 (no match on air),
-// 7500 sub 1282 -> 7600 sub 1283, 5018 -> 5219. Chat 130/101, 130/120, 130/121 and 7319 carry no
-// reply the client reads; they are acknowledged with their own command and result 0, which
-// GameNet.Receive takes as an unknown reply that ends the request's loading indicator. Other
-// requests on a connection without a checked-in team get their own command back with result 1.
 using System;
 using System.Collections.Generic;
 using TM = CommonUITeamanagement;
@@ -35,11 +25,11 @@ public class GameService
 		}
 		switch (cmd)
 		{
-		case 5051: CheckMyTeamList(c, req); return;
-		case 5015: c.Send(Wire.Reply(CLASS, 5215, OK)); return;
-		case 5021:
+		case ProtocolGame.REQUEST2_Init_CheckMyTeamList_V2: CheckMyTeamList(c, req); return;
+		case ProtocolGame.REQUEST2_KeepAlive: c.Send(Wire.Reply(CLASS, ProtocolGame.RESPONSE2_KeepAlive, OK)); return;
+		case ProtocolGame.REQUEST2_GetServerTime:
 			{
-				BitStream bs = Wire.Reply(CLASS, 5223, OK);
+				BitStream bs = Wire.Reply(CLASS, ProtocolGame.RESPONSE2_GetServerTime, OK);
 				int at = Wire.BeginSize(bs);
 				Wire.Write(bs, Wire.Time(DateTime.Now));
 				Wire.EndSize(bs, at);
@@ -52,27 +42,27 @@ public class GameService
 		if (team == null)
 		{
 			m_server.Print("game: " + cmd + " without a team");
-			c.Send(Wire.Reply(cls, (short)(cmd == 2100 || cmd == 2103 ? 2200 : cmd), FAIL));
+			c.Send(Wire.Reply(cls, (cmd == ProtocolClientToLeague.REQUEST_LeagueServer_MatchOnAirInfo || cmd == ProtocolClientToLeague.REQUEST_LeagueServer_MatchOnAirInfo_FriendlyMatch ? ProtocolClientToLeague.RESPONSE_LeagueServer_MatchOnAirInfo : cmd), FAIL));
 			return;
 		}
 		switch (cmd)
 		{
-		case 5001: Main(c, team); break;
-		case 2700: BuildingList(c, TeamOf(req.ReadInt(), team)); break;
-		case 5500: TeamManagement(c, TeamOf(req.ReadInt(), team)); break;
-		case 2100:
-		case 2103: c.Send(Wire.Reply(CLASS_LEAGUE, 2200, OK)); break;
-		case 7500: PacketDispatcher(c, req, team); break;
-		case 5018:
+		case ProtocolGame.REQUEST2_Main: Main(c, team); break;
+		case ProtocolGame.REQ2_TeamBuildingList: BuildingList(c, TeamOf(req.ReadInt(), team)); break;
+		case ProtocolTeamManagement.REQUEST2_TeamManagement: TeamManagement(c, TeamOf(req.ReadInt(), team)); break;
+		case ProtocolClientToLeague.REQUEST_LeagueServer_MatchOnAirInfo:
+		case ProtocolClientToLeague.REQUEST_LeagueServer_MatchOnAirInfo_FriendlyMatch: c.Send(Wire.Reply(CLASS_LEAGUE, ProtocolClientToLeague.RESPONSE_LeagueServer_MatchOnAirInfo, OK)); break;
+		case ProtocolClientToGamePacketDispatcher.REQUEST2_PacketDispatcher_Main_GameServer: PacketDispatcher(c, req, team); break;
+		case ProtocolGame.REQUEST2_TeamReward_List:
 			{
-				BitStream bs = Wire.Reply(CLASS, 5219, OK);
+				BitStream bs = Wire.Reply(CLASS, ProtocolGame.RESPONSE2_TeamReward_List, OK);
 				int at = Wire.BeginSize(bs);
 				Wire.Write(bs, new CommonUIMain.S_TeamReward_List_V2 { iTeamId = TeamOf(req.ReadInt(), team).Id, iConnectLevel = 1 });
 				Wire.EndSize(bs, at);
 				c.Send(bs);
 				break;
 			}
-		case 7319: c.Send(Wire.Reply(CLASS, cmd, OK)); break;
+		case ProtocolFederation.REQ2_Federation_Report_Online: c.Send(Wire.Reply(CLASS, cmd, OK)); break;
 		default: m_server.Print("game: no answer for " + cls + "/" + cmd); break;
 		}
 	}
@@ -89,7 +79,7 @@ public class GameService
 		Connection old = a.GameConn;
 		a.GameConn = null;
 		old.Account = null;
-		old.Send(Wire.Reply(CLASS, 5216, OK));
+		old.Send(Wire.Reply(CLASS, ProtocolGame.RESPONSE_DropNotiByGameServer, OK));
 		old.Close();
 	}
 
@@ -115,7 +105,7 @@ public class GameService
 		string cpid = Wire.ReadFCMString(req);
 		bool bOk = a != null && a.BindX != 0 && a.BindX == bindX && a.Identity == identity && a.CPID == cpid && a.EnteredWorld == wid;
 		m_server.Print("game: check in " + (a != null ? a.Id : "?") + " -> " + (bOk ? "ok" : "refused"));
-		BitStream bs = Wire.Reply(CLASS, 5200, bOk ? OK : FAIL);
+		BitStream bs = Wire.Reply(CLASS, ProtocolGame.RESPONSE2_Init_CheckMyTeamList, bOk ? OK : FAIL);
 		if (bOk)
 		{
 			if (a.GameConn != null && a.GameConn != c)
@@ -140,7 +130,7 @@ public class GameService
 	// exactly one (the team's own row) is sent.
 	void Main(Connection c, Team t)
 	{
-		BitStream bs = Wire.Reply(CLASS, 5201, OK);
+		BitStream bs = Wire.Reply(CLASS, ProtocolGame.RESPONSE2_Main, OK);
 		bs.Add(t.Players.Count);
 		Wire.Write(bs, new CommonUIMain.S_Main_TeamInfo_V2 { iSeasonYear = World.SeasonYear, iSeasonWeek = World.SeasonWeek, timeServerCurrent = Wire.Time(DateTime.Now),
 			strTeamName = Wire.Chars(t.Name, 50), iNationId = t.Nation, iCityId = t.City, eGamesType = League.Type, iGamesLevel = League.Level, iGamesNode = League.Node,
@@ -150,10 +140,10 @@ public class GameService
 		bs.Add(1);
 		Wire.Write(bs, new CommonUIMain.S_Main_LgCup_Report_V2 { iIsLeague = 1, eGamesType = League.Type, iTeamRank = t.Rank });
 
-		List<Match> schedule = world.Schedule(t);
+		List<Fixture> schedule = world.Schedule(t);
 		bs.Add(schedule.Count);
 		int iToday = 0;
-		foreach (Match m in schedule)
+		foreach (Fixture m in schedule)
 		{
 			bool bHome = m.Home == t;
 			Team opp = bHome ? m.Away : m.Home;
@@ -182,12 +172,12 @@ public class GameService
 		bs.Add(0);		// training slots bought with cash
 		c.Send(bs);
 
-		BitStream cash = Wire.Reply(CLASS, 5224, (int)t.Cash);
+		BitStream cash = Wire.Reply(CLASS, ProtocolGame.RESPONSE_ObsanorCashAmount, (int)t.Cash);
 		cash.Add(t.Cash);
 		cash.Add(0u);
 		cash.Add(0u);
 		c.Send(cash);
-		c.Send(Wire.Reply(CLASS, 5258, t.GoldenBalls));
+		c.Send(Wire.Reply(CLASS, ProtocolGame.RET2_GoldenballAmount, t.GoldenBalls));
 	}
 
 	static readonly string[] s_astrBuilding = { "Stadium", "Training Centre", "Medical Centre", "Youth Academy", "Club House" };
@@ -195,7 +185,7 @@ public class GameService
 	// 2750: size, i32 theme, five S_BUILDING.
 	void BuildingList(Connection c, Team t)
 	{
-		BitStream bs = Wire.Reply(CLASS, 2750, OK);
+		BitStream bs = Wire.Reply(CLASS, ProtocolGame.RET2_TeamBuildingList, OK);
 		int at = Wire.BeginSize(bs);
 		bs.Add(1);
 		for (int i = 0; i < 5; i++)
@@ -207,7 +197,7 @@ public class GameService
 	// 5600: size, S_TeamManagement_TeamInfo_V2, i32 player count, the players, S_TeamManagement_TeamColor.
 	void TeamManagement(Connection c, Team t)
 	{
-		BitStream bs = Wire.Reply(CLASS, 5600, OK);
+		BitStream bs = Wire.Reply(CLASS, ProtocolTeamManagement.RESPONSE2_TeamManagement, OK);
 		int at = Wire.BeginSize(bs);
 		TM.S_TeamManagement_TeamInfo_V2 info = new TM.S_TeamManagement_TeamInfo_V2 { strTeamName = Wire.Chars(t.Name, 50), iFame = t.Fame, i64Fund = t.Fund,
 			stEmblem = t.Emblem, stUniform = t.Uniform, isFormtOn = (int[])t.FormtOn.Clone() };
@@ -232,7 +222,7 @@ public class GameService
 	{
 		req.ReadInt();
 		short sub = req.ReadShort();
-		if (sub != 1282)
+		if (sub != (short)ProtocolClientToGamePacketDispatcher.PACKETTYPE.EPT_TEAM_REQ_GET_OPTION)
 		{
 			m_server.Print("game: no answer for 7500/" + sub);
 			return;
@@ -240,9 +230,9 @@ public class GameService
 		Team t = TeamOf(req.ReadInt(), mine);
 		BitStream bs = new BitStream();
 		bs.Add(CLASS);
-		bs.Add((short)7600);
+		bs.Add(ProtocolClientToGamePacketDispatcher.RESPONSE2_PacketDispatcher_Main_GameServer);
 		int at = Wire.BeginSize(bs);
-		bs.Add((short)1283);
+		bs.Add((short)ProtocolClientToGamePacketDispatcher.PACKETTYPE.EPT_TEAM_RET_GET_OPTION);
 		bs.Add(OK);
 		int len = Wire.BeginSize(bs);
 		Wire.Write(bs, t.Option);

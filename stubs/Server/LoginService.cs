@@ -29,7 +29,7 @@ using System;
 
 public class LoginService
 {
-	public const byte CLASS = 100;
+	public const byte CLASS = (byte)FCM_NetWork.FCM_ServerPacket.FCM_CL_TYPE_LOGIN;
 	public const int OK = 0, UNKNOWN_ID = 1, WRONG_PASSWORD = 2, ALREADY_LOGGED_IN = 3, MAINTENANCE = 4, NOT_LOGGED_IN = 5, NO_SUCH_WORLD = 6;
 
 	readonly StandInServer m_server;

@@ -52,7 +52,7 @@ public class Team
 	public int Rank, Win, Draw, Loss, Points, GoalsFor, GoalsAgainst;
 }
 
-public class Match
+public class Fixture
 {
 	public int Round;
 	public int Num;
@@ -74,7 +74,7 @@ public class League
 	public int Nation;
 	public int City;
 	public List<Team> Teams = new List<Team>();
-	public List<Match> Matches = new List<Match>();
+	public List<Fixture> Matches = new List<Fixture>();
 }
 
 public class World
@@ -135,7 +135,7 @@ public class World
 	}
 
 	// The team's own matches, in time order.
-	public List<Match> Schedule(Team team)
+	public List<Fixture> Schedule(Team team)
 	{
 		return team.League.Matches.Where(m => m.Home == team || m.Away == team).OrderBy(m => m.Time).ToList();
 	}
@@ -219,7 +219,7 @@ public class World
 			for (int m = 0; m < n / 2; m++)
 			{
 				Team a = lg.Teams[arr[m]], b = lg.Teams[arr[n - 1 - m]];
-				Match match = new Match { Round = r + 1, Num = m + 1, Home = r % 2 == 0 ? a : b, Away = r % 2 == 0 ? b : a, Time = next.AddDays(r - PlayedRounds) };
+				Fixture match = new Fixture { Round = r + 1, Num = m + 1, Home = r % 2 == 0 ? a : b, Away = r % 2 == 0 ? b : a, Time = next.AddDays(r - PlayedRounds) };
 				if (r < PlayedRounds)
 				{
 					match.Played = true;
@@ -235,7 +235,7 @@ public class World
 	{
 		foreach (Team t in lg.Teams)
 			t.Win = t.Draw = t.Loss = t.Points = t.GoalsFor = t.GoalsAgainst = 0;
-		foreach (Match m in lg.Matches.Where(m => m.Played))
+		foreach (Fixture m in lg.Matches.Where(m => m.Played))
 		{
 			Score(m.Home, m.HomeGoals, m.AwayGoals);
 			Score(m.Away, m.AwayGoals, m.HomeGoals);

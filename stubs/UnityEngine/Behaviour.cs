@@ -82,8 +82,6 @@ namespace UnityEngine
 		internal bool m_done;
 		public bool isDone { get { return m_done; } }
 		public float progress { get { return m_done ? 1f : 0f; } }
-		public bool allowSceneActivation { get; set; } = true;
-		public int priority { get; set; }
 	}
 
 	public sealed class Coroutine : YieldInstruction

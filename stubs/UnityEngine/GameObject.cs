@@ -93,8 +93,8 @@ namespace UnityEngine
 		internal Component SceneAdd(Type t)
 		{
 			if (!m_scene || m_destroyed) return null;
-			if (t == typeof(Collider)) t = typeof(BoxCollider);
-			if (t.IsAbstract || !typeof(Component).IsAssignableFrom(t) || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour) || t == typeof(Transform)) return null;
+			t = Host.AddableType(t);
+			if (t is null || t == typeof(Transform)) return null;
 			return Host.MakeSceneComponent(this, t, 0);
 		}
 

@@ -89,7 +89,7 @@ namespace UnityEngine
 			s_keysNext = new HashSet<KeyCode>();
 			MonoBehaviour[] list = behaviours.ToArray();
 			foreach (var b in list)
-				if (Live(b) && !b.m_started)
+				if (!b.m_started && Live(b))
 				{
 					b.m_started = true;
 					if (Call(b, "Start") is IEnumerator e && Live(b)) b.StartCoroutine(e);
@@ -441,8 +441,7 @@ namespace UnityEngine
 		{
 			if (t != typeof(GameObject) && t.Assembly != typeof(Object).Assembly)
 				foreach (var s in s_singletons) if (!s.m_destroyed && t.IsInstanceOfType(s)) return s;
-			if (t == typeof(Collider)) t = typeof(BoxCollider);
-			if (t != typeof(GameObject) && (t.IsAbstract || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour))) return null;
+			if (t != typeof(GameObject) && (t = AddableType(t)) is null) return null;
 			Transform ch = null;
 			foreach (var x in owner.m_go.m_tr.m_children) if (!x.m_destroyed && x.m_go.m_name == name) { ch = x; break; }
 			if (ch is null)
@@ -453,6 +452,13 @@ namespace UnityEngine
 			if (t == typeof(GameObject)) return ch.m_go;
 			if (t == typeof(Transform)) return ch;
 			return ch.m_go.Raw(t) ?? MakeSceneComponent(ch.m_go, t, depth + 1);
+		}
+
+		// The component type a scene adds for t (a Collider gets a BoxCollider), or null for one it can't add.
+		internal static Type AddableType(Type t)
+		{
+			if (t == typeof(Collider)) t = typeof(BoxCollider);
+			return t.IsAbstract || !typeof(Component).IsAssignableFrom(t) || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour) ? null : t;
 		}
 
 		// types by name
@@ -511,7 +517,6 @@ namespace UnityEngine
 	{
 		public static float time { get { return Host.s_time; } }
 		public static float deltaTime { get { return Host.s_delta; } }
-		public static float realtimeSinceStartup { get { return Host.s_time; } }
 		public static int frameCount { get { return Host.s_frame; } }
 	}
 

@@ -197,7 +197,6 @@ namespace UnityEngine
 			return b;
 		}
 
-		public Object[] LoadAll() { return LoadAll(typeof(Object)); }
 		public Object[] LoadAll(Type type)
 		{
 			var l = new List<Object>();
@@ -207,11 +206,6 @@ namespace UnityEngine
 				if (type.IsInstanceOfType(o)) l.Add(o);
 			}
 			return l.ToArray();
-		}
-		public Object Load(string name)
-		{
-			foreach (var o in LoadAll()) if (o.m_name == name) return o;
-			return null;
 		}
 		public void Unload(bool unloadAllLoadedObjects) { m_entries.Clear(); m_destroyed = true; }
 	}

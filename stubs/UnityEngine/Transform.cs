@@ -35,7 +35,6 @@ namespace UnityEngine
 			Vector3 s = lossyScale, v = Quaternion.Inverse(rotation) * (p - position);
 			return new Vector3(s.x == 0 ? 0 : v.x / s.x, s.y == 0 ? 0 : v.y / s.y, s.z == 0 ? 0 : v.z / s.z);
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
 		public Transform parent
 		{
@@ -77,7 +76,6 @@ namespace UnityEngine
 			return m_children[index];
 		}
 		public void DetachChildren() { foreach (var c in m_children.ToArray()) c.SetParent(null, true); }
-		public bool IsChildOf(Transform p) { for (Transform t = this; t is not null; t = t.m_parent) if (ReferenceEquals(t, p)) return true; return false; }
 
 		public Transform Find(string name) { return FindChild(name); }
 		public Transform FindChild(string name)

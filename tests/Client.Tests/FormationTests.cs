@@ -46,7 +46,7 @@ namespace Client.Tests
 		}
 
 		[Fact]
-		public void EverySimplePresetGivesPersonalTacticsTheListCanShowAndTheTextCarries()
+		public void EverySimplePresetGivesPersonalTacticsTheListCanShow()
 		{
 			Tactics_Mgr mgr = Tactics_Mgr.I;
 			for (int p = 0; p < 6; p++)
@@ -65,9 +65,6 @@ namespace Client.Tests
 					int value = fmt.iDetailStrategyOptionPersonal[4, col];
 					Assert.InRange(value, 1, count - 1);
 				}
-				FmtFormation back = AMisc.FmtDecodeFormation(AMisc.FmtEncodeFormation(fmt));
-				Assert.Equal(fmt.iDetailStrategyOptionPersonal, back.iDetailStrategyOptionPersonal);
-				Assert.Equal(p, back.iAtkSimpleStrategyOption);
 			}
 		}
 

@@ -72,34 +72,18 @@ namespace Client.Tests
 		}
 
 		[Fact]
-		public void OneEscapeShowsTheQuitToast()
+		public void EscapeTwiceWithinThreeSecondsQuits()
 		{
 			StartLogin();
 			Host.PressKey(KeyCode.Escape);
 			Game.Until(() => ToastShows(65046), 5f);
-			Game.Run(4f);
-			Assert.False(Host.QuitRequested);
-		}
-
-		[Fact]
-		public void SecondEscapeWithinThreeSecondsQuits()
-		{
-			StartLogin();
-			Host.PressKey(KeyCode.Escape);
-			Game.Run(2.5f);
-			Host.PressKey(KeyCode.Escape);
-			Game.Until(() => Host.QuitRequested, 0.5f);
-		}
-
-		[Fact]
-		public void SecondEscapeAfterThreeSecondsDoesNotQuit()
-		{
-			StartLogin();
-			Host.PressKey(KeyCode.Escape);
 			Game.Run(3.2f);
+			// The window has closed: this press only opens a new one.
 			Host.PressKey(KeyCode.Escape);
 			Game.Run(1f);
 			Assert.False(Host.QuitRequested);
+			Host.PressKey(KeyCode.Escape);
+			Game.Until(() => Host.QuitRequested, 0.5f);
 		}
 	}
 }

@@ -4,7 +4,7 @@ using System.Linq;
 using AnimationOrTween;
 using UnityEngine;
 
-public static class Scenes
+public static partial class Scenes
 {
 	public static void Register()
 	{

@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using TM = CommonUITeamanagement;
 
-public class GameService
+public partial class GameService
 {
 	public const byte CLASS = 120, CLASS_LEAGUE = 110, CLASS_CHAT = 130;
 	const int OK = 0, FAIL = 1;

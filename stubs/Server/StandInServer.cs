@@ -7,7 +7,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 
-public class StandInServer
+public partial class StandInServer
 {
 	public int LoginPort { get; private set; }
 	public int GamePort { get; private set; }

@@ -5,7 +5,7 @@ using System.IO;
 using System.Linq;
 using PlayerRecord = CommonUITeamanagement.S_TeamManagement_TeamInfo_PlayerList_V2;
 
-public class Account
+public partial class Account
 {
 	public int Uid;					// account number, 1 + its place in accounts.txt
 	public string Id;
@@ -28,7 +28,7 @@ public class Account
 	public bool Online { get { return LoginConn != null || GameConn != null; } }
 }
 
-public class Team
+public partial class Team
 {
 	public int Id;
 	public string Name;
@@ -52,7 +52,7 @@ public class Team
 	public int Rank, Win, Draw, Loss, Points, GoalsFor, GoalsAgainst;
 }
 
-public class Fixture
+public partial class Fixture
 {
 	public int Round;
 	public int Num;
@@ -65,7 +65,7 @@ public class Fixture
 }
 
 // One amateur league per world and city, filled up with computer teams.
-public class League
+public partial class League
 {
 	public const FCMGameCommon.E_GAMES_TYPE_T Type = FCMGameCommon.E_GAMES_TYPE_T.GAMES_TYPE_AMALEAGUE;
 	public const int Level = 1, Node = 1;
@@ -77,7 +77,7 @@ public class League
 	public List<Fixture> Matches = new List<Fixture>();
 }
 
-public class World
+public partial class World
 {
 	public const int TeamsPerLeague = 8, Rounds = 7, PlayedRounds = 3, PlayersPerTeam = 22, WorldCount = 2;
 	public const int SeasonYear = 1, SeasonWeek = PlayedRounds + 1;

@@ -63,6 +63,7 @@ public partial class GameService
 				break;
 			}
 		case ProtocolFederation.REQ2_Federation_Report_Online: c.Send(Wire.Reply(CLASS, cmd, OK)); break;
+		case ProtocolGame.REQUEST2_GetTeamFund: c.Send(Fund(TeamOf(req.ReadInt(), team))); break;
 		default: m_server.Print("game: no answer for " + cls + "/" + cmd); break;
 		}
 	}
@@ -172,12 +173,33 @@ public partial class GameService
 		bs.Add(0);		// training slots bought with cash
 		c.Send(bs);
 
+		SendBalance(c, t, false);
+	}
+
+	// The team's balance as the server pushes it: 5211 fund (unless only cash and golden balls are
+	// asked), 5224 cash (result = the total; real, bonus, game), 5258 golden balls (in the result).
+	public void SendBalance(Connection c, Team t, bool bFund = true)
+	{
+		if (c == null)
+			return;
+		if (bFund)
+			c.Send(Fund(t));
 		BitStream cash = Wire.Reply(CLASS, ProtocolGame.RESPONSE_ObsanorCashAmount, (int)t.Cash);
 		cash.Add(t.Cash);
 		cash.Add(0u);
 		cash.Add(0u);
 		c.Send(cash);
 		c.Send(Wire.Reply(CLASS, ProtocolGame.RET2_GoldenballAmount, t.GoldenBalls));
+	}
+
+	// 5211: size, i64 fund.
+	static BitStream Fund(Team t)
+	{
+		BitStream bs = Wire.Reply(CLASS, ProtocolGame.RESPONSE2_GetTeamFund, OK);
+		int at = Wire.BeginSize(bs);
+		bs.Add(t.Fund);
+		Wire.EndSize(bs, at);
+		return bs;
 	}
 
 	static readonly string[] s_astrBuilding = { "Stadium", "Training Centre", "Medical Centre", "Youth Academy", "Club House" };

@@ -1131,6 +1131,9 @@ public class CommonTableData
                 // Every player from this table is marked as a real license type, whatever the row
                 // holds.
                 sLicensePlayerData.sInfo.eLicenseType = FCMGameCommon.E_PlayerLicenseType_V2.PLAYER_LICENSE_TYPE_REAL_V2;
+                // A table player belongs to no team, so he never passes for one of the user's own,
+                // not even before the user has a team (team id 0).
+                sLicensePlayerData.sInfo.iTeamID = -1;
 
                 // Keyed by the license number in column 0. A repeated number keeps its last row.
                 dicLicensePlayerData[sLicensePlayerData.sInfo.licenseNumber] = sLicensePlayerData;

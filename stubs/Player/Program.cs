@@ -56,8 +56,17 @@ public static class Program
 		return 0;
 	}
 
+	// PATH#N is the Nth active object of that path, for the rows of a list, which share their name.
 	static GameObject Find(string name)
 	{
+		int at = name.LastIndexOf('#'), slash = name.LastIndexOf('/'), n;
+		if (at > slash && slash > 0 && int.TryParse(name.Substring(at + 1), out n))
+		{
+			string row = name.Substring(slash + 1, at - slash - 1);
+			foreach (Transform child in Find(name.Substring(0, slash)).transform)
+				if (child.name == row && child.gameObject.activeSelf && --n == 0) return child.gameObject;
+			throw new ArgumentException("no object " + name);
+		}
 		GameObject go = Host.Find(name);
 		if (go == null) throw new ArgumentException("no object " + name);
 		return go;

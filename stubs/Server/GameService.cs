@@ -26,6 +26,8 @@ public partial class GameService
 		switch (cmd)
 		{
 		case ProtocolGame.REQUEST2_Init_CheckMyTeamList_V2: CheckMyTeamList(c, req); return;
+		case ProtocolGame.REQUEST2_TeamCreation_TeamName_Check: case ProtocolGame.REQUEST2_TeamCreation_LicensePlayerList: case ProtocolGame.REQUEST2_TeamCreation_NationCityList:
+		case ProtocolGame.REQUEST2_TeamCreation_End_V2: case ProtocolTeamManagement.REQUEST2_TeamManagement_PlayerInfo_LicensePlayer: TeamCreation(c, req, cmd); return;
 		case ProtocolGame.REQUEST2_KeepAlive: c.Send(Wire.Reply(CLASS, ProtocolGame.RESPONSE2_KeepAlive, OK)); return;
 		case ProtocolGame.REQUEST2_GetServerTime:
 			{

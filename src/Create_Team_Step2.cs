@@ -14,7 +14,7 @@ using static CommonUITeamanagement;
 public class Create_Team_Step2 : MonoBehaviour
 {
     /// <summary>
-    /// The instance of the scene loaded last; the static receive handler fills its cards.
+    /// Only the first instance is kept; the static receive handler fills its cards.
     /// </summary>
     private static Create_Team_Step2 m_Ins = null;
     /// <summary>
@@ -46,7 +46,10 @@ public class Create_Team_Step2 : MonoBehaviour
 
     void Awake()
     {
-        m_Ins = this;
+        if (m_Ins == null)
+        {
+            m_Ins = this;
+        }
     }
 
     private void Start()

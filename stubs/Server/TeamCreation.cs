@@ -32,12 +32,17 @@ public partial class World
 		FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_PHY_VELOCITY, FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_PHY_AGILITY, FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_PHY_STAMINA, FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_PHY_STRENGTH,
 		FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_MEN_DECISION, FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_MEN_ANTICIPATION, FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_MEN_DETERMINATION, FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_MEN_LEADERSHIP };
 
-	List<string[]> m_licences, m_cities;
+	List<string[]> m_licences, m_cities, m_filter;
 	readonly Random m_random = new Random();
 
 	// The licence players by rows of FCMM_STATIC_LicensePlayer, and the cities of FCMM_STATIC_CITY_LANG.
 	public List<string[]> Licences { get { return m_licences ??= Table("FCMM_STATIC_LicensePlayer"); } }
 	public List<string[]> Cities { get { return m_cities ??= Table("FCMM_STATIC_CITY_LANG"); } }
+	// The words no name may hold (FCMM_STATIC_FILTER, up to three a row), whatever their case.
+	public bool Forbidden(string name)
+	{
+		return (m_filter ??= Table("FCMM_STATIC_FILTER")).Exists(r => r.Take(3).Any(w => w.Length > 0 && name.Contains(w, StringComparison.OrdinalIgnoreCase)));
+	}
 
 	static List<string[]> Table(string name)
 	{
@@ -175,7 +180,7 @@ public partial class GameService
 		case ProtocolGame.REQUEST2_TeamCreation_TeamName_Check:
 			{
 				string name = Wire.ReadFCMString(req);
-				c.Send(Wire.Reply(CLASS, ProtocolGame.RESPONSE2_TeamCreation_TeamName_Check, name.Trim().Length == 0 ? NAME_FORBIDDEN : world.NameTaken(a.EnteredWorld, name) ? NAME_TAKEN : OK));
+				c.Send(Wire.Reply(CLASS, ProtocolGame.RESPONSE2_TeamCreation_TeamName_Check, name.Trim().Length == 0 || world.Forbidden(name) ? NAME_FORBIDDEN : world.NameTaken(a.EnteredWorld, name) ? NAME_TAKEN : OK));
 				break;
 			}
 		case ProtocolGame.REQUEST2_TeamCreation_LicensePlayerList: LicensePlayerList(c, a, req.ReadInt(), req.ReadInt()); break;
@@ -276,7 +281,7 @@ public partial class GameService
 		for (int i = 0; i < prefer.prefer9po.Length; i++)
 			prefer.prefer9po[i] = req.ReadInt();
 
-		bool bOk = name.Length > 0 && !world.NameTaken(a.EnteredWorld, name) && a.Draw != null && squad.Length == a.Draw.Count
+		bool bOk = name.Length > 0 && !world.Forbidden(name) && !world.NameTaken(a.EnteredWorld, name) && a.Draw != null && squad.Length == a.Draw.Count
 			&& squad.OrderBy(s => s).SequenceEqual(Enumerable.Range(0, squad.Length)) && formation.Length == 1024;
 		Team t = bOk ? world.CreateTeam(a, name, nation, city) : null;
 		m_server.Print("game: " + a.Id + " creates " + name + " -> " + (t != null ? "team " + t.Id : "refused"));
@@ -287,7 +292,7 @@ public partial class GameService
 			t.Uniform = uniform;
 			t.Prefer = prefer;
 			for (int i = 0; i < 3; i++)
-				t.Formation[i] = formation;
+				t.Formation[i] = (byte[])formation.Clone();
 			t.Club = a.DrawClub;
 			for (int i = 0; i < squad.Length; i++)
 				t.Players.Add(World.Player(t, a.Draw[i], i + 1, squad[i] < 18 ? squad[i] : 100));

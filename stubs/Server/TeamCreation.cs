@@ -169,10 +169,13 @@ public partial class GameService
 	void TeamCreation(Connection c, BitStream req, short cmd)
 	{
 		Account a = c.Account;
-		if (a == null || (a.Team != null && cmd != ProtocolTeamManagement.REQUEST2_TeamManagement_PlayerInfo_LicensePlayer))
+		// Licence player details are for anyone; the wizard's requests for a checked-in account without a team.
+		if (cmd != ProtocolTeamManagement.REQUEST2_TeamManagement_PlayerInfo_LicensePlayer && (a == null || a.Team != null))
 		{
 			m_server.Print("game: " + cmd + " refused");
-			c.Send(Wire.Reply(CLASS, (short)(cmd + 200), FAIL));
+			BitStream no = Wire.Reply(CLASS, cmd == ProtocolGame.REQUEST2_TeamCreation_End_V2 ? ProtocolGame.RESPONSE2_TeamCreation_End : (short)(cmd + 200), FAIL);
+			no.Add(0);
+			c.Send(no);
 			return;
 		}
 		switch (cmd)

@@ -132,7 +132,7 @@ public partial class StandInServer
 		c.Close();
 	}
 
-	// The web side: GET of a path gives the file of that path under WebFolder, else 404.
+	// The web side: what Answer (Web.cs) computes, else GET of a path gives the file of that path under WebFolder, else 404.
 	void Serve()
 	{
 		while (true)
@@ -144,7 +144,10 @@ public partial class StandInServer
 			string path = Path.GetFullPath(Path.Combine(root, Uri.UnescapeDataString(ctx.Request.Url.AbsolutePath).TrimStart('/')));
 			try
 			{
-				if (ctx.Request.HttpMethod == "GET" && path.StartsWith(root) && File.Exists(path))
+				if (Answer(ctx))
+				{
+				}
+				else if (ctx.Request.HttpMethod == "GET" && path.StartsWith(root) && File.Exists(path))
 				{
 					byte[] data = File.ReadAllBytes(path);
 					ctx.Response.ContentType = "application/octet-stream";
@@ -153,6 +156,7 @@ public partial class StandInServer
 				}
 				else
 					ctx.Response.StatusCode = 404;
+				Print("web: " + ctx.Request.HttpMethod + " " + ctx.Request.Url.AbsolutePath + " " + ctx.Response.StatusCode);
 				ctx.Response.Close();
 			}
 			catch (Exception) { }

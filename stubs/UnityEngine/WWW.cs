@@ -1,4 +1,6 @@
 // Stand-in for the Unity engine: WWW downloads (file:// and http://) and WWWForm.
+// A host other than this machine is reached at UNITY_WWW_HOST (default 127.0.0.1:9180, the server stand-in's web side) over
+// http, as a hosts file would point every such name there, so no download leaves this machine.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -47,7 +49,8 @@ namespace UnityEngine
 		{
 			try
 			{
-				using (var r = content is null ? await s_http.GetAsync(m_url, m_cts.Token) : await s_http.PostAsync(m_url, content, m_cts.Token))
+				string to = Route(m_url);
+				using (var r = content is null ? await s_http.GetAsync(to, m_cts.Token) : await s_http.PostAsync(to, content, m_cts.Token))
 				{
 					m_bytes = await r.Content.ReadAsByteArrayAsync(m_cts.Token);
 					if (!r.IsSuccessStatusCode) m_error = (int)r.StatusCode + " " + r.ReasonPhrase;
@@ -55,6 +58,14 @@ namespace UnityEngine
 			}
 			catch (Exception e) { m_error = e.Message; }
 			finally { m_done = true; }
+		}
+
+		static string Route(string url)
+		{
+			Uri u = new Uri(url);
+			if (u.IsLoopback) return url;
+			string host = Environment.GetEnvironmentVariable("UNITY_WWW_HOST");
+			return "http://" + (string.IsNullOrEmpty(host) ? "127.0.0.1:9180" : host) + u.PathAndQuery;
 		}
 
 		public string url { get { return m_url; } }

@@ -38,12 +38,13 @@ namespace Client.Tests
 			return server;
 		}
 
-		// Points the settings the Lua scripts read at that server.
+		// Points the settings the Lua scripts read, and the web hosts the code names, at that server.
 		public static void UseServer(StandInServer server)
 		{
 			IniManager.Instance.SetString("LOGINIP", "127.0.0.1");
 			IniManager.Instance.SetInt("LOGINPORT", server.LoginPort);
 			IniManager.Instance.SetString("PATCHURL", "http://127.0.0.1:" + server.WebPort + "/");
+			Environment.SetEnvironmentVariable("UNITY_WWW_HOST", "127.0.0.1:" + server.WebPort);
 		}
 
 		// Steps frames of 1/30 s until the condition holds or the seconds pass; returns the game time it took.

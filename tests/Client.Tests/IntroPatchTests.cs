@@ -49,12 +49,21 @@ namespace Client.Tests
 			free.Start();
 			int port = ((IPEndPoint)free.LocalEndpoint).Port;
 			free.Stop();
-			Game.Start(1);
-			IniManager.Instance.SetString("PATCHURL", "http://127.0.0.1:" + port + "/");
+			StandInServer server = Game.Server();
+			try
+			{
+				Game.Start(1);
+				Game.UseServer(server);
+				IniManager.Instance.SetString("PATCHURL", "http://127.0.0.1:" + port + "/");
 
-			Game.Wait(() => Application.loadedLevel == 2);
-			Game.Until(() => Label("Toast/_lbMsg").text == CommonTextData.I.getGameText(65483));
-			Assert.Equal(0, IniManager.Instance.GetInt("FILEVERSION", 0));
+				Game.Wait(() => Application.loadedLevel == 2);
+				Game.Until(() => Label("Toast/_lbMsg").text == CommonTextData.I.getGameText(65483));
+				Assert.Equal(0, IniManager.Instance.GetInt("FILEVERSION", 0));
+			}
+			finally
+			{
+				server.Stop();
+			}
 		}
 	}
 }

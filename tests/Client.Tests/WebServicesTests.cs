@@ -1,0 +1,105 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+namespace Client.Tests
+{
+	// The start-up's web services against the server stand-in: the app version check, pictures, the web cache.
+	public class WebServicesTests : IDisposable
+	{
+		readonly List<string> m_log = new List<string>();
+		readonly Action<string> m_hostLog = Host.Log;
+		StandInServer m_server;
+
+		public WebServicesTests()
+		{
+			Host.Log = line => { lock (m_log) m_log.Add(line); };
+		}
+
+		public void Dispose()
+		{
+			Host.Log = m_hostLog;
+			m_server?.Stop();
+		}
+
+		bool Logged(string line)
+		{
+			lock (m_log) return m_log.Contains(line);
+		}
+
+		// The server stand-in with a web folder holding only this updated.txt.
+		void Serve(string updated)
+		{
+			string web = Path.Combine(Path.GetTempPath(), "client-tests", Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path.Combine(web, "LIVE1", "mobile"));
+			File.WriteAllText(Path.Combine(web, "LIVE1", "mobile", "updated.txt"), updated);
+			m_server = Game.Server(web);
+		}
+
+		[Fact]
+		public void NewerAppVersionOffersItsLinkAndQuitsInsteadOfPatching()
+		{
+			Serve("ANDROID_UPDATED=1\r\nANDROID_VER=1.1.0\r\nANDROID_MESSAGE=Update me\r\nANDROID_DOWNLINK=https://store.example/client\r\n");
+			Game.Start(1);
+			Game.UseServer(m_server);
+
+			GameObject popup = PopupManager.GetGameObject(PopupManager.PopupType._COMMON_ALRAM_BTN_02);
+			Game.Wait(() => popup.activeSelf);
+			Assert.Equal("Update me", popup.GetComponent<Popup_Alram_Common>().lbMSG.text);
+			popup.transform.FindChild("btn_menu01").gameObject.SendMessage("OnClick");
+			Assert.True(Logged("OpenURL: https://store.example/client"));
+			popup.transform.FindChild("btn_menu02").gameObject.SendMessage("OnClick");
+			Assert.True(Host.QuitRequested);
+			Assert.Equal(1, Application.loadedLevel);
+		}
+
+		[Fact]
+		public void UnreachableVersionServerShowsTheNetworkAlertAndQuits()
+		{
+			Serve("");
+			Game.Start(1);
+			Game.UseServer(m_server);
+			m_server.Stop();
+
+			GameObject popup = PopupManager.GetGameObject(PopupManager.PopupType._COMMON_ALRAM_BTN_01);
+			Game.Wait(() => popup.activeSelf);
+			Assert.Equal(NetErrorMsgPack.strMsg, popup.transform.FindChild("lb_detail").GetComponent<UILabel>().text);
+			popup.transform.FindChild("btn_OK").gameObject.SendMessage("OnClick");
+			Assert.True(Host.QuitRequested);
+		}
+
+		// A player's picture comes from the web side once, is kept in png_asia and read from there after
+		// the memory pool is gone; a picture the web side lacks gives the no-data one.
+		[Fact]
+		public void PlayerPictureIsFetchedOnceThenReadFromPngAsia()
+		{
+			m_server = Game.Server();
+			string dir = Game.Start(2);
+			Game.UseServer(m_server);
+			int id = m_server.World.FindAccount("alice").Team.Players[0].iResImgId;
+			string file = Path.Combine(dir, "png_asia", AMisc.GetPlayerFileName(id, true, ".png"));
+
+			WebImageLoad load = new WebImageLoad();
+			Texture loading = load.getWebImageLoad(WebImageLoad.WebImageLoadState._PLAYER, id, true);
+			Texture shown = null;
+			Game.Wait(() => { load.wwwUpdate(t => shown = t); return shown != null; });
+			Assert.NotSame(loading, shown);
+			Assert.True(File.Exists(file));
+
+			WebImageLoad.ResetPool();
+			string get = "web: GET /international/png/players/" + Path.GetFileName(file) + " 200";
+			StringWriter server = new StringWriter();
+			m_server.Log = server;
+			Assert.NotSame(loading, new WebImageLoad().getWebImageLoad(WebImageLoad.WebImageLoadState._PLAYER, id, true));
+			Assert.DoesNotContain(get, server.ToString());
+
+			load = new WebImageLoad();
+			load.getWebImageLoad(WebImageLoad.WebImageLoadState._PLAYER, 99, true);
+			shown = null;
+			Game.Wait(() => { load.wwwUpdate(t => shown = t); return shown != null; });
+			Assert.Equal("no_data_someone_b", shown.name);
+		}
+	}
+}

@@ -32,6 +32,10 @@ public class TelneDor
     }
 
 	private Lua m_lua = null;
+
+	// The web cache of the Lua scripts (Gl.m_webcachemanager): they add downloads with their
+	// callbacks and call Check with their scene every frame.
+	public static WebCache.WebCacheManager m_webcachemanager = new WebCache.WebCacheManager();
 	
 	public void LuaError( string errorstring)
 	{
@@ -83,6 +87,7 @@ public class TelneDor
 		m_lua.RegisterVariable<BaseScene,LoginNet>("_loginNet",null );
 		m_lua.RegisterVariable<GameNetST,GameNet>("_gameNet", GameNetST.I );
 		m_lua.RegisterVariable<Intro_Patch,Patch.PatchManager>("m_patchmanager", null );
+		m_lua.RegisterVariable<TelneDor,WebCache.WebCacheManager>("m_webcachemanager", null );
 		m_lua.RegisterVariable<TelneDor>("_TelneDor");
 		m_lua.RegisterVariable<Time>("_Time");
 		m_lua.RegisterVariable<GameObject>("_GameObject");

@@ -101,5 +101,29 @@ namespace Client.Tests
 			Game.Wait(() => { load.wwwUpdate(t => shown = t); return shown != null; });
 			Assert.Equal("no_data_someone_b", shown.name);
 		}
+
+		// A download kept only when it is a PNG or JPEG; each callback, Lua's or C#'s, is told which.
+		[Fact]
+		public void WebCacheKeepsAnImageAndRefusesAnythingElse()
+		{
+			m_server = Game.Server();
+			string dir = Game.Start(2);
+			Game.UseServer(m_server);
+			string cache = Path.Combine(dir, "cache");
+			string picture = AMisc.GetPlayerFileName(m_server.World.Teams[0].Players[0].iResImgId, true, ".png");
+			Assert.Equal(0, TelneDor.Instance.GetInterface().lua_dostring("Gl.m_webcachemanager('AddWebCache', '" + cache + "', 'p.png', "
+				+ "'http://cdn.example/international/png/players/" + picture + "', function(wc) if wc.isDone then CACHED = wc.error or '' end return true end, nil)"));
+			string error = null;
+			TelneDor.m_webcachemanager.AddWebCache(cache, "list.txt", "http://updates-asia.example/LIVE1/mobile/updated.txt",
+				wc => { if (wc.isDone) error = wc.error ?? ""; return true; }, null);
+
+			string cached = null;
+			MonoBehaviour scene = GameObject.Find("Intro_Login").GetComponent<Intro_Login>();
+			Game.Wait(() => { TelneDor.m_webcachemanager.Check(scene); TelneDor.GetData("CACHED", ref cached); return error != null && cached != null; });
+			Assert.Equal("", cached);
+			Assert.True(File.Exists(Path.Combine(cache, "p.png")));
+			Assert.Equal("invalid file format", error);
+			Assert.False(File.Exists(Path.Combine(cache, "list.txt")));
+		}
 	}
 }

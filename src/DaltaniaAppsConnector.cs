@@ -166,7 +166,7 @@ public class DaltaniaAppsConnector : MonoBehaviour {
 	#region UrQureyParser
 	 private string getUniqueIdInURIQuery(string sQue)
    {
-       char[] cDest     = new char[sQue.Length - 8];
+       char[] cDest     = new char[sQue.Length - 9];
        int i2           = 0;
        
        for(int i = 9; i < sQue.Length; i++)

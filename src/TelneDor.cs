@@ -103,6 +103,7 @@ public class TelneDor
 		m_lua.RegisterVariable<UnityEngine.Object>("_Object" );
 		m_lua.RegisterVariable<T3MD5>("_T3MD5" );
 		m_lua.RegisterVariable<SoundSystem>("_SoundSystem" );
+		m_lua.RegisterVariable<NativeHandler>("_NativeHandler" );
 		m_lua.RegisterVariable<Input>("_Input");
 		m_lua.RegisterVariable<Screen>("_Screen");
 	}

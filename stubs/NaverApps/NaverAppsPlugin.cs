@@ -1,4 +1,4 @@
-// Stand-in for the Naver login SDK bridge: signs in the user named by NAVER_USER (none: not signed in, no login id arrives).
+// Stand-in for the Naver login SDK bridge: signs in the user named by SIGNIN_USER (none: the sign-in fails and the user info is empty).
 using System;
 using UnityEngine;
 
@@ -12,13 +12,13 @@ public class NaverAppsPlugin
 
 	public void setActivity(ref AndroidJavaObject activity) { m_activity = activity; }
 
-	// The SDK hands the signed-in user's id back as the user info string.
+	// The SDK's activity hands the user info back to the login scene (UnitySendMessage to
+	// Intro_Login.RES_UserInfo): the signed-in user's id, or nothing when the sign-in failed.
 	public void init()
 	{
-		string user = Environment.GetEnvironmentVariable("NAVER_USER");
-		if (string.IsNullOrEmpty(user)) return;
-		sRes_UserId = user;
-		bHaveLoginId = true;
+		string user = Environment.GetEnvironmentVariable("SIGNIN_USER");
+		GameObject login = GameObject.Find("Intro_Login");
+		if (login != null) login.SendMessage("RES_UserInfo", user ?? string.Empty);
 	}
 
 	// 0 when the user info held an id, -1 otherwise.

@@ -7,7 +7,8 @@
 //
 // 2300 RequestLogin     Str id, Str password, u8 drop, 16 B birth date, i32 version          -> 2400
 // 2301 RequestHBOLogin  Str id, Str token, u8 drop, i32 version                             -> 2400
-//      (the token is T3MD5.Md5Sum(password), 32 lower-case hex digits)
+//      (the token is T3MD5.Md5Sum(password), 32 lower-case hex digits, or the ticket the web side gave
+//      a sign-in through a service for that id, Web.cs)
 // 2400 login reply, result 0:
 //      Str strLoginID, Str strCPID, u32 uiLoginServerBindX, u32 uiLoginServerIdentity,
 //      i32 iTeamId (0 = no team), u32 existTeamworldId (the account's world),
@@ -91,7 +92,7 @@ public class LoginService
 			result = MAINTENANCE;
 		else if (a == null)
 			result = UNKNOWN_ID;
-		else if (secret != (bToken ? a.Token : a.Password))
+		else if (secret != (bToken ? a.Token : a.Password) && !(bToken && m_server.IsTicket(id, secret)))
 			result = WRONG_PASSWORD;
 		else if (((a.LoginConn != null && a.LoginConn != c) || a.GameConn != null) && !bDrop)
 			result = ALREADY_LOGGED_IN;

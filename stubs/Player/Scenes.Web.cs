@@ -1,0 +1,16 @@
+// Stand-in for the login scene file's sign-in object: NativeObjectLogin on an object named NativeObject, where NativeHandler looks.
+using System;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static void RegisterWeb()
+	{
+		Host.Setup.TryGetValue("Intro_Login", out Action<Component> setup);
+		Host.Setup["Intro_Login"] = c =>
+		{
+			setup?.Invoke(c);
+			new GameObject("NativeObject").AddComponent<NativeObjectLogin>();
+		};
+	}
+}

@@ -63,5 +63,6 @@ public static partial class Scenes
 		Host.Inactive.Add("Intro_Login._arrgoJapanActive");
 
 		CreateTeam();
+		RegisterWeb();
 	}
 }

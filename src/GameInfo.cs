@@ -40,8 +40,8 @@ public class GameInfo
 	public int iSlotNum = 0;
 	public int iMisssionComplete = 0;
 	public bool mbOpenedNationLeague = false;
-	// Schedule filter: slot 0 is "all", so everything shows until the user picks.
-	public bool[] mabScheduleViewFilter = new bool[6] { true, false, false, false, false, false };
+	// Schedule filter: slot 0 is "all", slots 1-5 the types; everything shows until the user picks.
+	public bool[] mabScheduleViewFilter = new bool[6] { true, true, true, true, true, true };
 	public FCMGameCommon.E_PlayerLicenseType_V2 enLicenseType;
 
 	public CommonUIMain.S_InitMyTeam_V2 stInitMyTeam = new CommonUIMain.S_InitMyTeam_V2();

@@ -56,11 +56,35 @@ public static class Program
 		return 0;
 	}
 
+	// NAME#N: the Nth active object (from 1) whose path is or ends in NAME, in the order `show` prints.
 	static GameObject Find(string name)
 	{
-		GameObject go = Host.Find(name);
+		int h = name.LastIndexOf('#'), n;
+		GameObject go = h > 0 && int.TryParse(name.Substring(h + 1), out n) ? Nth(name.Substring(0, h), ref n) : Host.Find(name);
 		if (go == null) throw new ArgumentException("no object " + name);
 		return go;
+	}
+
+	static GameObject Nth(string name, ref int n)
+	{
+		foreach (GameObject root in Host.Roots)
+		{
+			GameObject go = Nth(root, name, ref n);
+			if (go != null) return go;
+		}
+		return null;
+	}
+
+	static GameObject Nth(GameObject go, string name, ref int n)
+	{
+		if (!go.activeSelf) return null;
+		if (("/" + Host.PathOf(go)).EndsWith("/" + name) && --n == 0) return go;
+		foreach (Transform child in go.transform)
+		{
+			GameObject found = Nth(child.gameObject, name, ref n);
+			if (found != null) return found;
+		}
+		return null;
 	}
 
 	static void Show(GameObject go)

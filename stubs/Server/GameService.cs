@@ -64,6 +64,13 @@ public partial class GameService
 			}
 		case ProtocolFederation.REQ2_Federation_Report_Online: c.Send(Wire.Reply(CLASS, cmd, OK)); break;
 		case ProtocolGame.REQUEST2_GetTeamFund: c.Send(Fund(TeamOf(req.ReadInt(), team))); break;
+		case ProtocolLeagueCenter.REQUEST2_LeagueCenter_SystemGames_AllCityGamesLevel: CityGamesLevel(c, req.ReadInt(), team); break;
+		case ProtocolLeagueCenter.REQ3_LeagueCenter_SystemGames: SystemGames(c, req, team); break;
+		case ProtocolClientToLeague.REQUEST2_PacketDispatcher_Main_LeagueServer: LeagueDispatcher(c, req, team); break;
+		case ProtocolLeagueCenter.REQUEST2_LeagueCenter_GamesSchedule_TeamFormt_Update: SquadUpdate(c, req, team); break;
+		case ProtocolLeagueCenter.REQUEST2_LeagueCenter_GamesSchedule_DetailView: MatchReport(c, req, team); break;
+		case ProtocolLeagueCenter.REQUEST2_LeagueCenter_SystemGames_Best11Players: BestEleven(c, req, team); break;
+		case ProtocolLeagueCenter.REQUEST2_LeagueCenter_SystemGames_PlayerRanking: Scorers(c, req, team); break;
 		default: m_server.Print("game: no answer for " + cls + "/" + cmd); break;
 		}
 	}

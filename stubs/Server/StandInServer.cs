@@ -52,10 +52,12 @@ public partial class StandInServer
 		m_web.Prefixes.Add("http://127.0.0.1:" + webPort + "/");
 		m_web.Start();
 		new Thread(Serve) { IsBackground = true }.Start();
+		StartMatchClock();
 	}
 
 	public void Stop()
 	{
+		StopMatchClock();
 		lock (m_lock)
 		{
 			foreach (Socket s in m_listeners)

@@ -222,9 +222,8 @@ public partial class World
 				Fixture match = new Fixture { Round = r + 1, Num = m + 1, Home = r % 2 == 0 ? a : b, Away = r % 2 == 0 ? b : a, Time = next.AddDays(r - PlayedRounds) };
 				if (r < PlayedRounds)
 				{
-					match.Played = true;
-					match.HomeGoals = Hash(match.Home.Id, match.Away.Id, r) % 4;
-					match.AwayGoals = Hash(match.Away.Id, match.Home.Id, r) % 3;
+					Play(match);
+					Finish(match);
 				}
 				lg.Matches.Add(match);
 			}

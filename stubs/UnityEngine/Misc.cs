@@ -49,7 +49,9 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public bool enabled { get; set; } = true;
-		public Material material { get; set; }
+		Material m_material;
+		// As in Unity, a renderer always has a material to draw with.
+		public Material material { get { return m_material ??= new Material(); } set { m_material = value; } }
 		public Material sharedMaterial { get { return material; } set { material = value; } }
 	}
 

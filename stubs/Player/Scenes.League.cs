@@ -37,7 +37,7 @@ public static partial class Scenes
 		};
 		Host.Setup["UIFcmLeagueList"] = c => Button(((UIFcmLeagueList)c).btnTeamInfo.gameObject, null, "OnShowTeamInfo");
 
-		// A schedule row: state sprites (live, won, drawn, lost), the squad boxes A, B, C, the score
+		// A schedule row: state sprites (live, won, drawn, lost), the squad boxes A, B, C, its score
 		// label inside goScore, and its buttons.
 		Host.Wiring["UIScheduleList_Popup.sprState"] = new[] { "sprLive", "sprWin", "sprDraw", "sprLose" };
 		Host.Wiring["UIScheduleList_Popup._arrFmtNum"] = new[] { "fmtA", "fmtB", "fmtC" };
@@ -45,7 +45,7 @@ public static partial class Scenes
 		Host.Setup["UIScheduleList_Popup"] = c =>
 		{
 			UIScheduleList_Popup row = (UIScheduleList_Popup)c;
-			row.goScore.transform.FindChild("lbScore").GetComponent<UILabel>();
+			row.lbScore.transform.parent = row.goScore.transform;
 			Button(row.btnDetail.gameObject, row.gameObject, "OnShowDetail");
 			Button(row.btnBroadCast.gameObject, row.gameObject, "OnBroadcast");
 			Button(row.lbClubName.gameObject, row.gameObject, "ReqTeamInfo");

@@ -64,6 +64,10 @@ public partial class GameService
 			}
 		case ProtocolFederation.REQ2_Federation_Report_Online: c.Send(Wire.Reply(CLASS, cmd, OK)); break;
 		case ProtocolGame.REQUEST2_GetTeamFund: c.Send(Fund(TeamOf(req.ReadInt(), team))); break;
+		case ProtocolShopping.REQ2_ShoppingCenter_Item_Buy: case ProtocolShopping.REQ2_ShoppingCenter_GiftRecvTeamSearch:
+		case ProtocolInventory.REQUEST2_Inventory_Item_Load: case ProtocolInventory.REQUEST2_PremiumInven_Item_Load: case ProtocolInventory.REQUEST2_ItemPresent_List:
+		case ProtocolInventory.REQUEST2_Inventory_Item_Use: case ProtocolInventory.REQUEST2_Inventory_Item_Use_PlayerCard_Exp: case ProtocolInventory.REQUEST2_PremiumInven_Item_MoveToInven:
+		case ProtocolInventory.REQUEST2_ItemPresent_Receive: case ProtocolInventory.REQ2_ItemPresent_ReceiveAll: Shop(c, req, cmd, team); break;
 		default: m_server.Print("game: no answer for " + cls + "/" + cmd); break;
 		}
 	}
@@ -135,7 +139,7 @@ public partial class GameService
 		bs.Add(t.Players.Count);
 		Wire.Write(bs, new CommonUIMain.S_Main_TeamInfo_V2 { iSeasonYear = World.SeasonYear, iSeasonWeek = World.SeasonWeek, timeServerCurrent = Wire.Time(DateTime.Now),
 			strTeamName = Wire.Chars(t.Name, 50), iNationId = t.Nation, iCityId = t.City, eGamesType = League.Type, iGamesLevel = League.Level, iGamesNode = League.Node,
-			iFame = t.Fame, i64Fund = t.Fund, iMaxPlayerCount = 30 });
+			iFame = t.Fame, i64Fund = t.Fund, iMaxPlayerCount = t.MaxPlayers });
 		bs.Add(1);
 		Wire.Write(bs, new CommonUIMain.S_Main_TeamRanking_V2 { iTeamRank = t.Rank, iTeamId = t.Id, strTeamName = Wire.Chars(t.Name, 50), iWin = t.Win, iDraw = t.Draw, iLoss = t.Loss, iPoint = t.Points });
 		bs.Add(1);

@@ -1,9 +1,7 @@
 // Stand-in for the game server's shop and inventory: buys, gifts, items, premium items and presents of each team.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Text;
 using GameItem = CommonTableData.GameItem;
 using IT = FCMGameCommon.E_ItemType_V2;
 using MT = FCMGameCommon.E_MoneyType_V2;
@@ -108,17 +106,15 @@ public partial class World
 		return m_packages.TryGetValue(id, out rows) ? rows : new List<int[]>();
 	}
 
-	static IEnumerable<string[]> Table(string name)
+	// The player a card brings: a licence player drawn from FCMM_STATIC_LicensePlayer, or (a virtual
+	// card) one of the world's own kind; a new id, not in a squad.
+	public PlayerRecord NewCardPlayer(Team t, bool bLicence)
 	{
-		string text = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "table", name + ".dat_u.bytes"), Encoding.Unicode);
-		return text.Replace("\r\n", "\n").Split('\n').Skip(1).Where(l => l.Length > 0).Select(l => l.Split(','));
-	}
-
-	// A player as an item's card brings him: one of the world's kinds, a new id, not in a squad.
-	public PlayerRecord NewCardPlayer(Team t)
-	{
-		PlayerRecord p = NewPlayer(t, 1 + Random.Next(PlayersPerTeam));
-		p.iPlayerID = p.iLicenseNumber = t.Players.Max(x => x.iPlayerID) + 1;
+		int id = t.Players.Max(x => x.iPlayerID) + 1;
+		PlayerRecord p = bLicence ? Player(t, Licences[Random.Next(Licences.Count)], 0, 100) : NewPlayer(t, 1 + Random.Next(PlayersPerTeam));
+		p.iPlayerID = id;
+		if (!bLicence)
+			p.iLicenseNumber = id;
 		p.aiTeamFormtIndex = new[] { 100, 100, 100 };
 		return p;
 	}
@@ -300,7 +296,7 @@ public partial class GameService
 		{
 		case IT.ITEM_TYPE_PLAYER_CARD:
 		case IT.ITEM_TYPE_PLAYER_CARD_IMAGINARY:
-			PlayerRecord p = world.NewCardPlayer(t);
+			PlayerRecord p = world.NewCardPlayer(t, type == IT.ITEM_TYPE_PLAYER_CARD);
 			t.Players.Add(p);
 			Wire.Write(bs, new Inven.S_ItemUseReturn_NewPlayer { iPlayerId = p.iPlayerID, iCostLevel = p.iCostLevel, iMaxCostLevel = p.iMaxCostLevel, eBestPosAbType = p.eBestPosAbType,
 				iCondition = p.iCondition, iResImgId = p.iResImgId, iAge = p.iAge, eLicenseType = p.eLicenseType, iPlayingNationId = p.iPlayingNationId, licenseNumber = p.iLicenseNumber,

@@ -13,14 +13,14 @@ namespace Client.Tests
 	// Runs the program as the Player joins it: a fresh engine, the scene table, a persistent folder of the test's own.
 	public static class Game
 	{
-		public static string Start(int scene = 0)
+		public static string Start(int scene = 0, string dir = null)
 		{
 			Host.Reset();
 			// The Lua VM (bound to the engine's GameNetST) and the sockets are the process's: new ones each start.
 			ClientSocketManager.DisconnectAll();
 			typeof(TelneDor).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			typeof(BaseScene).GetField("bOnce", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-			string dir = Path.Combine(Path.GetTempPath(), "client-tests", Guid.NewGuid().ToString("N"));
+			dir = dir ?? Path.Combine(Path.GetTempPath(), "client-tests", Guid.NewGuid().ToString("N"));
 			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dir);
 			// sav.ini as a new process reads it: the settings of this folder only.
 			((Hashtable)typeof(IniManager).GetField("keyPairs", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
@@ -38,12 +38,13 @@ namespace Client.Tests
 			return server;
 		}
 
-		// Points the settings the Lua scripts read at that server.
+		// Points the settings the Lua scripts read, and the web hosts the code names, at that server.
 		public static void UseServer(StandInServer server)
 		{
 			IniManager.Instance.SetString("LOGINIP", "127.0.0.1");
 			IniManager.Instance.SetInt("LOGINPORT", server.LoginPort);
 			IniManager.Instance.SetString("PATCHURL", "http://127.0.0.1:" + server.WebPort + "/");
+			Environment.SetEnvironmentVariable("UNITY_WWW_HOST", "127.0.0.1:" + server.WebPort);
 		}
 
 		// Steps frames of 1/30 s until the condition holds or the seconds pass; returns the game time it took.

@@ -801,7 +801,7 @@ public class BaseScene : MonoBehaviour
 		if( iPacketSize > 0 )
 		{
 			byte[] sjis = val.ReadBytes(iPacketSize);
-			string orgStr = System.Convert.ToString(sjis);
+			string orgStr = System.Text.Encoding.GetEncoding(BaseProtocol.CODEPAGE).GetString(sjis);
 			char[] separator = new char[] {','};
 			string[] strSep = orgStr.Split(separator);
 			strMsg = CommonTextData.I.FormatCpp(strMsg, strSep );

@@ -53,15 +53,10 @@ public partial class GameService
 		case ProtocolClientToLeague.REQUEST_LeagueServer_MatchOnAirInfo:
 		case ProtocolClientToLeague.REQUEST_LeagueServer_MatchOnAirInfo_FriendlyMatch: c.Send(Wire.Reply(CLASS_LEAGUE, ProtocolClientToLeague.RESPONSE_LeagueServer_MatchOnAirInfo, OK)); break;
 		case ProtocolClientToGamePacketDispatcher.REQUEST2_PacketDispatcher_Main_GameServer: PacketDispatcher(c, req, team); break;
-		case ProtocolGame.REQUEST2_TeamReward_List:
-			{
-				BitStream bs = Wire.Reply(CLASS, ProtocolGame.RESPONSE2_TeamReward_List, OK);
-				int at = Wire.BeginSize(bs);
-				Wire.Write(bs, new CommonUIMain.S_TeamReward_List_V2 { iTeamId = TeamOf(req.ReadInt(), team).Id, iConnectLevel = 1 });
-				Wire.EndSize(bs, at);
-				c.Send(bs);
-				break;
-			}
+		case ProtocolGame.REQUEST2_TeamReward_List: TeamRewardList(c, TeamOf(req.ReadInt(), team)); break;
+		case ProtocolGame.REQUEST2_TeamReward_Receive: TeamRewardReceive(c, req, team); break;
+		case ProtocolTeamManagement.REQUEST2_TeamManagement_TeamInfo_Best11: TeamInfoBest11(c, TeamOf(req.ReadInt(), team)); break;
+		case ProtocolTeamManagement.REQUEST2_TeamManagement_TeamInfo_TeamHistory: TeamInfoHistory(c, TeamOf(req.ReadInt(), team)); break;
 		case ProtocolFederation.REQ2_Federation_Report_Online: c.Send(Wire.Reply(CLASS, cmd, OK)); break;
 		case ProtocolGame.REQUEST2_GetTeamFund: c.Send(Fund(TeamOf(req.ReadInt(), team))); break;
 		default: m_server.Print("game: no answer for " + cls + "/" + cmd); break;
@@ -244,6 +239,11 @@ public partial class GameService
 	{
 		req.ReadInt();
 		short sub = req.ReadShort();
+		if (sub == (short)ProtocolClientToGamePacketDispatcher.PACKETTYPE.EPT_TEAM_REQ_TEAMINFO)
+		{
+			TeamInfo(c, req, mine);
+			return;
+		}
 		if (sub != (short)ProtocolClientToGamePacketDispatcher.PACKETTYPE.EPT_TEAM_REQ_GET_OPTION)
 		{
 			m_server.Print("game: no answer for 7500/" + sub);

@@ -106,6 +106,8 @@ public partial class StandInServer
 		{
 			byte cls = req.ReadByte();
 			short cmd = req.ReadShort();
+			if (Held(cmd))
+				continue;
 			lock (m_lock)
 			{
 				try

@@ -171,7 +171,7 @@ public partial class World
 	static PlayerRecord NewPlayer(Team t, int k)
 	{
 		PlayerRecord p = new PlayerRecord();
-		int pos = s_aiPos[k - 1];
+		int pos = s_aiPos[(k - 1) % s_aiPos.Length];
 		p.iPlayerID = t.Id * 100 + k;
 		p.strPlayerName = Wire.Chars((char)('A' + Hash(t.Id, k, 1) % 26) + ". " + s_astrSurname[Hash(t.Id, k, 2) % s_astrSurname.Length], 50);
 		int slot = k <= 18 ? k - 1 : 100;

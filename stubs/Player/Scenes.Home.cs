@@ -1,4 +1,5 @@
 // Stand-in for the host program's scene files: the wiring of Home's popups (daily reward, received item or player, team info, tutorials).
+using System;
 using UnityEngine;
 
 public static partial class Scenes
@@ -23,8 +24,27 @@ public static partial class Scenes
 		tween.callWhenFinished = "OnEffectFinish";
 	}
 
+	// Adds to what a type's setup already does.
+	static void Also(string type, Action<Component> setup)
+	{
+		Action<Component> before;
+		Host.Setup.TryGetValue(type, out before);
+		Host.Setup[type] = c => { if (before != null) before(c); setup(c); };
+	}
+
 	static void Home()
 	{
+		// Each popup window, while open, puts the block panel behind it and is listed as open
+		// (Escape closes the last one listed).
+		Also("PopupManager", c =>
+		{
+			GameObject block = c.transform.FindChild("BlockPanel").gameObject;
+			block.tag = "BlockPanel";
+			block.SetActive(false);
+			foreach (GameObject window in ((PopupManager)c)._arrgoPopup)
+				window.GetComponent<EventTweenUIPanelActiveState>()._arrgoActiveState = new[] { block };
+		});
+
 		// The daily reward: five slots (each sends OnSelect with itself), receive and later.
 		Host.Setup["Popup_DailyReward"] = c =>
 		{

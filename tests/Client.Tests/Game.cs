@@ -20,6 +20,7 @@ namespace Client.Tests
 			ClientSocketManager.DisconnectAll();
 			typeof(TelneDor).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			typeof(BaseScene).GetField("bOnce", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+			GameInfo.Instance.LogOut();
 			string dir = Path.Combine(Path.GetTempPath(), "client-tests", Guid.NewGuid().ToString("N"));
 			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dir);
 			// sav.ini as a new process reads it: the settings of this folder only.

@@ -241,7 +241,7 @@ public partial class GameService
 		short sub = req.ReadShort();
 		if (sub == (short)ProtocolClientToGamePacketDispatcher.PACKETTYPE.EPT_TEAM_REQ_TEAMINFO)
 		{
-			TeamInfo(c, req, mine);
+			TeamInfo(c, req);
 			return;
 		}
 		if (sub != (short)ProtocolClientToGamePacketDispatcher.PACKETTYPE.EPT_TEAM_REQ_GET_OPTION)

@@ -123,7 +123,7 @@ public partial class GameService
 	}
 
 	// 7600/1281: stTeamInfo_Basic of any team of the world.
-	void TeamInfo(Connection c, BitStream req, Team mine)
+	void TeamInfo(Connection c, BitStream req)
 	{
 		Team t = world.FindTeam(req.ReadInt());
 		BitStream bs = new BitStream();

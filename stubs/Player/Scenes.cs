@@ -66,5 +66,6 @@ public static partial class Scenes
 		RegisterWeb();
 		RegisterLeague();
 		RegisterShop();
+		Home();
 	}
 }

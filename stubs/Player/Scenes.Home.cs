@@ -15,15 +15,6 @@ public static partial class Scenes
 			button.GetComponent<UILabel>().text = text;
 	}
 
-	// The reveal effect's tween tells the popup when it is over.
-	static void EffectEnd(GameObject effect, GameObject window)
-	{
-		TweenScale tween = effect.transform.FindChild("sprite_moveon").GetComponent<TweenScale>();
-		tween.duration = 0.5f;
-		tween.eventReceiver = window;
-		tween.callWhenFinished = "OnEffectFinish";
-	}
-
 	// Adds to what a type's setup already does.
 	static void Also(string type, Action<Component> setup)
 	{
@@ -59,8 +50,6 @@ public static partial class Scenes
 			Button(c.gameObject, "btn_menu01", "OnReciveItem", "Receive");
 			Button(c.gameObject, "btn_menu02", "OnLaterReciveItem", "Later");
 		};
-		Host.Setup["PopupInvenSingleItem"] = c => EffectEnd(((PopupInvenSingleItem)c).goEffect, c.gameObject);
-		Host.Setup["PopupInvenPlayer"] = c => EffectEnd(((PopupInvenPlayer)c).goEffect, c.gameObject);
 
 		// Team info: four tabs (radio checkboxes that show their page and send ChangePage), the
 		// pitch's anchors, the row and card prefabs, the history list.

@@ -36,11 +36,11 @@ public class Home_News : BaseScene
     }
 
 	/// <summary>
-	/// Rebuilds every row from m_lNews and counts unread entries into NewsMGR.I.iNotRead, which
-	/// this method only increments and never resets.
+	/// Rebuilds every row from m_lNews and counts its unread entries into NewsMGR.I.iNotRead.
 	/// </summary>
 	void setList()
 	{
+		NewsMGR.I.iNotRead = 0;
 		// 생성된 프리팹 제거
 		AMisc.ClearTransform(grid.transform);
 		
@@ -103,7 +103,7 @@ public class Home_News : BaseScene
 			if(iParamSize > 0)
 			{
 				byte[] sChar 				= val.ReadBytes(iParamSize);
-				sNews.sParam				= sChar.ToString();
+				sNews.sParam				= System.Text.Encoding.Unicode.GetString(sChar);
 			}
 			
 			CommonTableData.NewsData nData  = CommonTableData.I.getNewsData(sNews.sNews.iMentId);

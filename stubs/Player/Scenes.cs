@@ -64,5 +64,6 @@ public static partial class Scenes
 
 		CreateTeam();
 		RegisterWeb();
+		RegisterNews();
 	}
 }

@@ -66,6 +66,8 @@ public partial class GameService
 			}
 		case ProtocolFederation.REQ2_Federation_Report_Online: c.Send(Wire.Reply(CLASS, cmd, OK)); break;
 		case ProtocolGame.REQUEST2_GetTeamFund: c.Send(Fund(TeamOf(req.ReadInt(), team))); break;
+		case ProtocolGame.REQ3_News_List: NewsList(c, req, team); break;
+		case ProtocolGame.REQ3_News_Read: NewsRead(c, req, team); break;
 		default: m_server.Print("game: no answer for " + cls + "/" + cmd); break;
 		}
 	}

@@ -97,10 +97,12 @@ public partial class World
 		t.Name = name;
 		t.Account = a;
 		t.Players.Clear();
+		t.News.Clear();
 		a.Team = t;
 		a.World = a.EnteredWorld;
 		a.Nation = nation;
 		a.City = city;
+		WriteNews(t, NewsType.TeamCreated, name);
 		return t;
 	}
 

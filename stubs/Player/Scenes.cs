@@ -67,5 +67,6 @@ public static partial class Scenes
 		RegisterLeague();
 		RegisterShop();
 		Home();
+		RegisterNews();
 	}
 }

@@ -72,6 +72,8 @@ public partial class GameService
 		case ProtocolInventory.REQUEST2_Inventory_Item_Load: case ProtocolInventory.REQUEST2_PremiumInven_Item_Load: case ProtocolInventory.REQUEST2_ItemPresent_List:
 		case ProtocolInventory.REQUEST2_Inventory_Item_Use: case ProtocolInventory.REQUEST2_Inventory_Item_Use_PlayerCard_Exp: case ProtocolInventory.REQUEST2_PremiumInven_Item_MoveToInven:
 		case ProtocolInventory.REQUEST2_ItemPresent_Receive: case ProtocolInventory.REQ2_ItemPresent_ReceiveAll: Shop(c, req, cmd, team); break;
+		case ProtocolGame.REQ3_News_List: NewsList(c, req, team); break;
+		case ProtocolGame.REQ3_News_Read: NewsRead(c, req, team); break;
 		default: m_server.Print("game: no answer for " + cls + "/" + cmd); break;
 		}
 	}

@@ -188,7 +188,10 @@ public partial class GameService
 		else
 			t.GoldenBalls -= (int)cost;
 		if (bGift)
+		{
 			to.Presents.Add(new Present { Id = ++world.PresentSerial, From = t, ItemId = item.nItemID, Count = n, Comment = msg, Time = DateTime.Now });
+			world.WriteNews(to, NewsType.GiftReceived, t.Name, item.strItemName);
+		}
 		else if (money == MT.MONEY_TYPE_CASH_MONEY)
 			t.Premium.Add(new PremiumItem { ItemId = item.nItemID, Count = n, Asked = DateTime.Now, Bought = DateTime.Now });
 

@@ -73,6 +73,7 @@ public partial class GameService
 		case ProtocolLeagueCenter.REQUEST2_LeagueCenter_GamesSchedule_DetailView: MatchReport(c, req, team); break;
 		case ProtocolLeagueCenter.REQUEST2_LeagueCenter_SystemGames_Best11Players: BestEleven(c, req, team); break;
 		case ProtocolLeagueCenter.REQUEST2_LeagueCenter_SystemGames_PlayerRanking: Scorers(c, req, team); break;
+		case REQUEST_MatchLiveBroadcast: case REQUEST_MatchLiveBroadcast_Friendly: case REQUEST_MobileScoreInfo: case REQUEST_MatchLiveBroadcastExit: LiveBroadcast(c, req, team, cmd); break;
 		default: m_server.Print("game: no answer for " + cls + "/" + cmd); break;
 		}
 	}

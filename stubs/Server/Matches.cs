@@ -253,5 +253,6 @@ public partial class World
 				r.fPoint = (float)Math.Round(Math.Max(3, Math.Min(10, 6 + r.iGoal + 0.5 * r.iAssist + 0.3 * Math.Sign(diff) - 0.3 * r.iConc + (rnd.Next(11) - 5) / 10.0)), 1);
 			}
 		}
+		Substitute(m, rnd);
 	}
 }

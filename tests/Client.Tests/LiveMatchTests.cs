@@ -56,8 +56,10 @@ namespace Client.Tests
 			m_server.NextMatchIn(0);
 			Fixture[] round = m_server.World.Leagues.Where(l => l.World == alice.World).SelectMany(l => l.Matches).Where(x => x.Time <= DateTime.Now).Where(x => !x.Played).ToArray();
 			Game.Wait(() => round.All(x => x.Result[1] != null));
-			// The match of the world whose first goal after the fifth minute comes soonest.
-			Fixture m = round.Where(x => x.Goals.Any(g => g.Any(y => y.iTimeMin >= 5))).OrderBy(x => x.Goals.SelectMany(g => g).Where(y => y.iTimeMin >= 5).Min(y => y.iTimeMin)).First();
+			// The match of the world with the soonest goal at least ten minutes of play (3 s) ahead.
+			int ahead = m_server.World.PlayedSeconds(round[0], DateTime.Now) + 600;
+			Func<Fixture, int> next = x => x.Goals.SelectMany(g => g).Select(g => g.iTimeMin * 60 + g.iTimeSec).Where(t => t > ahead).DefaultIfEmpty(int.MaxValue).Min();
+			Fixture m = round.OrderBy(next).First();
 			Watch(m.Home.League, m);
 
 			Game.Wait(() => GameObject.Find("LiveMatch") != null && GameObject.Find("LiveMatch").GetComponent<LiveMatch>().lbScore.text != "");
@@ -71,11 +73,12 @@ namespace Client.Tests
 			// A goal comes: a commentary line with the scorer's card, and the score goes up.
 			Transform lines = live.m_LMB.grid.transform;
 			Game.Wait(() => live.lbScore.text != score, 30f);
-			UIMatchMentList goal = lines.GetChild(lines.childCount - 1).GetComponent<UIMatchMentList>();
-			Assert.NotEqual("", goal.lbMent.text);
-			Assert.Equal(1, goal.trCard.childCount);
-			int[] goals = { m.GoalsBy(0, m_server.World.PlayedSeconds(m, DateTime.Now)), m.GoalsBy(1, m_server.World.PlayedSeconds(m, DateTime.Now)) };
-			Assert.Equal(goals[0] + goals[1], live.m_TeamScore.Sum());
+			UIMatchMentList goal = Enumerable.Range(0, lines.childCount).Select(i => lines.GetChild(i).GetComponent<UIMatchMentList>()).First(l => l.trCard.childCount == 1);
+			string[] at = goal.lbTime.text.Trim('[', ']').Split(':');
+			int second = int.Parse(at[0]) * 60 + int.Parse(at[1]);
+			CommonUILeagueCenter.S_MatchResultGoal_V2 scored = m.Goals.SelectMany(g => g).First(g => g.iTimeMin * 60 + g.iTimeSec == second);
+			Assert.Contains(new string(scored.strGoalPlayerName).TrimEnd('\0'), goal.lbMent.text);
+			Assert.Equal(new[] { m.GoalsBy(0, second), m.GoalsBy(1, second) }, live.m_TeamScore);
 
 			// The info tab: the figures so far and a row per goal.
 			Transform tabs = live.transform.FindChild("pl_tab");

@@ -68,5 +68,6 @@ public static partial class Scenes
 		RegisterShop();
 		Home();
 		RegisterNews();
+		RegisterLive();
 	}
 }

@@ -74,6 +74,7 @@ public partial class GameService
 		case ProtocolInventory.REQUEST2_ItemPresent_Receive: case ProtocolInventory.REQ2_ItemPresent_ReceiveAll: Shop(c, req, cmd, team); break;
 		case ProtocolGame.REQ3_News_List: NewsList(c, req, team); break;
 		case ProtocolGame.REQ3_News_Read: NewsRead(c, req, team); break;
+		case REQUEST_MatchLiveBroadcast: case REQUEST_MatchLiveBroadcast_Friendly: case REQUEST_MobileScoreInfo: case REQUEST_MatchLiveBroadcastExit: LiveBroadcast(c, req, team, cmd); break;
 		default: m_server.Print("game: no answer for " + cls + "/" + cmd); break;
 		}
 	}

@@ -9,6 +9,7 @@ using System.Linq;
 /// network stream; field order and declared array sizes define the wire layout.
 /// </summary>
 [Serializable]
+[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential)]
 public class CommonBase
 {
   /// <summary>

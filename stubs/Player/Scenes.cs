@@ -65,5 +65,6 @@ public static partial class Scenes
 		CreateTeam();
 		RegisterWeb();
 		RegisterLeague();
+		RegisterRanking();
 	}
 }

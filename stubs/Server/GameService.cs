@@ -73,6 +73,9 @@ public partial class GameService
 		case ProtocolLeagueCenter.REQUEST2_LeagueCenter_GamesSchedule_DetailView: MatchReport(c, req, team); break;
 		case ProtocolLeagueCenter.REQUEST2_LeagueCenter_SystemGames_Best11Players: BestEleven(c, req, team); break;
 		case ProtocolLeagueCenter.REQUEST2_LeagueCenter_SystemGames_PlayerRanking: Scorers(c, req, team); break;
+		case ProtocolLeagueCenter.REQUEST2_LeagueCenter_FriendlyRankingList: RankingList(c, req, team); break;
+		case ProtocolGameUFG.REQ3_UFG_Ranking: RankingSearch(c, req, team); break;
+		case ProtocolGameUFG.REQ2_UFG_OfferAcceptReject: OfferAnswer(c, req, team); break;
 		default: m_server.Print("game: no answer for " + cls + "/" + cmd); break;
 		}
 	}
@@ -158,11 +161,11 @@ public partial class GameService
 			bool bHome = m.Home == t;
 			Team opp = bHome ? m.Away : m.Home;
 			int goal = bHome ? m.HomeGoals : m.AwayGoals, conc = bHome ? m.AwayGoals : m.HomeGoals;
-			CommonUIMain.S_Main_GamesSchedule_V2 s = new CommonUIMain.S_Main_GamesSchedule_V2 { iGamesId = t.League.Id, iScheduleId = m.Round * 10 + m.Num,
-				eGamesType = League.Type, iGameNationId = t.League.Nation, iGameCityId = t.League.City, iGamesLevel = League.Level, iGamesNode = League.Node, iIsLeague = 1,
+			CommonUIMain.S_Main_GamesSchedule_V2 s = new CommonUIMain.S_Main_GamesSchedule_V2 { iGamesId = m.GamesId(t), iScheduleId = m.Round * 10 + m.Num,
+				eGamesType = m.Type, iGameNationId = t.League.Nation, iGameCityId = t.League.City, iGamesLevel = League.Level, iGamesNode = League.Node, iIsLeague = 1,
 				iMatchCountPerRound = t.League.Teams.Count / 2, iRoundNum = m.Round, iMatchNum = m.Num, timeMatch = Wire.Time(m.Time),
 				iOppTeamId = opp.Id, strOppTeamName = Wire.Chars(opp.Name, 50), iOppTeamNationId = opp.Nation, iOppTeamCityId = opp.City,
-				enOppTeamGamesType = League.Type, iOppTeamGamesLevel = League.Level, stOppTeamEmblem = opp.Emblem };
+				enOppTeamGamesType = m.Type, iOppTeamGamesLevel = League.Level, stOppTeamEmblem = opp.Emblem };
 			if (m.Played)
 			{
 				s.enMatchResultType = goal == conc ? FCMGameCommon.E_MatchResultType.MATCH_RESULT_TYPE_DRAW : FCMGameCommon.E_MatchResultType.MATCH_RESULT_TYPE_NORMAL;

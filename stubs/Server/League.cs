@@ -97,8 +97,8 @@ public partial class GameService
 		Team opp = m.Side(1 - s);
 		int played = world.PlayedSeconds(m, DateTime.Now);
 		int goal = m.GoalsBy(s, played), conc = m.GoalsBy(1 - s, played);
-		PacketStruct.stCompetitionMatchSchedule e = new PacketStruct.stCompetitionMatchSchedule { iGamesId = t.League.Id, iScheduleId = m.ScheduleId, strGamesTitle = "",
-			eGamesType = League.Type, iGamesLevel = League.Level, eGroupCount = 1, bLg = true, iRoundNum = m.Round, iGroupNum = 1, iMatchNum = m.Num,
+		PacketStruct.stCompetitionMatchSchedule e = new PacketStruct.stCompetitionMatchSchedule { iGamesId = m.GamesId(t), iScheduleId = m.ScheduleId, strGamesTitle = "",
+			eGamesType = m.Type, iGamesLevel = League.Level, eGroupCount = 1, bLg = true, iRoundNum = m.Round, iGroupNum = 1, iMatchNum = m.Num,
 			iMatchPlaceId = m.Home.Id, isLeftSideTeam = s == 1 ? 1 : 0, iGoal = goal, iConc = conc, iOppTeamId = opp.Id, strOppTeamName = opp.Name,
 			iTeamFormtNum = m.Formt[s], iTeamFormtCount = 3, iMatchServerId = 1, timeMatch = Wire.Time(m.Time),
 			eMatchState = m.Played ? CommonLeagueServer.E_MatchState.MATCH_STATE_FINISHED : (m.Started ? CommonLeagueServer.E_MatchState.MATCH_STATE_PLAYING : CommonLeagueServer.E_MatchState.MATCH_STATE_WAIT) };
@@ -249,7 +249,7 @@ public partial class GameService
 		{
 			bs = Wire.Reply(CLASS_MATCH, ProtocolMatchServer.RESPONSE_MatchServer_StartMatch, OK);
 			int at = Wire.BeginSize(bs);
-			Wire.Write(bs, new CommonMatchServer.S_StartMatchInfo { iGamesType = (int)League.Type, iTeamNameID = new[] { m.Home.Id, m.Away.Id },
+			Wire.Write(bs, new CommonMatchServer.S_StartMatchInfo { iGamesType = (int)m.Type, iTeamNameID = new[] { m.Home.Id, m.Away.Id },
 				strTeamName1 = Wire.Chars(m.Home.Name, 50), strTeamName2 = Wire.Chars(m.Away.Name, 50) });
 			Wire.EndSize(bs, at);
 		}
@@ -261,7 +261,7 @@ public partial class GameService
 			int at = Wire.BeginSize(bs);
 			if (ev == EventType.EVENT_FIVE_MINUTES_MATCH)
 			{
-				Wire.Write(bs, new CommonLeagueServer.S_MatchOnAirInfo { iGamesType = (int)League.Type, iRoundNum = m.Round, iMmatchNum = m.Num, iGroupNum = 1, iMmatchNode = League.Node,
+				Wire.Write(bs, new CommonLeagueServer.S_MatchOnAirInfo { iGamesType = (int)m.Type, iRoundNum = m.Round, iMmatchNum = m.Num, iGroupNum = 1, iMmatchNode = League.Node,
 					aiTeamId = new[] { m.Home.Id, m.Away.Id }, strTeamName1 = Wire.Chars(m.Home.Name, 50), strTeamName2 = Wire.Chars(m.Away.Name, 50), strGamesTitle = new char[50],
 					aiTeamCityID = new[] { m.Home.City, m.Away.City }, aiTeamNationID = new[] { m.Home.Nation, m.Away.Nation } });
 			}
@@ -288,7 +288,7 @@ public partial class StandInServer
 		{
 			lock (m_lock)
 			{
-				try { World.PlayMatches(DateTime.Now); }
+				try { World.PlayMatches(DateTime.Now); Game.RankingClock(DateTime.Now); }
 				catch (Exception e) { Print("match clock: " + e); }
 			}
 		}, null, 500, 500);

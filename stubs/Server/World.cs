@@ -137,7 +137,7 @@ public partial class World
 	// The team's own matches, in time order.
 	public List<Fixture> Schedule(Team team)
 	{
-		return team.League.Matches.Where(m => m.Home == team || m.Away == team).OrderBy(m => m.Time).ToList();
+		return Leagues.Where(l => l == team.League || l.Ranking && l.World == team.World).SelectMany(l => l.Matches).Where(m => m.Home == team || m.Away == team).OrderBy(m => m.Time).ToList();
 	}
 
 	League LeagueOf(uint world, int nation, int city)
@@ -232,6 +232,8 @@ public partial class World
 
 	static void WorkOutTable(League lg)
 	{
+		if (lg.Ranking)
+			return;
 		foreach (Team t in lg.Teams)
 			t.Win = t.Draw = t.Loss = t.Points = t.GoalsFor = t.GoalsAgainst = 0;
 		foreach (Fixture m in lg.Matches.Where(m => m.Played))

@@ -243,8 +243,8 @@ public partial class GameService
 		c.Send(bs);
 	}
 
-	// 6506 (range: 0 stops the search, -1 any; betting) → 6605: result 1 for a search started, 0 and
-	// the match when paired (to both sides), 4 for a search stopped; a range widened has no answer.
+	// 6506 (range: 0 stops the search, -1 any; betting) → 6605: result 1 for a search started or
+	// widened, 0 and the match when paired (to both sides), 4 for a search stopped.
 	void RankingSearch(Connection c, BitStream req, Team t)
 	{
 		int range = req.ReadInt();
@@ -256,10 +256,9 @@ public partial class GameService
 			c.Send(Wire.Reply(CLASS, ProtocolGameUFG.RET2_UFG_Ranking, 4));
 			return;
 		}
-		bool bNew = !world.Searches.Exists(s => s.Team == t);
 		world.Search(t, range, DateTime.Now);
 		m_server.Print("ranking: " + t.Name + " searches within " + range);
-		if (!Pair(DateTime.Now).Exists(m => m.SideOf(t) >= 0) && bNew)
+		if (!Pair(DateTime.Now).Exists(m => m.SideOf(t) >= 0))
 			c.Send(Wire.Reply(CLASS, ProtocolGameUFG.RET2_UFG_Ranking, 1));
 	}
 

@@ -65,6 +65,9 @@ public static partial class Scenes
 		CreateTeam();
 		RegisterWeb();
 		RegisterLeague();
+		RegisterShop();
+		Home();
+		RegisterNews();
 		RegisterRanking();
 	}
 }

@@ -102,6 +102,7 @@ public partial class World
 			foreach (Fixture m in ended)
 				for (int s = 0; s < 2; s++)
 				{
+					WriteNews(m.Side(s), NewsType.MatchPlayed, m.Home.Name, m.HomeGoals, m.AwayGoals, m.Away.Name);
 					Tell(m, s, EventType.EVENT_END_MATCH);
 					Tell(m, s, EventType.EVENT_POST_MATCH);
 				}

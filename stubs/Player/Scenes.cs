@@ -69,5 +69,6 @@ public static partial class Scenes
 		Home();
 		RegisterNews();
 		RegisterLive();
+		RegisterRanking();
 	}
 }

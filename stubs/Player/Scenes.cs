@@ -61,5 +61,7 @@ public static partial class Scenes
 		Host.Wiring["Intro_Login._arrstrBrisavioNation"] = new[] { "Thailand", "SEA Player ID", "Vietnam", "DZO ID" };
 		Host.Wiring["Intro_Login._arrgoJapanActive"] = 2;
 		Host.Inactive.Add("Intro_Login._arrgoJapanActive");
+
+		RegisterTeamManagement();
 	}
 }

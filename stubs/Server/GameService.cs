@@ -64,6 +64,18 @@ public partial class GameService
 			}
 		case ProtocolFederation.REQ2_Federation_Report_Online: c.Send(Wire.Reply(CLASS, cmd, OK)); break;
 		case ProtocolGame.REQUEST2_GetTeamFund: c.Send(Fund(TeamOf(req.ReadInt(), team))); break;
+		case ProtocolTeamManagement.REQUEST2_TeamManagement_TeamFormt_Update: FormtUpdate(c, req, team); break;
+		case ProtocolTeamManagement.REQUEST2_TeamManagement_TeamFormt_On: FormtOnOff(c, req, team, true); break;
+		case ProtocolTeamManagement.REQUEST2_TeamManagement_TeamFormt_Off: FormtOnOff(c, req, team, false); break;
+		case ProtocolTeamManagement.REQUEST2_TeamManagement_PlayerTeamKindSet: KindSet(c, req, team); break;
+		case ProtocolTeamManagement.REQUEST2_TeamManagement_PlayerReamove_Exp: Release(c, req, team); break;
+		case ProtocolTeamManagement.REQUEST2_TeamManagement_PlayerRenewContract: Renew(c, req, team); break;
+		case ProtocolTeamManagement.REQUEST2_TeamManagement_Player_Set_PlayingNationId: SetNation(c, req, team); break;
+		case ProtocolTeamManagement.REQUEST2_TeamManagement_PlayerInfo: PlayerInfo(c, req); break;
+		case ProtocolTeamManagement.REQUEST2_PlayerInfo_AbilUp: AbilUp(c, req, team); break;
+		case ProtocolTeamManagement.REQ2_TeamManagement_ReExperience_Info: c.Send(KeptGrowth(ProtocolTeamManagement.RET2_TeamManagement_ReExperience_Info, TeamOf(req.ReadInt(), team))); break;
+		case ProtocolFederation.REQ2_Federation_MemberList: FederationList(c, req, true); break;
+		case ProtocolFederation.REQ2_Federation_Buff_List: FederationList(c, req, false); break;
 		default: m_server.Print("game: no answer for " + cls + "/" + cmd); break;
 		}
 	}

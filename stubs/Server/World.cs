@@ -177,17 +177,16 @@ public partial class World
 		int slot = k <= 18 ? k - 1 : 100;
 		p.aiTeamFormtIndex = new[] { slot, slot, slot };
 		p.iAge = 18 + Hash(t.Id, k, 3) % 15;
-		p.iLeftContractDays = 60 + Hash(t.Id, k, 4) % 300;
+		p.iLeftContractDays = 10 + Hash(t.Id, k, 4) % 300;
 		p.eLicenseType = FCMGameCommon.E_PlayerLicenseType_V2.PLAYER_LICENSE_TYPE_IMAGINARY_V2;
 		p.iLicenseYear = SeasonYear;
-		p.iCostLevel = 1 + Hash(t.Id, k, 5) % 5;
-		p.iMaxCostLevel = p.iCostLevel + 2;
-		int level = 50 + Hash(t.Id, k, 6) % 25;
+		int level = 8 + Hash(t.Id, k, 6) % 7;
 		for (int i = 0; i < 24; i++)
 		{
 			bool bGkAb = i >= 20;
-			p.aiAbValues[i] = (bGkAb == (pos == 15) ? level : level / 4) + Hash(t.Id, k, 10 + i) % 11 - 5;
+			p.aiAbValues[i] = (bGkAb == (pos == 15) ? level : level / 3) + Hash(t.Id, k, 10 + i) % 3 - 1;
 		}
+		Grow(t, p, k);
 		for (int i = 0; i < 16; i++)
 			p.afPosAbValues[i] = i == pos ? 1f : (pos == 15 || i == 15 ? 0.1f : 0.6f);
 		p.eBestPosAbType = (FCMGameCommon.E_PlayerPosAbType)pos;

@@ -168,11 +168,11 @@ public static partial class Scenes
 			PopupPlayerInfo p = (PopupPlayerInfo)c;
 			Transform tabs = p.transform.FindChild("pl_subtap");
 			MonoBehaviour[] panels = { p._scPopupPlayerInfoBase, p._scPopupPlayerInfoAbility, p._scPopupPlayerInfoTeamColor, p._scPopPlayerInfoCompare };
-			p._checkCompare.transform.parent = tabs;
-			p._checkCompare.name = "tab04";
 			for (int i = 0; i < 4; i++)
 			{
 				GameObject tab = i < 3 ? tabs.FindChild("tab0" + (i + 1)).gameObject : p._checkCompare.gameObject;
+				tab.transform.parent = tabs;
+				tab.name = "tab0" + (i + 1);
 				Tab(Button(tab, p.gameObject, "OnSetChangeTap"), tabs, panels[i].gameObject).startsChecked = i == 0;
 				if (i > 0)
 					panels[i].gameObject.SetActive(false);
@@ -191,6 +191,15 @@ public static partial class Scenes
 				Button(plus.gameObject, c.gameObject, "OnQueStatUP");
 		};
 		Host.Setup["PopupPlayerInfoCompare"] = Host.Setup["PopupPlayerInfoAbility"];
+		// The ability pentagon's mesh: its centre (vertex 1) and five corners.
+		Host.Setup["AbilPentagon"] = c =>
+		{
+			Vector3[] v = new Vector3[6];
+			int[] corner = { 0, 2, 3, 4, 5 };
+			for (int i = 0; i < 5; i++)
+				v[corner[i]] = new Vector3(Mathf.Cos((90f - 72f * i) * Mathf.Deg2Rad), 0f, Mathf.Sin((90f - 72f * i) * Mathf.Deg2Rad));
+			c.GetComponent<MeshFilter>().mesh.vertices = v;
+		};
 		Host.Setup["PopupPlayerInfoBase"] = c =>
 		{
 			PopupPlayerInfoBase b = (PopupPlayerInfoBase)c;
@@ -200,9 +209,11 @@ public static partial class Scenes
 		};
 	}
 
-	// A reuse list that shows 30 rows at once.
+	// A reuse list that shows 30 rows at once; its panel and grid beside it (it empties itself).
 	static void ListSize(UIReuseScrollControl list)
 	{
+		foreach (Component part in new Component[] { list._panelView, list._panelDraggable, list._grid })
+			part.transform.parent = list.transform.parent;
 		list._panelView.clipRange = new Vector4(0f, 0f, 600f, 3000f);
 		list._grid.cellHeight = 100f;
 	}

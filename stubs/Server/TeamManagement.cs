@@ -175,6 +175,7 @@ public partial class GameService
 		for (int i = 0; i < 6; i++)
 			t.KeptExp[i] = Math.Min(KeptExpCritical, t.KeptExp[i] + exp[i]);
 		c.Send(KeptGrowth(ProtocolTeamManagement.RESPONSE2_TeamManagement_PlayerReamove_Exp, t));
+		SendBalance(c, t);
 	}
 
 	// 5642 and 5644: the kept growth as TeamManagementMGR.cExp reads it.
@@ -198,6 +199,8 @@ public partial class GameService
 			p.ePlayerState = FCMGameCommon.E_PlayerState_V2.PLAYER_STATE_NORMAL;
 		}
 		c.Send(Reply(ProtocolTeamManagement.RESPONSE2_TeamManagement_PlayerRenewContract, result));
+		if (result == OK)
+			SendBalance(c, t);
 	}
 
 	// 5539: i32 player. A virtual player of the team (else 2) takes the next nation, for a fee (else 1).
@@ -214,6 +217,7 @@ public partial class GameService
 		t.Fund -= NationFee;
 		p.iPlayingNationId = p.iPlayingNationId % 8 + 1;
 		c.Send(Reply(ProtocolTeamManagement.RESPONSE2_TeamManagement_Player_Set_PlayingNationId, OK, p.iPlayingNationId));
+		SendBalance(c, t);
 	}
 
 	// 5508: i32 player, of any team. 5608: size, S_TeamManagement_PlayerInfo_V2, the 24 abilities he joined with.

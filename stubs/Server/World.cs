@@ -177,7 +177,7 @@ public partial class World
 		int slot = k <= 18 ? k - 1 : 100;
 		p.aiTeamFormtIndex = new[] { slot, slot, slot };
 		p.iAge = 18 + Hash(t.Id, k, 3) % 15;
-		p.iLeftContractDays = 10 + Hash(t.Id, k, 4) % 300;
+		p.iLeftContractDays = 10 + Hash(t.Id, k, 4) % 60;
 		p.eLicenseType = FCMGameCommon.E_PlayerLicenseType_V2.PLAYER_LICENSE_TYPE_IMAGINARY_V2;
 		p.iLicenseYear = SeasonYear;
 		int level = 8 + Hash(t.Id, k, 6) % 7;

@@ -191,10 +191,14 @@ namespace UnityEngine
 
 		static GameObject Match(GameObject g, string[] parts, int i, bool activeOnly)
 		{
-			if (g.m_destroyed || g.m_name != parts[i]) return null;
+			if (g.m_destroyed || g.m_name != parts[i].Split('#')[0]) return null;
 			if (i == parts.Length - 1) return !activeOnly || g.activeInHierarchy ? g : null;
+			// A part "NAME#N" takes the N-th (from 0) of the children of that name.
+			string[] pick = parts[i + 1].Split('#');
+			int n = pick.Length == 2 ? int.Parse(pick[1]) : -1, seen = 0;
 			foreach (var c in g.m_tr.m_children)
 			{
+				if (n >= 0 && (c.m_destroyed || c.m_go.m_name != pick[0] || seen++ != n)) continue;
 				var f = Match(c.m_go, parts, i + 1, activeOnly);
 				if (f is not null) return f;
 			}

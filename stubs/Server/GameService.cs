@@ -147,7 +147,7 @@ public partial class GameService
 		bs.Add(t.Players.Count);
 		Wire.Write(bs, new CommonUIMain.S_Main_TeamInfo_V2 { iSeasonYear = World.SeasonYear, iSeasonWeek = World.SeasonWeek, timeServerCurrent = Wire.Time(DateTime.Now),
 			strTeamName = Wire.Chars(t.Name, 50), iNationId = t.Nation, iCityId = t.City, eGamesType = League.Type, iGamesLevel = League.Level, iGamesNode = League.Node,
-			iFame = t.Fame, i64Fund = t.Fund, iMaxPlayerCount = 30 });
+			iFame = t.Fame, i64Fund = t.Fund, iMaxPlayerCount = 30, iFederationId = t.Federation });
 		bs.Add(1);
 		Wire.Write(bs, new CommonUIMain.S_Main_TeamRanking_V2 { iTeamRank = t.Rank, iTeamId = t.Id, strTeamName = Wire.Chars(t.Name, 50), iWin = t.Win, iDraw = t.Draw, iLoss = t.Loss, iPoint = t.Points });
 		bs.Add(1);

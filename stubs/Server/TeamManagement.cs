@@ -7,7 +7,8 @@ using TM = CommonUITeamanagement;
 
 public partial class Team
 {
-	public int Federation;							// the federation the team is in (0: none)
+	// The account teams of a league with two or more of them form its federation (0: none).
+	public int Federation { get { return Account != null && League.Teams.Count(x => x.Account != null) > 1 ? League.Id : 0; } }
 	public int[] KeptExp = new int[6];				// growth kept from released players: att, tec, men, phy, def, gk
 	public Dictionary<int, int[]> BaseAbilities = new Dictionary<int, int[]>();	// a player's abilities when he joined
 }

@@ -4,29 +4,15 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	// A button whose click sends fn to target (NGUI's UIButtonMessage as the Inspector sets it).
-	static GameObject Button(GameObject go, GameObject target, string fn)
+	// A tab: a checkbox of a radio group that shows its panel while checked and sends fn to target.
+	static UICheckbox Tab(GameObject go, Transform group, GameObject panel, GameObject target, string fn)
 	{
-		UIButtonMessage m = go.AddComponent<UIButtonMessage>();
-		m.target = target;
-		m.functionName = fn;
-		return go;
-	}
-
-	// A tab: a checkbox of a radio group that shows its panel while checked.
-	static UICheckbox Tab(GameObject go, Transform group, GameObject panel)
-	{
+		Button(go, target, fn);
 		UICheckbox cb = go.GetComponent<UICheckbox>();
 		cb.radioButtonRoot = group;
 		if (panel != null)
 			go.AddComponent<UICheckboxControlledObject>().target = panel;
 		return cb;
-	}
-
-	static void Prefab(ref GameObject field, string name)
-	{
-		Object.DestroyImmediate(field);
-		field = (GameObject)Resources.Load(name);
 	}
 
 	static void RegisterTeamManagement()
@@ -35,10 +21,10 @@ public static partial class Scenes
 		Host.Setup["Home_TeamManagement"] = c =>
 		{
 			Home_TeamManagement s = (Home_TeamManagement)c;
-			Tab(Button(s._checkLineUp.gameObject, s.gameObject, "eventClickLineUp"), s.transform, s._scTeamManagementLineUp.gameObject);
-			Tab(Button(s._checkPlayers.gameObject, s.gameObject, "eventClickPlayers"), s.transform, s._scTeamManagementPlayers.gameObject);
-			Tab(Button(s._checkTraining.gameObject, s.gameObject, "eventClickTraining"), s.transform, s._scTeamManagementTraining.gameObject);
-			Tab(Button(s._checkTeamColor.gameObject, s.gameObject, "eventClickLineTeamColor"), s.transform, s._scTeamMangementTeamColor.gameObject);
+			Tab(s._checkLineUp.gameObject, s.transform, s._scTeamManagementLineUp.gameObject, s.gameObject, "eventClickLineUp");
+			Tab(s._checkPlayers.gameObject, s.transform, s._scTeamManagementPlayers.gameObject, s.gameObject, "eventClickPlayers");
+			Tab(s._checkTraining.gameObject, s.transform, s._scTeamManagementTraining.gameObject, s.gameObject, "eventClickTraining");
+			Tab(s._checkTeamColor.gameObject, s.transform, s._scTeamMangementTeamColor.gameObject, s.gameObject, "eventClickLineTeamColor");
 		};
 
 		// Squads A, B and C: a tab each, the plus buttons of B and C, and their delete buttons.
@@ -51,11 +37,13 @@ public static partial class Scenes
 			string[] abc = { "A", "B", "C" };
 			for (int i = 0; i < 3; i++)
 			{
-				GameObject tab = Button(g.transform.FindChild("tab" + abc[i]).gameObject, g.gameObject, "eventTactics" + abc[i]);
-				Tab(tab, g.transform, null).startsChecked = i == 0;
+				GameObject tab = g.transform.FindChild("tab" + abc[i]).gameObject;
+				Tab(tab, g.transform, null, g.gameObject, "eventTactics" + abc[i]).startsChecked = i == 0;
 				g._arrgoTacticsTabLink[i] = new UIDataClassGroup.TabLink { _goTab = tab };
-				if (i > 0)
-					g._arrgoTacticsTabLink[i]._goPlusBtn = Button(g.transform.FindChild("plus" + abc[i]).gameObject, g.gameObject, "eventPlusTab" + abc[i]);
+				if (i == 0)
+					continue;
+				g._arrgoTacticsTabLink[i]._goPlusBtn = g.transform.FindChild("plus" + abc[i]).gameObject;
+				Button(g._arrgoTacticsTabLink[i]._goPlusBtn, g.gameObject, "eventPlusTab" + abc[i]);
 			}
 			Button(g._goDelTabBtnB, g.gameObject, "eventDeleteTabBtn");
 			Button(g._goDelTabBtnC, g.gameObject, "eventDeleteTabBtnC");
@@ -67,7 +55,7 @@ public static partial class Scenes
 		Host.Setup["TeamManagementTC"] = c =>
 		{
 			TeamManagementTC t = (TeamManagementTC)c;
-			Prefab(ref t.goRefTCList, "UIFcmTeamColorList");
+			t.goRefTCList = Prefab(t.goRefTCList, "UIFcmTeamColorList");
 			ListSize(t._scTeamColorScrollControl);
 		};
 
@@ -104,7 +92,7 @@ public static partial class Scenes
 				l._arrspriteExpertPosition[i] = mark.AddComponent<UISprite>();
 				mark.AddComponent<UIFcmEventLineUpTargetPosition>()._scTeamMamagementLineUp = l;
 			}
-			Prefab(ref l._goResLineUpPlayerCard, "UIFcmLineUpSmallCard");
+			l._goResLineUpPlayerCard = Prefab(l._goResLineUpPlayerCard, "UIFcmLineUpSmallCard");
 		};
 		Host.Inactive.Add("UIFcmLineUpSmallCard._scLineUpToolTip");
 		Host.Inactive.Add("UIFcmLineUpSmallCard._scTacticsToolTip");
@@ -114,7 +102,7 @@ public static partial class Scenes
 		Host.Setup["PopupLineUpPlayer"] = c =>
 		{
 			PopupLineUpPlayer p = (PopupLineUpPlayer)c;
-			Prefab(ref p._goResLineUpPlayerList, "UIFcmLineupPlayerList");
+			p._goResLineUpPlayerList = Prefab(p._goResLineUpPlayerList, "UIFcmLineupPlayerList");
 			ListSize(p._scLineupPlayerScrollControl);
 			Button(p.transform.FindChild("btn_OK").gameObject, p.gameObject, "eventUpdateFormation");
 			p.gameObject.AddComponent<TweenScale>().duration = 0.1f;
@@ -131,8 +119,8 @@ public static partial class Scenes
 		Host.Setup["TeamManagementPlayers"] = c =>
 		{
 			TeamManagementPlayers p = (TeamManagementPlayers)c;
-			Prefab(ref p._goResPlayerCheckBoxList, "UIFcmPlayersPlayerList");
-			Prefab(ref p._goResPlayerPic, "UIFcmTeamSmallCard");
+			p._goResPlayerCheckBoxList = Prefab(p._goResPlayerCheckBoxList, "UIFcmPlayersPlayerList");
+			p._goResPlayerPic = Prefab(p._goResPlayerPic, "UIFcmTeamSmallCard");
 			ListSize(p._scPlayerScrollControl);
 			Button(p._activeBtnPlayerManage.gameObject, p.gameObject, "eventClickAction");
 		};
@@ -143,15 +131,15 @@ public static partial class Scenes
 		Host.Setup["PopupPlayersMultiSelect"] = c =>
 		{
 			PopupPlayersMultiSelect p = (PopupPlayersMultiSelect)c;
-			Prefab(ref p.goResPlayerSmallCard, "UIFcmTeamSmallCard");
+			p.goResPlayerSmallCard = Prefab(p.goResPlayerSmallCard, "UIFcmTeamSmallCard");
 			string[] fn = { "eventClickMajor", "eventClickMinor", "eventClick3rd", "eventClickEtc", "eventClickRelease", "eventClickRenewal" };
 			for (int i = 0; i < fn.Length; i++)
 				Button(p.arrcheckBtn[i].gameObject, p.gameObject, fn[i]);
 			Button(p.transform.FindChild("btnApply").gameObject, p.gameObject, "eventProcess");
 		};
 
-		// The player popup: its four tabs (base, ability, team colour, compare) under pl_subtap.
-		Host.Wiring["PopupPlayerInfoBase._arrspritePosition"] = 16;
+		// The player popup (the create team wizard's too): its four tabs (base, ability, team colour,
+		// compare) under pl_subtap, each showing its page.
 		Host.Wiring["PopupPlayerInfoAbility._albAtt"] = Host.Wiring["PopupPlayerInfoAbility._albTec"] = Host.Wiring["PopupPlayerInfoAbility._albMen"] = 4;
 		Host.Wiring["PopupPlayerInfoAbility._albPhy"] = Host.Wiring["PopupPlayerInfoAbility._albDef"] = 4;
 		foreach (string a in new[] { "Att", "Tec", "Men", "Phy", "Def" })
@@ -173,7 +161,7 @@ public static partial class Scenes
 				GameObject tab = i < 3 ? tabs.FindChild("tab0" + (i + 1)).gameObject : p._checkCompare.gameObject;
 				tab.transform.parent = tabs;
 				tab.name = "tab0" + (i + 1);
-				Tab(Button(tab, p.gameObject, "OnSetChangeTap"), tabs, panels[i].gameObject).startsChecked = i == 0;
+				Tab(tab, tabs, panels[i].gameObject, p.gameObject, "OnSetChangeTap").startsChecked = i == 0;
 				if (i > 0)
 					panels[i].gameObject.SetActive(false);
 			}
@@ -181,7 +169,7 @@ public static partial class Scenes
 			ab._chkLineUpStatBase.name = "stat01";
 			foreach (GameObject stat in new[] { ab._chkLineUpStatBase }.Concat(ab._chkLineUpStatBouns))
 				Button(stat, p.gameObject, "OnSetTeamColorBouns");
-			Prefab(ref p._scPopupPlayerInfoTeamColor.goList, "UIFcmTeamColorList");
+			p._scPopupPlayerInfoTeamColor.goList = Prefab(p._scPopupPlayerInfoTeamColor.goList, "UIFcmTeamColorList");
 			Button(p._scPopPlayerInfoCompare.transform.FindChild("btnList").gameObject, p._scPopPlayerInfoCompare.gameObject, "OnListShow");
 		};
 		// Its ability tab (and the compare tab, which is one): a plus button a category.
@@ -203,17 +191,15 @@ public static partial class Scenes
 		Host.Setup["PopupPlayerInfoBase"] = c =>
 		{
 			PopupPlayerInfoBase b = (PopupPlayerInfoBase)c;
-			Prefab(ref b._goResPlayerSmallCard, "UIFcmTeamSmallCard");
+			b._goResPlayerSmallCard = Prefab(b._goResPlayerSmallCard, "UIFcmTeamSmallCard");
 			Button(b._btnRenew.gameObject, c.gameObject, "eventClickRenewContract");
 			Button(b._btnChange.gameObject, c.gameObject, "eventClickChangeNation");
 		};
 	}
 
-	// A reuse list that shows 30 rows at once; its panel and grid beside it (it empties itself).
+	// A reuse list that shows 30 rows at once.
 	static void ListSize(UIReuseScrollControl list)
 	{
-		foreach (Component part in new Component[] { list._panelView, list._panelDraggable, list._grid })
-			part.transform.parent = list.transform.parent;
 		list._panelView.clipRange = new Vector4(0f, 0f, 600f, 3000f);
 		list._grid.cellHeight = 100f;
 	}

@@ -62,6 +62,11 @@ public static partial class Scenes
 		Host.Wiring["Intro_Login._arrgoJapanActive"] = 2;
 		Host.Inactive.Add("Intro_Login._arrgoJapanActive");
 
+		CreateTeam();
+		RegisterWeb();
+		RegisterLeague();
+		RegisterShop();
+		Home();
 		RegisterTeamManagement();
 	}
 }

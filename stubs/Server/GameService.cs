@@ -26,6 +26,8 @@ public partial class GameService
 		switch (cmd)
 		{
 		case ProtocolGame.REQUEST2_Init_CheckMyTeamList_V2: CheckMyTeamList(c, req); return;
+		case ProtocolGame.REQUEST2_TeamCreation_TeamName_Check: case ProtocolGame.REQUEST2_TeamCreation_LicensePlayerList: case ProtocolGame.REQUEST2_TeamCreation_NationCityList:
+		case ProtocolGame.REQUEST2_TeamCreation_End_V2: case ProtocolTeamManagement.REQUEST2_TeamManagement_PlayerInfo_LicensePlayer: TeamCreation(c, req, cmd); return;
 		case ProtocolGame.REQUEST2_KeepAlive: c.Send(Wire.Reply(CLASS, ProtocolGame.RESPONSE2_KeepAlive, OK)); return;
 		case ProtocolGame.REQUEST2_GetServerTime:
 			{
@@ -53,17 +55,23 @@ public partial class GameService
 		case ProtocolClientToLeague.REQUEST_LeagueServer_MatchOnAirInfo:
 		case ProtocolClientToLeague.REQUEST_LeagueServer_MatchOnAirInfo_FriendlyMatch: c.Send(Wire.Reply(CLASS_LEAGUE, ProtocolClientToLeague.RESPONSE_LeagueServer_MatchOnAirInfo, OK)); break;
 		case ProtocolClientToGamePacketDispatcher.REQUEST2_PacketDispatcher_Main_GameServer: PacketDispatcher(c, req, team); break;
-		case ProtocolGame.REQUEST2_TeamReward_List:
-			{
-				BitStream bs = Wire.Reply(CLASS, ProtocolGame.RESPONSE2_TeamReward_List, OK);
-				int at = Wire.BeginSize(bs);
-				Wire.Write(bs, new CommonUIMain.S_TeamReward_List_V2 { iTeamId = TeamOf(req.ReadInt(), team).Id, iConnectLevel = 1 });
-				Wire.EndSize(bs, at);
-				c.Send(bs);
-				break;
-			}
+		case ProtocolGame.REQUEST2_TeamReward_List: TeamRewardList(c, TeamOf(req.ReadInt(), team)); break;
+		case ProtocolGame.REQUEST2_TeamReward_Receive: TeamRewardReceive(c, req, team); break;
+		case ProtocolTeamManagement.REQUEST2_TeamManagement_TeamInfo_Best11: TeamInfoBest11(c, TeamOf(req.ReadInt(), team)); break;
+		case ProtocolTeamManagement.REQUEST2_TeamManagement_TeamInfo_TeamHistory: TeamInfoHistory(c, TeamOf(req.ReadInt(), team)); break;
 		case ProtocolFederation.REQ2_Federation_Report_Online: c.Send(Wire.Reply(CLASS, cmd, OK)); break;
 		case ProtocolGame.REQUEST2_GetTeamFund: c.Send(Fund(TeamOf(req.ReadInt(), team))); break;
+		case ProtocolLeagueCenter.REQUEST2_LeagueCenter_SystemGames_AllCityGamesLevel: CityGamesLevel(c, req.ReadInt(), team); break;
+		case ProtocolLeagueCenter.REQ3_LeagueCenter_SystemGames: SystemGames(c, req, team); break;
+		case ProtocolClientToLeague.REQUEST2_PacketDispatcher_Main_LeagueServer: LeagueDispatcher(c, req, team); break;
+		case ProtocolLeagueCenter.REQUEST2_LeagueCenter_GamesSchedule_TeamFormt_Update: SquadUpdate(c, req, team); break;
+		case ProtocolLeagueCenter.REQUEST2_LeagueCenter_GamesSchedule_DetailView: MatchReport(c, req, team); break;
+		case ProtocolLeagueCenter.REQUEST2_LeagueCenter_SystemGames_Best11Players: BestEleven(c, req, team); break;
+		case ProtocolLeagueCenter.REQUEST2_LeagueCenter_SystemGames_PlayerRanking: Scorers(c, req, team); break;
+		case ProtocolShopping.REQ2_ShoppingCenter_Item_Buy: case ProtocolShopping.REQ2_ShoppingCenter_GiftRecvTeamSearch:
+		case ProtocolInventory.REQUEST2_Inventory_Item_Load: case ProtocolInventory.REQUEST2_PremiumInven_Item_Load: case ProtocolInventory.REQUEST2_ItemPresent_List:
+		case ProtocolInventory.REQUEST2_Inventory_Item_Use: case ProtocolInventory.REQUEST2_Inventory_Item_Use_PlayerCard_Exp: case ProtocolInventory.REQUEST2_PremiumInven_Item_MoveToInven:
+		case ProtocolInventory.REQUEST2_ItemPresent_Receive: case ProtocolInventory.REQ2_ItemPresent_ReceiveAll: Shop(c, req, cmd, team); break;
 		case ProtocolTeamManagement.REQUEST2_TeamManagement_TeamFormt_Update: FormtUpdate(c, req, team); break;
 		case ProtocolTeamManagement.REQUEST2_TeamManagement_TeamFormt_On: FormtOnOff(c, req, team, true); break;
 		case ProtocolTeamManagement.REQUEST2_TeamManagement_TeamFormt_Off: FormtOnOff(c, req, team, false); break;
@@ -147,7 +155,7 @@ public partial class GameService
 		bs.Add(t.Players.Count);
 		Wire.Write(bs, new CommonUIMain.S_Main_TeamInfo_V2 { iSeasonYear = World.SeasonYear, iSeasonWeek = World.SeasonWeek, timeServerCurrent = Wire.Time(DateTime.Now),
 			strTeamName = Wire.Chars(t.Name, 50), iNationId = t.Nation, iCityId = t.City, eGamesType = League.Type, iGamesLevel = League.Level, iGamesNode = League.Node,
-			iFame = t.Fame, i64Fund = t.Fund, iMaxPlayerCount = 30, iFederationId = t.Federation });
+			iFame = t.Fame, i64Fund = t.Fund, iMaxPlayerCount = t.MaxPlayers, iFederationId = t.Federation });
 		bs.Add(1);
 		Wire.Write(bs, new CommonUIMain.S_Main_TeamRanking_V2 { iTeamRank = t.Rank, iTeamId = t.Id, strTeamName = Wire.Chars(t.Name, 50), iWin = t.Win, iDraw = t.Draw, iLoss = t.Loss, iPoint = t.Points });
 		bs.Add(1);
@@ -256,6 +264,11 @@ public partial class GameService
 	{
 		req.ReadInt();
 		short sub = req.ReadShort();
+		if (sub == (short)ProtocolClientToGamePacketDispatcher.PACKETTYPE.EPT_TEAM_REQ_TEAMINFO)
+		{
+			TeamInfo(c, req);
+			return;
+		}
 		if (sub != (short)ProtocolClientToGamePacketDispatcher.PACKETTYPE.EPT_TEAM_REQ_GET_OPTION)
 		{
 			m_server.Print("game: no answer for 7500/" + sub);

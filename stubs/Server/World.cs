@@ -171,7 +171,7 @@ public partial class World
 	static PlayerRecord NewPlayer(Team t, int k)
 	{
 		PlayerRecord p = new PlayerRecord();
-		int pos = s_aiPos[k - 1];
+		int pos = s_aiPos[(k - 1) % s_aiPos.Length];
 		p.iPlayerID = t.Id * 100 + k;
 		p.strPlayerName = Wire.Chars((char)('A' + Hash(t.Id, k, 1) % 26) + ". " + s_astrSurname[Hash(t.Id, k, 2) % s_astrSurname.Length], 50);
 		int slot = k <= 18 ? k - 1 : 100;
@@ -221,9 +221,8 @@ public partial class World
 				Fixture match = new Fixture { Round = r + 1, Num = m + 1, Home = r % 2 == 0 ? a : b, Away = r % 2 == 0 ? b : a, Time = next.AddDays(r - PlayedRounds) };
 				if (r < PlayedRounds)
 				{
-					match.Played = true;
-					match.HomeGoals = Hash(match.Home.Id, match.Away.Id, r) % 4;
-					match.AwayGoals = Hash(match.Away.Id, match.Home.Id, r) % 3;
+					Play(match);
+					Finish(match);
 				}
 				lg.Matches.Add(match);
 			}

@@ -67,6 +67,7 @@ public static partial class Scenes
 		RegisterLeague();
 		RegisterShop();
 		Home();
+		RegisterNews();
 		RegisterTeamManagement();
 	}
 }

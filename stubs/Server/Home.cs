@@ -98,6 +98,7 @@ public partial class GameService
 		else
 			t.RewardedItems.Add(r.item);
 		Wire.EndSize(bs, at);
+		world.WriteNews(t, NewsType.RewardReceived, "today's visit", r.gp > 0 ? r.gp.ToString("#,#") + " GP" : world.Item(r.item).strItemName);
 		m_server.Print("game: " + t.Name + " took reward slot " + slot + " (item " + r.item + ")");
 		c.Send(bs);
 		if (r.gp > 0)

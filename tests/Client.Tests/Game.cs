@@ -16,8 +16,9 @@ namespace Client.Tests
 		public static string Start(int scene = 0, string dir = null)
 		{
 			Host.Reset();
-			// The Lua VM (bound to the engine's GameNetST) and the sockets are the process's: new ones each start.
+			// The Lua VM (bound to the engine's GameNetST), the sockets and the pictures' pool are the process's: new ones each start.
 			ClientSocketManager.DisconnectAll();
+			WebImageLoad.ResetPool();
 			typeof(TelneDor).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			typeof(BaseScene).GetField("bOnce", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 			GameInfo.Instance.LogOut();

@@ -70,5 +70,6 @@ public static partial class Scenes
 		RegisterNews();
 		RegisterLive();
 		RegisterRanking();
+		RegisterTeamManagement();
 	}
 }

@@ -78,6 +78,18 @@ public partial class GameService
 		case ProtocolLeagueCenter.REQUEST2_LeagueCenter_FriendlyRankingList: RankingList(c, req, team); break;
 		case ProtocolGameUFG.REQ3_UFG_Ranking: RankingSearch(c, req, team); break;
 		case ProtocolGameUFG.REQ2_UFG_OfferAcceptReject: OfferAnswer(c, req, team); break;
+		case ProtocolTeamManagement.REQUEST2_TeamManagement_TeamFormt_Update: FormtUpdate(c, req, team); break;
+		case ProtocolTeamManagement.REQUEST2_TeamManagement_TeamFormt_On: FormtOnOff(c, req, team, true); break;
+		case ProtocolTeamManagement.REQUEST2_TeamManagement_TeamFormt_Off: FormtOnOff(c, req, team, false); break;
+		case ProtocolTeamManagement.REQUEST2_TeamManagement_PlayerTeamKindSet: KindSet(c, req, team); break;
+		case ProtocolTeamManagement.REQUEST2_TeamManagement_PlayerReamove_Exp: Release(c, req, team); break;
+		case ProtocolTeamManagement.REQUEST2_TeamManagement_PlayerRenewContract: Renew(c, req, team); break;
+		case ProtocolTeamManagement.REQUEST2_TeamManagement_Player_Set_PlayingNationId: SetNation(c, req, team); break;
+		case ProtocolTeamManagement.REQUEST2_TeamManagement_PlayerInfo: PlayerInfo(c, req); break;
+		case ProtocolTeamManagement.REQUEST2_PlayerInfo_AbilUp: AbilUp(c, req, team); break;
+		case ProtocolTeamManagement.REQ2_TeamManagement_ReExperience_Info: c.Send(KeptGrowth(ProtocolTeamManagement.RET2_TeamManagement_ReExperience_Info, TeamOf(req.ReadInt(), team))); break;
+		case ProtocolFederation.REQ2_Federation_MemberList: FederationList(c, req, true); break;
+		case ProtocolFederation.REQ2_Federation_Buff_List: FederationList(c, req, false); break;
 		default: m_server.Print("game: no answer for " + cls + "/" + cmd); break;
 		}
 	}
@@ -149,7 +161,7 @@ public partial class GameService
 		bs.Add(t.Players.Count);
 		Wire.Write(bs, new CommonUIMain.S_Main_TeamInfo_V2 { iSeasonYear = World.SeasonYear, iSeasonWeek = World.SeasonWeek, timeServerCurrent = Wire.Time(DateTime.Now),
 			strTeamName = Wire.Chars(t.Name, 50), iNationId = t.Nation, iCityId = t.City, eGamesType = League.Type, iGamesLevel = League.Level, iGamesNode = League.Node,
-			iFame = t.Fame, i64Fund = t.Fund, iMaxPlayerCount = t.MaxPlayers });
+			iFame = t.Fame, i64Fund = t.Fund, iMaxPlayerCount = t.MaxPlayers, iFederationId = t.Federation });
 		bs.Add(1);
 		Wire.Write(bs, new CommonUIMain.S_Main_TeamRanking_V2 { iTeamRank = t.Rank, iTeamId = t.Id, strTeamName = Wire.Chars(t.Name, 50), iWin = t.Win, iDraw = t.Draw, iLoss = t.Loss, iPoint = t.Points });
 		bs.Add(1);

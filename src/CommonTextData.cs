@@ -36,7 +36,7 @@ public class CommonTextData
 	private const int NATION_LEAGUE_TEXT = 80100;
 	private const int GAMES_TYPE_TEXT = 80200;
 	private const int ROUND_TEXT = 80300;
-	private const int PERSONAL_TACTICS_TEXT = 81000;
+	private const int PERSONAL_TACTICS_TEXT = 83000;
 
 	// Ability names in E_PlayerAbType_V2 order, the same texts the tactic cards show.
 	private static readonly int[] m_aiStatTypeText = {

@@ -61,15 +61,21 @@ namespace Client.Tests
 			Game.Run(0.5f);
 		}
 
-		// The player tab's card of the starter in slot n, touched, and his tactics opened.
-		static UITacticsPersonalTactics[] OpenPlayer(int n)
+		// The player tab's card of the starter in slot n, touched: its tooltip opens.
+		static UIFcmLineUpToolTip Touch(int n)
 		{
 			Click("Home_Tactics/goLineUpTap/tab_02");
 			UIFcmLineUpSmallCard card = Find("Home_Tactics/mTP").GetComponentsInChildren<UIFcmLineUpSmallCard>().First(c => c.teamPlayerInfo.aiTeamFormtIndex[0] == n);
 			card.SendMessage("OnPress", true);
 			card.SendMessage("OnPress", false);
 			card.SendMessage("OnClick");
-			card._scTacticsToolTip._btnPlayerChange.gameObject.SendMessage("OnClick");
+			return card._scTacticsToolTip;
+		}
+
+		// The tactics of the starter in slot n.
+		static UITacticsPersonalTactics[] OpenPlayer(int n)
+		{
+			Touch(n)._btnPlayerChange.gameObject.SendMessage("OnClick");
 			return Find("Home_Tactics/mTP/pl_tactics/goGrid").GetComponentsInChildren<UITacticsPersonalTactics>();
 		}
 
@@ -105,11 +111,16 @@ namespace Client.Tests
 			Game.Wait(() => Find("Home_Tactics/mTT/pl_view/att_04").activeInHierarchy);
 			Assert.Equal(3, Stored().iAtkSimpleStrategyOption);
 
+			Touch(5)._btnPositionMove.gameObject.SendMessage("OnClick");
+			Click("Home_Tactics/mTP/goPositionGroup/ref_07");
 			UITacticsPersonalTactics role = OpenPlayer(5)[1];
 			role.btnChangeData.gameObject.SendMessage("OnClick");
 			Click("PopupManager/_COMMON_DYNAMIC/grid/4");
 			Click("Home_Tactics/goBottomButton/btn_02");
 			Game.Wait(() => Stored().iDetailStrategyOptionPersonal[5, 1] == 5);
+			Assert.Equal(vsmMatchFormation.EFmtOverlapType.eFmtOvrTypeAlways, Stored().overlap[5].ovrType);
+			Assert.Equal(vsmMatchFormation.EFmtLocVertical.eFmtLocVerticalAM, Stored().overlap[5].ovrLoc.line);
+			Assert.Equal(vsmMatchFormation.EFmtLocHorizontal.eFmtLocCenterLeft, Stored().overlap[5].ovrLoc.seq);
 
 			Click("Home_Tactics/goLineUpTap/tab_03");
 			Assign(2, taker);

@@ -550,6 +550,8 @@ public class Home_TeamManagement : BaseScene
 			CommonUITrainingCenter.S_TrainingScheduleList	slist	=	TeamManagementMGR.I.dicTrainingSchedule[ TeamManagementMGR.I.m_uiRetSlot.getIndex() ][ 0 ];
 			TeamManagementMGR.I.m_uiRetSlot.setTrainingList( UIFcmTrainingGroupList.TrainingState._TRAINING );
 			TeamManagementMGR.I.m_uiRetSlot.setStartTime( slist.iTrainingId, slist.iItemId );
+			//	훈련 종료 로컬푸시 (TrainingCancel에서 취소)
+			TeamManagementMGR.I.m_uiRetSlot.m_iLocalNotiID	=	NativeHandler.Ins().registrationLocalPush( TeamManagementMGR.I.m_uiRetSlot.m_iTimeRemaining, CommonTextData.I.getGameText( 9133 ), TeamManagementMGR.I.m_uiRetSlot._lbTrainingName.text );
 			Toast.ToastMsg( CommonTextData.I.getGameText( 9002 ), 3f );
 		}
 
@@ -661,6 +663,9 @@ public class Home_TeamManagement : BaseScene
 	public override void RESPONSE2_TeamManagement_TeamColor_Set( int iResult, BitStream val )
 	{
 		base.RESPONSE2_TeamManagement_TeamColor_Set(iResult, val);
+
+		if( iResult != 0 )
+			return;
 
 		// A leading int is skipped before the colour record is read.
 		val.ReadInt();

@@ -101,7 +101,7 @@ public class TeamManagementTC : SubMonoBehaviour
         // Shared across both slots, so SetUseTeamColorBuffer sees the second colour with the
         // sequence the first one advanced.
         int iNextSeq = 0;
-        m_lPlayer = GameInfo.Instance.getLineup(TeamManagementMGR.I.SquadType);
+        m_lPlayer = GameInfo.Instance.getLineup(TeamManagementMGR.I.SquadType, false);
 
         for (int i = 0; i < 2; ++i)
         {

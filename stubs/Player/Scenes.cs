@@ -71,5 +71,6 @@ public static partial class Scenes
 		RegisterLive();
 		RegisterRanking();
 		RegisterTeamManagement();
+		RegisterTraining();
 	}
 }

@@ -90,6 +90,12 @@ public partial class GameService
 		case ProtocolTeamManagement.REQ2_TeamManagement_ReExperience_Info: c.Send(KeptGrowth(ProtocolTeamManagement.RET2_TeamManagement_ReExperience_Info, TeamOf(req.ReadInt(), team))); break;
 		case ProtocolFederation.REQ2_Federation_MemberList: FederationList(c, req, true); break;
 		case ProtocolFederation.REQ2_Federation_Buff_List: FederationList(c, req, false); break;
+		case PtotocolTraining.REQUEST2_TrainingCenter_TrainingScheduleLoad: TrainingSchedule(c, team); break;
+		case PtotocolTraining.REQUEST2_TrainingCenter_TrainingUpdate: TrainingUpdate(c, req, team); break;
+		case PtotocolTraining.REQUEST2_TrainingCenter_TrainingStart: TrainingStart(c, req, team); break;
+		case PtotocolTraining.REQUEST2_TrainingCenter_TrainingCancel: TrainingCancel(c, req, team); break;
+		case PtotocolTraining.REQUEST2_TrainingCenter_TrainingFinish: TrainingFinish(c, req, team); break;
+		case ProtocolTeamManagement.REQUEST2_TeamManagement_TeamColor_Set: TeamColourSet(c, req, team); break;
 		default: m_server.Print("game: no answer for " + cls + "/" + cmd); break;
 		}
 	}

@@ -288,7 +288,7 @@ public partial class StandInServer
 		{
 			lock (m_lock)
 			{
-				try { World.PlayMatches(DateTime.Now); Game.Broadcast(DateTime.Now); Game.RankingClock(DateTime.Now); }
+				try { World.PlayMatches(DateTime.Now); Game.Broadcast(DateTime.Now); Game.RankingClock(DateTime.Now); World.EndTrainings(DateTime.Now); }
 				catch (Exception e) { Print("match clock: " + e); }
 			}
 		}, null, 500, 500);

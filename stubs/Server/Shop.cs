@@ -81,6 +81,7 @@ public partial class World
 			m_items = new Dictionary<int, GameItem>();
 			foreach (string[] w in Table("FCMM_STATIC_Item"))
 				m_items[int.Parse(w[0])] = new GameItem { nItemID = int.Parse(w[0]), strItemName = w[1], nItemType = int.Parse(w[4]), dParmaValue1 = double.Parse(w[6]),
+					nParmaType1 = int.Parse(w[5]), nParmaType2 = int.Parse(w[7]), nParmaType3 = int.Parse(w[9]), dParmaValue3 = double.Parse(w[10]), iUseDay = int.Parse(w[19]),
 					dParmaValue2 = double.Parse(w[8]), iPriceGame = int.Parse(w[15]), iPriceCash = int.Parse(w[16]), nItemCount = int.Parse(w[21]),
 					nMaxBuyCount = int.Parse(w[22]), iSellType = int.Parse(w[25]), iPriceGoldenball = int.Parse(w[37]) };
 		}
@@ -261,7 +262,8 @@ public partial class GameService
 		c.Send(bs);
 	}
 
-	// 6302/6316: team, slot, item, type, then the player for the items used on one. 6402: the type,
+	// 6302/6316: team, slot, item, type, then the player for the items used on one (a slot item
+	// opens a training slot: Team.OpenTrainingSlot). 6402: the type,
 	// what the item gave, i32 slot, i32 count left. 6416: the type, the new player, eight values, the count left.
 	void UseItem(Connection c, BitStream req, short cmd, Team t)
 	{
@@ -283,7 +285,8 @@ public partial class GameService
 			result = NO_ITEM;
 		else if (bCard && t.Players.Count >= t.MaxPlayers)
 			result = (int)E_Result.ERROR_TEAMITEM_WARNING_USE_ACHIEVE_DISABLE;
-		else if ((!bCard && Array.IndexOf(s_aeUsable, type) < 0) || ((type == IT.ITEM_TYPE_DAILY_CONDITION_UP || type == IT.ITEM_TYPE_PLAYER_ABIL_RESET) && player == null))
+		else if ((!bCard && Array.IndexOf(s_aeUsable, type) < 0) || ((type == IT.ITEM_TYPE_DAILY_CONDITION_UP || type == IT.ITEM_TYPE_PLAYER_ABIL_RESET) && player == null)
+			|| (type == IT.ITEM_TYPE_TRAINING_ASSIST_CARD && (item.nParmaType1 != 107 || !t.OpenTrainingSlot(item.iUseDay))))
 			result = FAIL;
 		m_server.Print("game: " + t.Name + " uses " + (item != null ? item.strItemName : "?") + " -> " + result);
 		BitStream bs = Wire.Reply(CLASS, ret, result);
@@ -354,7 +357,7 @@ public partial class GameService
 			SendBalance(c, t);
 	}
 
-	static readonly IT[] s_aeUsable = { IT.ITEM_TYPE_NORMAL_MONEY, IT.ITEM_TYPE_RAND_MONEY, IT.ITEM_TYPE_RAND_ITEM, IT.ITEM_TYPE_PACKAGE_ITEM, IT.ITEM_TYPE_BONUS_CARD,
+	static readonly IT[] s_aeUsable = { IT.ITEM_TYPE_TRAINING_ASSIST_CARD, IT.ITEM_TYPE_NORMAL_MONEY, IT.ITEM_TYPE_RAND_MONEY, IT.ITEM_TYPE_RAND_ITEM, IT.ITEM_TYPE_PACKAGE_ITEM, IT.ITEM_TYPE_BONUS_CARD,
 		IT.ITEM_TYPE_INCREASE_PLAYER, IT.ITEM_TYPE_DAILY_CONDITION_UP, IT.ITEM_TYPE_PLAYER_ABIL_RESET };
 
 	// 6309: time asked, item, count, time bought. 6409: i64 fund (-1: unchanged).

@@ -1,4 +1,4 @@
-// Stand-in for the game's web servers: what the web side computes from the world (the pictures of the world's players and of its teams' emblems), the sign-in pages and Daltania's consent check.
+// Stand-in for the game's web servers: what the web side computes from the world (the pictures of the world's players, of its teams' emblems, team colours and trainings), the sign-in pages and Daltania's consent check.
 //
 // The sign-ins answer for the one user SIGNIN_USER names (unset: nobody is signed in). Each login
 // page of a service gives a ticket for the account id; the login server takes it as the token of
@@ -73,12 +73,13 @@ public partial class StandInServer
 			Text(ctx, "<?xml version=\"1.0\"?><result><is_exist>" + (bAgreed ? "Y" : "N") + "</is_exist></result>");
 			return true;
 		}
-		const string players = "/international/png/players/", emblems = "/international/png/emblem/";
-		if (ctx.Request.HttpMethod == "GET" && (path.StartsWith(players) || path.StartsWith(emblems)))
+		const string players = "/international/png/players/", emblems = "/international/png/emblem/", colours = "/international/png/teamcolor/", trainings = "/international/png/training/";
+		if (ctx.Request.HttpMethod == "GET" && (path.StartsWith(players) || path.StartsWith(emblems) || path.StartsWith(colours) || path.StartsWith(trainings)))
 		{
 			bool bHas;
 			lock (m_lock)
-				bHas = path.StartsWith(players) ? PlayerPictures().Contains(path.Substring(players.Length)) : World.EmblemPictures().Contains(path.Substring(emblems.Length));
+				bHas = path.StartsWith(players) ? PlayerPictures().Contains(path.Substring(players.Length)) : path.StartsWith(emblems) ? World.EmblemPictures().Contains(path.Substring(emblems.Length))
+					: World.KitPictures().Contains(path.Substring(path.LastIndexOf('/') + 1));
 			if (!bHas)
 				return false;
 			Reply(ctx, s_blankPng, "image/png");

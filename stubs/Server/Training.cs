@@ -29,10 +29,19 @@ public partial class Team
 {
 	public List<TrainingSlot> TrainingSlots = Enumerable.Range(1, 3).Select(n => new TrainingSlot { Num = n }).ToList();
 
+	// Extra slots past their days close; their players are free again.
+	public void CloseTrainingSlots(DateTime now)
+	{
+		foreach (TrainingSlot s in TrainingSlots.Where(s => !s.Open(now)))
+			foreach (PlayerRecord p in Players.Where(p => s.Players.Contains(p.iPlayerID)))
+				p.ePlayerState = PS.PLAYER_STATE_NORMAL;
+		TrainingSlots.RemoveAll(s => !s.Open(now));
+	}
+
 	// A slot item opens the first closed slot of 4-6 for the item's days.
 	public bool OpenTrainingSlot(int days)
 	{
-		TrainingSlots.RemoveAll(s => !s.Open(DateTime.Now));
+		CloseTrainingSlots(DateTime.Now);
 		int num = Enumerable.Range(4, 3).FirstOrDefault(n => !TrainingSlots.Exists(s => s.Num == n));
 		if (num == 0)
 			return false;
@@ -162,7 +171,7 @@ public partial class GameService
 	{
 		DateTime now = DateTime.Now;
 		world.EndTrainings(now);
-		t.TrainingSlots.RemoveAll(s => !s.Open(now));
+		t.CloseTrainingSlots(now);
 		List<TC.S_TrainingScheduleList> rows = new List<TC.S_TrainingScheduleList>();
 		foreach (TrainingSlot s in t.TrainingSlots.Where(s => s.Num > 3 || s.TrainingId != 0).OrderBy(s => s.Num))
 			foreach (int id in s.Players.Count > 0 ? s.Players : new List<int> { 0 })

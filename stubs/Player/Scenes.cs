@@ -72,5 +72,6 @@ public static partial class Scenes
 		RegisterRanking();
 		RegisterTeamManagement();
 		RegisterTactics();
+		RegisterTraining();
 	}
 }

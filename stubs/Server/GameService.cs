@@ -154,14 +154,20 @@ public partial class GameService
 	}
 
 	// 5201 as AMiscPacket.Main reads it. Its ranking loop reads one entry whatever the count, so
-	// exactly one (the team's own row) is sent.
+	// exactly one (the team's own row) is sent. A rookie team with no node gets the team info only.
 	void Main(Connection c, Team t)
 	{
 		BitStream bs = Wire.Reply(CLASS, ProtocolGame.RESPONSE2_Main, OK);
 		bs.Add(t.Players.Count);
 		Wire.Write(bs, new CommonUIMain.S_Main_TeamInfo_V2 { iSeasonYear = World.SeasonYear, iSeasonWeek = World.SeasonWeek, timeServerCurrent = Wire.Time(DateTime.Now),
-			strTeamName = Wire.Chars(t.Name, 50), iNationId = t.Nation, iCityId = t.City, eGamesType = League.Type, iGamesLevel = League.Level, iGamesNode = League.Node,
-			iFame = t.Fame, i64Fund = t.Fund, iMaxPlayerCount = t.MaxPlayers, iFederationId = t.Federation });
+			strTeamName = Wire.Chars(t.Name, 50), iNationId = t.Nation, iCityId = t.City, eGamesType = t.Rookie ? FCMGameCommon.E_GAMES_TYPE_T.GAMES_TYPE_ROOKIELEAGUE : League.Type,
+			iGamesLevel = League.Level, iGamesNode = t.Rookie ? 0 : League.Node, iFame = t.Fame, i64Fund = t.Fund, iMaxPlayerCount = t.MaxPlayers, iFederationId = t.Federation });
+		if (t.Rookie)
+		{
+			c.Send(bs);
+			SendBalance(c, t, false);
+			return;
+		}
 		bs.Add(1);
 		Wire.Write(bs, new CommonUIMain.S_Main_TeamRanking_V2 { iTeamRank = t.Rank, iTeamId = t.Id, strTeamName = Wire.Chars(t.Name, 50), iWin = t.Win, iDraw = t.Draw, iLoss = t.Loss, iPoint = t.Points });
 		bs.Add(1);

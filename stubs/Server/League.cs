@@ -9,12 +9,14 @@ public partial class GameService
 {
 	public const byte CLASS_MATCH = 111;
 
-	// The league of a request's type, nation, city, level and node in the team's world; null: none.
+	// The league of a request's type, nation, city, level and node in the team's world (the rookie
+	// league with no node: the city's league the team has joined since); null: none.
 	League LeagueOf(Team t, BitStream req)
 	{
 		FCMGameCommon.E_GAMES_TYPE_T type = (FCMGameCommon.E_GAMES_TYPE_T)req.ReadInt();
 		int nation = req.ReadInt(), city = req.ReadInt(), level = req.ReadInt(), node = req.ReadInt();
-		return type == League.Type && level == League.Level && node == League.Node ? world.FindLeague(t.World, nation, city) : null;
+		bool bJoined = type == FCMGameCommon.E_GAMES_TYPE_T.GAMES_TYPE_ROOKIELEAGUE && node <= 0 && !t.Rookie;
+		return bJoined || type == League.Type && level == League.Level && node == League.Node ? world.FindLeague(t.World, nation, city) : null;
 	}
 
 	// 5404: size, i32 count, per city (city, type, level, level 1/2/3 node counts), i32 opened types, i32 national leagues.
@@ -269,6 +271,20 @@ public partial class GameService
 		}
 		m_server.Print("match " + m.Home.Name + " - " + m.Away.Name + ": " + ev + " to " + t.Account.Id);
 		c.Send(bs);
+	}
+}
+
+// A team made by the wizard waits in the rookie league, with no node, until the world forms the
+// rookie leagues at the next hh:55 (the time the client counts down to); then it plays in its city's league.
+public partial class Team
+{
+	public DateTime Joins;
+	public bool Rookie { get { return DateTime.Now < Joins; } }
+
+	public static DateTime RookieLeagueFormed(DateTime now)
+	{
+		DateTime at = now.Date.AddHours(now.Hour).AddMinutes(55);
+		return at > now ? at : at.AddHours(1);
 	}
 }
 

@@ -102,6 +102,7 @@ public partial class World
 		a.World = a.EnteredWorld;
 		a.Nation = nation;
 		a.City = city;
+		t.Joins = Team.RookieLeagueFormed(DateTime.Now);
 		WriteNews(t, NewsType.TeamCreated, name);
 		return t;
 	}

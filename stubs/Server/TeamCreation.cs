@@ -265,7 +265,7 @@ public partial class GameService
 
 	// 5050: i32 nation, i32 city, name, i32 squad bytes, the squad (the line-up slot of each drawn
 	// player, in the order drawn), i32 formation bytes, the formation, emblem (20 i32), uniform
-	// (10 i32), prefer players (6 + 4 licence numbers). 5205: size, S_InitMyTeam_V2.
+	// (10 i32), prefer players (6 + 4 licence numbers). 5205: size, then the team as below.
 	void CreateTeam(Connection c, Account a, BitStream req)
 	{
 		int nation = req.ReadInt(), city = req.ReadInt();
@@ -302,9 +302,14 @@ public partial class GameService
 			for (int i = 0; i < squad.Length; i++)
 				t.Players.Add(World.Player(t, a.Draw[i], i + 1, squad[i] < 18 ? squad[i] : 100));
 			a.Draw = null;
+			// As AMiscPacket.SetInitMyTeam reads it: id, nation, city, name, emblem, league, PC room.
 			int at = Wire.BeginSize(bs);
-			Wire.Write(bs, new CommonUIMain.S_InitMyTeam_V2 { iTeamId = t.Id, strTeamName = Wire.Chars(t.Name, 50), iNationId = t.Nation, iCityId = t.City,
-				stEmblem = t.Emblem, enGamesType = League.Type, iGamesLevel = League.Level, iGamesNode = League.Node });
+			foreach (int v in new[] { t.Id, t.Nation, t.City })
+				bs.Add(v);
+			bs.Add(new string(Wire.Chars(t.Name, 50)), 100);
+			Wire.Write(bs, t.Emblem);
+			foreach (int v in new[] { (int)League.Type, League.Level, League.Node, 0 })
+				bs.Add(v);
 			Wire.EndSize(bs, at);
 		}
 		c.Send(bs);

@@ -95,5 +95,12 @@ public static partial class Scenes
 		};
 		// The emblem prefab draws on its renderer's material.
 		Host.Setup["testEdit"] = c => c.renderer.material = new Material();
+		// A tutorial's close button.
+		Host.Setup["TutorialManager"] = c =>
+		{
+			UIButtonMessage close = ((TutorialManager)c)._goClose.GetComponent<UIButtonMessage>();
+			close.target = c.gameObject;
+			close.functionName = "eventClickClose";
+		};
 	}
 }

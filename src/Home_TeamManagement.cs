@@ -48,10 +48,6 @@ public class Home_TeamManagement : BaseScene
 
 		TeamManagementMGR.I.m_teamMenu		=	this;
 		TeamManagementMGR.I.SquadType		=	CommonUITeamanagement.E_SQUAD_TYPE._1;
-
-		// The static tab is reset on load. Code that wants another tab must set it after Awake and
-		// before the delayed click in OnEnable.
-		teamManagementType= TeamManagementType._LINE_UP;
 	}
 
 	protected override void Start()
@@ -105,6 +101,9 @@ public class Home_TeamManagement : BaseScene
 	private void OnDisable()
 	{
 		CommonTableData.I.closeGameItemData();
+		// The static tab is reset on leaving, so the next entry opens the line-up unless Home's
+		// menu picks another tab before the scene loads.
+		teamManagementType= TeamManagementType._LINE_UP;
 	}
 
 	private void setTeamManagementType()

@@ -52,6 +52,7 @@ public class DaltaniaAppsPlugin
 	public void dialog(string path)
 	{
 		m_authorized = m_user != null;
+		UnityEngine.Debug.Log("Daltania login dialog: " + (m_user == null ? "nobody is signed in on this device." : "signed in as " + m_user + "."));
 		if (m_user == null) raise("didDialogFail", "{\"status\":20002}");
 		else raise("didDialogComplete", "daltania://dialog/login?user_id=" + Uri.EscapeDataString(m_user));
 	}

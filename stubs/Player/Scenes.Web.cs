@@ -1,4 +1,4 @@
-// Stand-in for the login scene file's sign-in object: NativeObjectLogin on an object named NativeObject, where NativeHandler looks.
+// Stand-in for the login scene file's sign-in object (NativeObjectLogin on an object named NativeObject, where NativeHandler looks) and its logins' boxes.
 using System;
 using UnityEngine;
 
@@ -11,6 +11,10 @@ public static partial class Scenes
 		{
 			setup?.Invoke(c);
 			new GameObject("NativeObject").AddComponent<NativeObjectLogin>();
+			// The three logins' boxes are one choice.
+			Intro_Login login = (Intro_Login)c;
+			foreach (UICheckbox cb in new[] { login._cbObsanor, login._cbDaltania, login._cbNaver })
+				cb.radioButtonRoot = c.transform;
 		};
 	}
 }

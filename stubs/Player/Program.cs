@@ -44,10 +44,9 @@ public static class Program
 			case "send": Find(w[1]).SendMessage(w[2].Split(' ', 2)[0], w[2].Contains(' ') ? w[2].Split(' ', 2)[1] : null, SendMessageOptions.RequireReceiver); break;
 			case "type": Find(w[1]).GetComponents<UIInput>()[0].text = w.Length > 2 ? w[2] : ""; break;
 			case "key": Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); break;
-			case "lua": TelneDor.Instance.GetInterface().lua_dostring(line.Substring(3).Trim()); break;
 			case "wait": return double.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture);
 			case "quit": Host.Quit(); break;
-			default: Console.WriteLine("commands: show | send OBJECT METHOD [ARG] | type OBJECT TEXT | key escape | lua CHUNK | wait SECONDS | quit"); break;
+			default: Console.WriteLine("commands: show | send OBJECT METHOD [ARG] | type OBJECT TEXT | key escape | wait SECONDS | quit"); break;
 			}
 		}
 		catch (Exception e)

@@ -127,13 +127,12 @@ public partial class World
 		return rows[a][2] != rows[b][2] && !excludes(rows[a], b) && !excludes(rows[b], a);
 	}
 
-	// The team colour and training pictures the web side has: the files FCMM_STATIC_Item_Resource
-	// names for the colours' pictures, and training_b_<picture>.png (AMisc.getTrainingFileName).
+	// The item, team colour and training pictures the web side has: the files FCMM_STATIC_Item_Resource
+	// names (items' and colours' pictures), and training_b_<picture>.png (AMisc.getTrainingFileName).
 	public HashSet<string> KitPictures()
 	{
-		HashSet<string> res = new HashSet<string>(Table("FCMM_STATIC_TeamColor").Select(r => r[5]));
 		HashSet<string> names = new HashSet<string>(Table("FCMM_STATIC_Training_LANG").Select(r => AMisc.getTrainingFileName(int.Parse(r[5]), ".png")));
-		foreach (string[] r in Table("FCMM_STATIC_Item_Resource").Where(r => res.Contains(r[0])))
+		foreach (string[] r in Table("FCMM_STATIC_Item_Resource"))
 		{
 			names.Add(r[2].Replace(".tga", ".png"));
 			names.Add(r[3].Replace(".tga", ".png"));

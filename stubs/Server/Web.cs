@@ -1,4 +1,4 @@
-// Stand-in for the game's web servers: what the web side computes from the world (the pictures of the world's players, of its teams' emblems, team colours and trainings), the sign-in pages and Daltania's consent check.
+// Stand-in for the game's web servers: what the web side computes from the world (the pictures of the world's players, of its teams' emblems, items, team colours and trainings), the sign-in pages and Daltania's consent check.
 //
 // The sign-ins answer for the one user SIGNIN_USER names (unset: nobody is signed in). Each login
 // page of a service gives a ticket for the account id; the login server takes it as the token of
@@ -73,8 +73,8 @@ public partial class StandInServer
 			Text(ctx, "<?xml version=\"1.0\"?><result><is_exist>" + (bAgreed ? "Y" : "N") + "</is_exist></result>");
 			return true;
 		}
-		const string players = "/international/png/players/", emblems = "/international/png/emblem/", colours = "/international/png/teamcolor/", trainings = "/international/png/training/";
-		if (ctx.Request.HttpMethod == "GET" && (path.StartsWith(players) || path.StartsWith(emblems) || path.StartsWith(colours) || path.StartsWith(trainings)))
+		const string players = "/international/png/players/", emblems = "/international/png/emblem/", colours = "/international/png/teamcolor/", trainings = "/international/png/training/", items = "/international/png/item/";
+		if (ctx.Request.HttpMethod == "GET" && (path.StartsWith(players) || path.StartsWith(emblems) || path.StartsWith(colours) || path.StartsWith(trainings) || path.StartsWith(items)))
 		{
 			bool bHas;
 			lock (m_lock)

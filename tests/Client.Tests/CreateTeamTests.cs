@@ -37,17 +37,8 @@ namespace Client.Tests
 		{
 			Game.Start(2);
 			Game.UseServer(m_server);
-			Host.Frame(1f / 30f);
-			Intro_Login login = Find("Intro_Login").GetComponent<Intro_Login>();
-			login._inputLoginID.text = "dave";
-			login.SendMessage("submitID");
-			login._inputLoginPassword.text = "dave123";
-			login.SendMessage("submitPassword");
-			login.SendMessage("eventClickLogin");
-			GameObject list = PopupManager.GetGameObject(PopupManager.PopupType._LOGIN_SERVER_LIST);
-			Game.Wait(() => list.activeSelf);
-			list.GetComponent<PopupServerList>().gridServer.transform.GetChild(0).gameObject.SendMessage("OnClick");
-			list.transform.FindChild("btn_OK").gameObject.SendMessage("OnClick");
+			Game.LogIn("dave", "dave123");
+			Game.EnterFirstWorld();
 			Game.Wait(() => Find("Create_Team") != null);
 			m_scene = Find("Create_Team").GetComponent<Create_Team>();
 		}

@@ -49,6 +49,27 @@ namespace Client.Tests
 			Environment.SetEnvironmentVariable("UNITY_WWW_HOST", "127.0.0.1:" + server.WebPort);
 		}
 
+		// On the login screen: the id and the password typed, then the login button.
+		public static void LogIn(string id, string password)
+		{
+			Host.Frame(1f / 30f);
+			Intro_Login login = GameObject.Find("Intro_Login").GetComponent<Intro_Login>();
+			login._inputLoginID.text = id;
+			login.SendMessage("submitID");
+			login._inputLoginPassword.text = password;
+			login.SendMessage("submitPassword");
+			login.SendMessage("eventClickLogin");
+		}
+
+		// Once the world list shows: its first row, then OK.
+		public static void EnterFirstWorld()
+		{
+			GameObject list = PopupManager.GetGameObject(PopupManager.PopupType._LOGIN_SERVER_LIST);
+			Wait(() => list.activeSelf);
+			list.GetComponent<PopupServerList>().gridServer.transform.GetChild(0).gameObject.SendMessage("OnClick");
+			list.transform.FindChild("btn_OK").gameObject.SendMessage("OnClick");
+		}
+
 		// Steps frames of 1/30 s until the condition holds or the seconds pass; returns the game time it took.
 		public static float Until(Func<bool> done, float seconds = 10f)
 		{

@@ -33,17 +33,8 @@ namespace Client.Tests
 		// On the login screen: id, password, login, the first world, OK; then Home with its replies.
 		static Home_Home LogIn(string id, string password)
 		{
-			Host.Frame(1f / 30f);
-			Intro_Login login = GameObject.Find("Intro_Login").GetComponent<Intro_Login>();
-			login._inputLoginID.text = id;
-			login.SendMessage("submitID");
-			login._inputLoginPassword.text = password;
-			login.SendMessage("submitPassword");
-			login.SendMessage("eventClickLogin");
-			GameObject list = Popup(PopupManager.PopupType._LOGIN_SERVER_LIST);
-			Game.Wait(() => list.activeSelf);
-			list.GetComponent<PopupServerList>().gridServer.transform.GetChild(0).gameObject.SendMessage("OnClick");
-			Click(list, "btn_OK");
+			Game.LogIn(id, password);
+			Game.EnterFirstWorld();
 			Game.Wait(() => GameObject.Find("Home_Home") != null && GameObject.Find("Home_Home").GetComponent<Home_Home>()._lbGoldenBall.text != "");
 			Game.Wait(() => !PopupManager.bIsReqLoading);
 			return GameObject.Find("Home_Home").GetComponent<Home_Home>();

@@ -21,20 +21,10 @@ namespace Client.Tests
 		// alice logs in, picks the first world and reaches Home.
 		Home_Home ToHome()
 		{
-			GameInfo.Instance.LogOut();
 			Game.Start(2);
 			Game.UseServer(m_server);
-			Host.Frame(1f / 30f);
-			Intro_Login login = GameObject.Find("Intro_Login").GetComponent<Intro_Login>();
-			login._inputLoginID.text = "alice";
-			login.SendMessage("submitID");
-			login._inputLoginPassword.text = "alice123";
-			login.SendMessage("submitPassword");
-			login.SendMessage("eventClickLogin");
-			GameObject list = PopupManager.GetGameObject(PopupManager.PopupType._LOGIN_SERVER_LIST);
-			Game.Wait(() => list.activeSelf);
-			list.GetComponent<PopupServerList>().gridServer.transform.GetChild(0).gameObject.SendMessage("OnClick");
-			list.transform.FindChild("btn_OK").gameObject.SendMessage("OnClick");
+			Game.LogIn("alice", "alice123");
+			Game.EnterFirstWorld();
 			Game.Wait(() => GameObject.Find("Home_Home") != null && GameObject.Find("Home_Home").GetComponent<Home_Home>()._lbMatchTime.text != "");
 			return GameObject.Find("Home_Home").GetComponent<Home_Home>();
 		}

@@ -31,21 +31,13 @@ namespace Client.Tests
 		{
 			Game.Start(2);
 			Game.UseServer(m_server);
-			Host.Frame(1f / 30f);
-			Intro_Login login = GameObject.Find("Intro_Login").GetComponent<Intro_Login>();
-			login._inputLoginID.text = id;
-			login.SendMessage("submitID");
-			login._inputLoginPassword.text = password;
-			login.SendMessage("submitPassword");
-			login.SendMessage("eventClickLogin");
+			Game.LogIn(id, password);
 		}
 
 		// The first world's row, then OK; Home once its labels carry the replies.
 		static Home_Home EnterFirstWorld()
 		{
-			GameObject list = Popup(PopupManager.PopupType._LOGIN_SERVER_LIST);
-			list.GetComponent<PopupServerList>().gridServer.transform.GetChild(0).gameObject.SendMessage("OnClick");
-			list.transform.FindChild("btn_OK").gameObject.SendMessage("OnClick");
+			Game.EnterFirstWorld();
 			Game.Wait(() => GameObject.Find("Home_Home") != null && GameObject.Find("Home_Home").GetComponent<Home_Home>()._lbGoldenBall.text != "");
 			return GameObject.Find("Home_Home").GetComponent<Home_Home>();
 		}

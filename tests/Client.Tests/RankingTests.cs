@@ -24,20 +24,10 @@ namespace Client.Tests
 		Home_CustomLeague ToRanking()
 		{
 			m_server.Start();
-			GameInfo.Instance.LogOut();
 			Game.Start(2);
 			Game.UseServer(m_server);
-			Host.Frame(1f / 30f);
-			Intro_Login login = GameObject.Find("Intro_Login").GetComponent<Intro_Login>();
-			login._inputLoginID.text = "alice";
-			login.SendMessage("submitID");
-			login._inputLoginPassword.text = "alice123";
-			login.SendMessage("submitPassword");
-			login.SendMessage("eventClickLogin");
-			GameObject list = PopupManager.GetGameObject(PopupManager.PopupType._LOGIN_SERVER_LIST);
-			Game.Wait(() => list.activeSelf);
-			list.GetComponent<PopupServerList>().gridServer.transform.GetChild(0).gameObject.SendMessage("OnClick");
-			list.transform.FindChild("btn_OK").gameObject.SendMessage("OnClick");
+			Game.LogIn("alice", "alice123");
+			Game.EnterFirstWorld();
 			Game.Wait(() => GameObject.Find("Home_Home") != null && GameInfo.Instance.stTeamInfo.i64Fund > 0);
 			GameObject.Find("Home_Home").SendMessage("sceneCustomLeague");
 			Game.Wait(() => GameObject.Find("Home_CustomLeague") != null && GameObject.Find("Home_CustomLeague").GetComponent<Home_CustomLeague>().myInfo.GetComponent<UIFcmCustomLeague>().lb_num_point.text != "");

@@ -25,17 +25,8 @@ namespace Client.Tests
 		{
 			Game.Start(2);
 			Game.UseServer(m_server);
-			Host.Frame(1f / 30f);
-			Intro_Login login = GameObject.Find("Intro_Login").GetComponent<Intro_Login>();
-			login._inputLoginID.text = id;
-			login.SendMessage("submitID");
-			login._inputLoginPassword.text = m_server.World.FindAccount(id).Password;
-			login.SendMessage("submitPassword");
-			login.SendMessage("eventClickLogin");
-			GameObject list = Popup(PopupManager.PopupType._LOGIN_SERVER_LIST);
-			Game.Wait(() => list.activeSelf);
-			list.GetComponent<PopupServerList>().gridServer.transform.GetChild(0).gameObject.SendMessage("OnClick");
-			list.transform.FindChild("btn_OK").gameObject.SendMessage("OnClick");
+			Game.LogIn(id, m_server.World.FindAccount(id).Password);
+			Game.EnterFirstWorld();
 			Game.Wait(() => GameObject.Find("Home_Home") != null && GameObject.Find("Home_Home").GetComponent<Home_Home>()._lbGoldenBall.text != "");
 		}
 

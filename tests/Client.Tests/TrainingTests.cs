@@ -52,17 +52,8 @@ namespace Client.Tests
 			TeamManagementMGR.I.m_abSlotChange = new bool[TeamManagementMGR.TR_LIST_MAX];
 			Game.Start(2);
 			Game.UseServer(m_server);
-			Host.Frame(1f / 30f);
-			Intro_Login login = GameObject.Find("Intro_Login").GetComponent<Intro_Login>();
-			login._inputLoginID.text = "alice";
-			login.SendMessage("submitID");
-			login._inputLoginPassword.text = "alice123";
-			login.SendMessage("submitPassword");
-			login.SendMessage("eventClickLogin");
-			GameObject list = Popup(PopupManager.PopupType._LOGIN_SERVER_LIST);
-			Game.Wait(() => list.activeSelf);
-			Click(list.GetComponent<PopupServerList>().gridServer.transform.GetChild(0).gameObject);
-			Click(list.transform.FindChild("btn_OK").gameObject);
+			Game.LogIn("alice", "alice123");
+			Game.EnterFirstWorld();
 			Game.Wait(() => GameObject.Find("Home_Home") != null && GameInfo.Instance.listTeamInfoPlayers.Count == m_team.Players.Count);
 			Visit("Home_Home", tab);
 		}

@@ -12,17 +12,8 @@ public static partial class Scenes
 		Host.Wiring["Create_Team_Step3._arrBrisaVioSmallCard"] = Host.Wiring["Create_Team_Step3._arrspriteBrisavioSlot"] = FCMGameCommon.MAX_PREFER_8PO;
 		Host.Wiring["Create_Team_Step4._arrBrisaVioSmallCard"] = Host.Wiring["Create_Team_Step4._arrspriteBrisavioSlot"] = FCMGameCommon.MAX_PREFER_9PO;
 		Host.Inactive.Add("Create_Team_Step3._arrBrisaVioSmallCard");
-		// The player details popup: a sprite per position, and its tabs (Base, Ability, Team colour, Compare).
+		// The player details popup: a sprite per position (its tabs are set up with team management's).
 		Host.Wiring["PopupPlayerInfoBase._arrspritePosition"] = 16;
-		Host.Setup.TryGetValue("PopupPlayerInfo", out System.Action<Component> before);
-		Host.Setup["PopupPlayerInfo"] = c =>
-		{
-			before?.Invoke(c);
-			foreach (string tab in new[] { "tab01", "tab02", "tab03", "tab04" })
-				c.transform.FindChild("pl_subtap/" + tab).GetComponent<UICheckbox>();
-			// The ability chart's mesh (art that is not here): a blank pentagon, centre and five corners at one point.
-			((PopupPlayerInfo)c)._scPopupPlayerInfoBase.goPentagon.GetComponent<MeshFilter>().mesh.vertices = new Vector3[6];
-		};
 		Host.Setup["Create_Team"] = c =>
 		{
 			Create_Team scene = (Create_Team)c;
@@ -54,8 +45,7 @@ public static partial class Scenes
 			for (int i = 2; i <= 3; i++)
 			{
 				Create_Team_Step3 step = scene._arrgoCreateTeam[i].GetComponent<Create_Team_Step3>();
-				Object.DestroyImmediate(step._goResPreferTeamCard);
-				step._goResPreferTeamCard = (GameObject)Resources.Load("UIFcmTeamBigPreferCard");
+				step._goResPreferTeamCard = Prefab(step._goResPreferTeamCard, "UIFcmTeamBigPreferCard");
 				UITableCenterChildren control = step._tablePreferPlayers.GetComponent<UITableCenterChildren>();
 				Link(step, "_scTableControl", control);
 				Link(control, "_scDraggableCamera", step._dragCamera);
@@ -63,8 +53,7 @@ public static partial class Scenes
 
 			// Step 5: the city row prefab.
 			Create_Team_Step5 step5 = scene._arrgoCreateTeam[4].GetComponent<Create_Team_Step5>();
-			Object.DestroyImmediate(step5._goResSelectCity);
-			step5._goResSelectCity = (GameObject)Resources.Load("UIFcmCityItem");
+			step5._goResSelectCity = Prefab(step5._goResSelectCity, "UIFcmCityItem");
 		};
 	}
 

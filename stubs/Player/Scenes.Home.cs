@@ -15,14 +15,6 @@ public static partial class Scenes
 			button.GetComponent<UILabel>().text = text;
 	}
 
-	// Adds to what a type's setup already does.
-	static void Also(string type, Action<Component> setup)
-	{
-		Action<Component> before;
-		Host.Setup.TryGetValue(type, out before);
-		Host.Setup[type] = c => { if (before != null) before(c); setup(c); };
-	}
-
 	static void Home()
 	{
 		// Each popup window, while open, puts the block panel behind it and is listed as open

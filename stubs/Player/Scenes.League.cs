@@ -11,13 +11,6 @@ public static partial class Scenes
 		message.functionName = function;
 	}
 
-	// A prefab in place of the child the scene made for the field.
-	static GameObject Prefab(GameObject child, string name)
-	{
-		Object.DestroyImmediate(child);
-		return (GameObject)Resources.Load(name);
-	}
-
 	static void RegisterLeague()
 	{
 		// Home_League: the standings and schedule row prefabs, and a tab per day named by its

@@ -1,6 +1,4 @@
 // Stand-in for the Home_News scene file: the news row prefab (background and icon, unread and read), and the news popup's two buttons, which close it.
-using System;
-using AnimationOrTween;
 using UnityEngine;
 
 public static partial class Scenes
@@ -11,21 +9,13 @@ public static partial class Scenes
 		Host.Setup["Home_News"] = c =>
 		{
 			Home_News scene = (Home_News)c;
-			UnityEngine.Object.DestroyImmediate(scene.goResNewsList);
-			scene.goResNewsList = (GameObject)Resources.Load("UINewsList");
+			scene.goResNewsList = Prefab(scene.goResNewsList, "UINewsList");
 		};
-		Host.Setup.TryGetValue("PopupManager", out Action<Component> setup);
-		Host.Setup["PopupManager"] = c =>
+		Also("PopupManager", c =>
 		{
-			setup?.Invoke(c);
 			GameObject window = ((PopupManager)c)._arrgoPopup[(int)PopupManager.PopupType._NEWS_NEWS];
 			foreach (string name in new[] { "btn_menu01", "btn_menu02" })
-			{
-				UIButtonTween close = window.transform.FindChild(name).GetComponent<UIButtonTween>();
-				close.tweenTarget = window;
-				close.playDirection = Direction.Reverse;
-				close.disableWhenFinished = DisableCondition.DisableAfterReverse;
-			}
-		};
+				Closes(window, name);
+		});
 	}
 }

@@ -9,8 +9,7 @@ public static partial class Scenes
 		Host.Setup["Home_ShoppingCenter"] = c =>
 		{
 			Home_ShoppingCenter shop = (Home_ShoppingCenter)c;
-			Object.DestroyImmediate(shop._goResShopItem);
-			shop._goResShopItem = (GameObject)Resources.Load("UIFcmShopItem");
+			shop._goResShopItem = Prefab(shop._goResShopItem, "UIFcmShopItem");
 		};
 		Host.Wiring["UIFcmShopItem._arrspriteMarkGameMoney"] = new[] { "markFund" };
 		Host.Wiring["UIFcmShopItem._arrspriteMarkCash"] = new[] { "markCash" };
@@ -30,8 +29,7 @@ public static partial class Scenes
 			GameObject grid = new GameObject("gridItems");
 			grid.transform.parent = inven.transform;
 			inven.gridItems = grid.AddComponent<UIGrid>();
-			Object.DestroyImmediate(inven.goResItem);
-			inven.goResItem = (GameObject)Resources.Load("UIFcmItem");
+			inven.goResItem = Prefab(inven.goResItem, "UIFcmItem");
 			inven.goResItem.GetComponent<UIButtonMessage>().functionName = "OnSelect";
 			UIButtonMessage all = inven.btnReciveAll.GetComponent<UIButtonMessage>();
 			all.target = inven.gameObject;
@@ -52,8 +50,7 @@ public static partial class Scenes
 		Host.Setup["PopupLineUpPlayer"] = c =>
 		{
 			PopupLineUpPlayer list = (PopupLineUpPlayer)c;
-			Object.DestroyImmediate(list._goResLineUpPlayerList);
-			list._goResLineUpPlayerList = (GameObject)Resources.Load("UIFcmLineupPlayerList");
+			list._goResLineUpPlayerList = Prefab(list._goResLineUpPlayerList, "UIFcmLineupPlayerList");
 		};
 		// A reusing scroll list keeps no children of its own (its Start clears them): its panel and grid sit beside it.
 		Host.Setup["UIReuseScrollControl"] = c =>
@@ -66,8 +63,7 @@ public static partial class Scenes
 		Host.Setup["PopupAlramPic"] = c =>
 		{
 			PopupAlramPic pic = (PopupAlramPic)c;
-			Object.DestroyImmediate(pic._goResImgObject[0]);
-			pic._goResImgObject[0] = (GameObject)Resources.Load("UIFcmTeamSmallCard");
+			pic._goResImgObject[0] = Prefab(pic._goResImgObject[0], "UIFcmTeamSmallCard");
 		};
 		// The result popups show what the item gave when their effect's last tween ends.
 		Host.Setup["PopupInvenPlayer"] = c => EffectEnds(((PopupInvenPlayer)c).goEffect, c.gameObject);
@@ -75,8 +71,7 @@ public static partial class Scenes
 		Host.Setup["PopupInvenPackage"] = c =>
 		{
 			PopupInvenPackage package = (PopupInvenPackage)c;
-			Object.DestroyImmediate(package.goResItem);
-			package.goResItem = (GameObject)Resources.Load("UIFcmItem");
+			package.goResItem = Prefab(package.goResItem, "UIFcmItem");
 		};
 	}
 

@@ -1,20 +1,17 @@
 // Stand-in for the login scene file's sign-in object (NativeObjectLogin on an object named NativeObject, where NativeHandler looks) and its logins' boxes.
-using System;
 using UnityEngine;
 
 public static partial class Scenes
 {
 	static void RegisterWeb()
 	{
-		Host.Setup.TryGetValue("Intro_Login", out Action<Component> setup);
-		Host.Setup["Intro_Login"] = c =>
+		Also("Intro_Login", c =>
 		{
-			setup?.Invoke(c);
 			new GameObject("NativeObject").AddComponent<NativeObjectLogin>();
 			// The three logins' boxes are one choice.
 			Intro_Login login = (Intro_Login)c;
 			foreach (UICheckbox cb in new[] { login._cbObsanor, login._cbDaltania, login._cbNaver })
 				cb.radioButtonRoot = c.transform;
-		};
+		});
 	}
 }

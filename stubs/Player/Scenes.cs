@@ -30,20 +30,14 @@ public static partial class Scenes
 		{
 			foreach (GameObject window in ((PopupManager)c)._arrgoPopup)
 				foreach (string name in new[] { "btn_OK", "btn_Cancel", "btn_Sub", "btn_X" })
-				{
-					UIButtonTween close = window.transform.FindChild(name).GetComponent<UIButtonTween>();
-					close.tweenTarget = window;
-					close.playDirection = Direction.Reverse;
-					close.disableWhenFinished = DisableCondition.DisableAfterReverse;
-				}
+					Closes(window, name);
 		};
 
 		// The login server list: its row prefab.
 		Host.Setup["PopupServerList"] = c =>
 		{
 			PopupServerList list = (PopupServerList)c;
-			UnityEngine.Object.DestroyImmediate(list.goResServerItem);
-			list.goResServerItem = (GameObject)Resources.Load("UIFcmServerItem");
+			list.goResServerItem = Prefab(list.goResServerItem, "UIFcmServerItem");
 		};
 
 		// Home: the next-match panel shows until a reply picks another; the tutorial prefab has a page per TutorialType.
@@ -73,5 +67,29 @@ public static partial class Scenes
 		RegisterTeamManagement();
 		RegisterTactics();
 		RegisterTraining();
+	}
+
+	// Adds to what a type's setup already does.
+	static void Also(string type, Action<Component> setup)
+	{
+		Action<Component> before;
+		Host.Setup.TryGetValue(type, out before);
+		Host.Setup[type] = c => { if (before != null) before(c); setup(c); };
+	}
+
+	// The window's button plays the window's tweens back and then hides it.
+	static void Closes(GameObject window, string button)
+	{
+		UIButtonTween close = window.transform.FindChild(button).GetComponent<UIButtonTween>();
+		close.tweenTarget = window;
+		close.playDirection = Direction.Reverse;
+		close.disableWhenFinished = DisableCondition.DisableAfterReverse;
+	}
+
+	// A prefab in place of the child the scene made for the field.
+	static GameObject Prefab(GameObject child, string name)
+	{
+		UnityEngine.Object.DestroyImmediate(child);
+		return (GameObject)Resources.Load(name);
 	}
 }

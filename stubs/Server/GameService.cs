@@ -187,15 +187,14 @@ public partial class GameService
 			bool bHome = m.Home == t;
 			Team opp = bHome ? m.Away : m.Home;
 			int goal = bHome ? m.HomeGoals : m.AwayGoals, conc = bHome ? m.AwayGoals : m.HomeGoals;
-			CommonUIMain.S_Main_GamesSchedule_V2 s = new CommonUIMain.S_Main_GamesSchedule_V2 { iGamesId = m.GamesId(t), iScheduleId = m.Round * 10 + m.Num,
+			CommonUIMain.S_Main_GamesSchedule_V2 s = new CommonUIMain.S_Main_GamesSchedule_V2 { iGamesId = m.GamesId(t), iScheduleId = m.ScheduleId,
 				eGamesType = m.Type, iGameNationId = t.League.Nation, iGameCityId = t.League.City, iGamesLevel = League.Level, iGamesNode = League.Node, iIsLeague = 1,
 				iMatchCountPerRound = t.League.Teams.Count / 2, iRoundNum = m.Round, iMatchNum = m.Num, timeMatch = Wire.Time(m.Time),
 				iOppTeamId = opp.Id, strOppTeamName = Wire.Chars(opp.Name, 50), iOppTeamNationId = opp.Nation, iOppTeamCityId = opp.City,
 				enOppTeamGamesType = m.Type, iOppTeamGamesLevel = League.Level, stOppTeamEmblem = opp.Emblem };
 			if (m.Played)
 			{
-				s.enMatchResultType = goal == conc ? FCMGameCommon.E_MatchResultType.MATCH_RESULT_TYPE_DRAW : FCMGameCommon.E_MatchResultType.MATCH_RESULT_TYPE_NORMAL;
-				s.enMatchResult = goal > conc ? FCMGameCommon.E_MatchResult.MATCH_RESULT_WIN : (goal == conc ? FCMGameCommon.E_MatchResult.MATCH_RESULT_DRAW : FCMGameCommon.E_MatchResult.MATCH_RESULT_LOSE);
+				Result(goal, conc, out s.enMatchResultType, out s.enMatchResult);
 				s.iGoal = goal;
 				s.iConc = conc;
 			}
@@ -212,6 +211,13 @@ public partial class GameService
 		c.Send(bs);
 
 		SendBalance(c, t, false);
+	}
+
+	// A played match's result type and result for the side that scored goal and conceded conc.
+	static void Result(int goal, int conc, out FCMGameCommon.E_MatchResultType type, out FCMGameCommon.E_MatchResult result)
+	{
+		type = goal == conc ? FCMGameCommon.E_MatchResultType.MATCH_RESULT_TYPE_DRAW : FCMGameCommon.E_MatchResultType.MATCH_RESULT_TYPE_NORMAL;
+		result = goal > conc ? FCMGameCommon.E_MatchResult.MATCH_RESULT_WIN : (goal == conc ? FCMGameCommon.E_MatchResult.MATCH_RESULT_DRAW : FCMGameCommon.E_MatchResult.MATCH_RESULT_LOSE);
 	}
 
 	// The team's balance as the server pushes it: 5211 fund (unless only cash and golden balls are

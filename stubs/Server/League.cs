@@ -105,10 +105,7 @@ public partial class GameService
 			iTeamFormtNum = m.Formt[s], iTeamFormtCount = 3, iMatchServerId = 1, timeMatch = Wire.Time(m.Time),
 			eMatchState = m.Played ? CommonLeagueServer.E_MatchState.MATCH_STATE_FINISHED : (m.Started ? CommonLeagueServer.E_MatchState.MATCH_STATE_PLAYING : CommonLeagueServer.E_MatchState.MATCH_STATE_WAIT) };
 		if (m.Played)
-		{
-			e.eMatchResultType = goal == conc ? FCMGameCommon.E_MatchResultType.MATCH_RESULT_TYPE_DRAW : FCMGameCommon.E_MatchResultType.MATCH_RESULT_TYPE_NORMAL;
-			e.eMatchResult = goal > conc ? FCMGameCommon.E_MatchResult.MATCH_RESULT_WIN : (goal == conc ? FCMGameCommon.E_MatchResult.MATCH_RESULT_DRAW : FCMGameCommon.E_MatchResult.MATCH_RESULT_LOSE);
-		}
+			Result(goal, conc, out e.eMatchResultType, out e.eMatchResult);
 		return e;
 	}
 

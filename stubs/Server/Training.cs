@@ -56,6 +56,8 @@ public partial class World
 	public int TrainingSpeed = Setting("SERVER_TRAINING_SPEED", 1);
 	Dictionary<int, string[]> m_trainings;
 	Dictionary<string, string> m_texts;
+	Dictionary<int, string[]> m_colours;
+	HashSet<string> m_kitPictures;
 
 	// A row of the client's FCMM_STATIC_Training_LANG: 1 name text, 3 fee a player, 4 apply type
 	// (E_TrainingApplyType), 6 most players, 7 minutes, 8 condition it takes, 11 the gain, 12-16
@@ -117,7 +119,7 @@ public partial class World
 	// they can't be worn with (checkTeamColorType).
 	public bool ColoursAllowed(int a, int b)
 	{
-		Dictionary<int, string[]> rows = Table("FCMM_STATIC_TeamColor").ToDictionary(r => int.Parse(r[0]));
+		Dictionary<int, string[]> rows = m_colours ??= Table("FCMM_STATIC_TeamColor").ToDictionary(r => int.Parse(r[0]));
 		foreach (int id in new[] { a, b })
 			if (id != 0 && (!rows.ContainsKey(id) || rows[id][7] == "0"))
 				return false;
@@ -131,13 +133,15 @@ public partial class World
 	// names (items' and colours' pictures), and training_b_<picture>.png (AMisc.getTrainingFileName).
 	public HashSet<string> KitPictures()
 	{
-		HashSet<string> names = new HashSet<string>(Table("FCMM_STATIC_Training_LANG").Select(r => AMisc.getTrainingFileName(int.Parse(r[5]), ".png")));
+		if (m_kitPictures != null)
+			return m_kitPictures;
+		m_kitPictures = new HashSet<string>(Table("FCMM_STATIC_Training_LANG").Select(r => AMisc.getTrainingFileName(int.Parse(r[5]), ".png")));
 		foreach (string[] r in Table("FCMM_STATIC_Item_Resource"))
 		{
-			names.Add(r[2].Replace(".tga", ".png"));
-			names.Add(r[3].Replace(".tga", ".png"));
+			m_kitPictures.Add(r[2].Replace(".tga", ".png"));
+			m_kitPictures.Add(r[3].Replace(".tga", ".png"));
 		}
-		return names;
+		return m_kitPictures;
 	}
 }
 

@@ -1,4 +1,4 @@
-// Stand-in for the Home_News scene file: the news row prefab (background and icon, unread and read), and the news popup's two buttons, which close it.
+// Stand-in for the Home_News scene file: the news row prefab (background and icon, unread and read).
 using UnityEngine;
 
 public static partial class Scenes
@@ -11,11 +11,5 @@ public static partial class Scenes
 			Home_News scene = (Home_News)c;
 			scene.goResNewsList = Prefab(scene.goResNewsList, "UINewsList");
 		};
-		Also("PopupManager", c =>
-		{
-			GameObject window = ((PopupManager)c)._arrgoPopup[(int)PopupManager.PopupType._NEWS_NEWS];
-			foreach (string name in new[] { "btn_menu01", "btn_menu02" })
-				Closes(window, name);
-		});
 	}
 }

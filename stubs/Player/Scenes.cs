@@ -25,11 +25,14 @@ public static partial class Scenes
 		Host.Wiring["PopupManager._strSearchBtnX"] = "btn_X";
 		Host.Inactive.Add("PopupManager._goSceneLoading");
 		Host.Inactive.Add("PopupManager._goReqLoading");
-		// A window's OK, Cancel, Sub and X buttons play its tweens back and then hide it.
+		// A window's OK, Cancel, Sub, X and menu buttons play its tweens back and then hide it (the daily reward's
+		// menu buttons close it by its own code).
 		Host.Setup["PopupManager"] = c =>
 		{
-			foreach (GameObject window in ((PopupManager)c)._arrgoPopup)
-				foreach (string name in new[] { "btn_OK", "btn_Cancel", "btn_Sub", "btn_X" })
+			PopupManager manager = (PopupManager)c;
+			foreach (GameObject window in manager._arrgoPopup)
+				foreach (string name in new[] { "btn_OK", "btn_Cancel", "btn_Sub", "btn_X" }
+					.Concat(window.name == "_HOME_DAILY" ? new string[0] : manager._arrstrSearchMenuBtn))
 					Closes(window, name);
 		};
 

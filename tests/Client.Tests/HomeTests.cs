@@ -115,11 +115,16 @@ namespace Client.Tests
 			Click(Popup(PopupManager.PopupType._HOME_DAILY), "btn_menu02");
 			Game.Until(() => !Popup(PopupManager.PopupType._HOME_DAILY).activeSelf);
 
-			// Escape on Home asks first; OK logs out.
+			// Escape on Home asks first; Cancel closes the question and stays, OK logs out.
 			Host.PressKey(KeyCode.Escape);
 			GameObject ask = Popup(PopupManager.PopupType._COMMON_ALRAM_BTN_02);
 			Game.Until(() => ask.activeSelf);
 			Assert.Equal(CommonTextData.I.getGameText(65467), Text(ask, "lbMSG"));
+			Click(ask, "btn_menu02");
+			Game.Until(() => !ask.activeSelf);
+			Assert.Equal(3, Application.loadedLevel);
+			Host.PressKey(KeyCode.Escape);
+			Game.Until(() => ask.activeSelf);
 			Click(ask, "btn_menu01");
 			Game.Wait(() => Application.loadedLevel == 2 && alice.GameConn == null);
 

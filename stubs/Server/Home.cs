@@ -9,7 +9,6 @@ using ItemType = FCMGameCommon.E_ItemType_V2;
 public partial class Team
 {
 	public DateTime RewardTaken;		// the day the team last took its daily reward
-	public List<int> RewardedItems = new List<int>();	// items received as rewards, by item id
 }
 
 public partial class StandInServer
@@ -70,7 +69,7 @@ public partial class GameService
 	}
 
 	// 5019: i32 team, i32 slot 1-5. 5220: size, S_TeamReward_Receive_V2, and for a player card
-	// S_ItemUseReturn_NewPlayer. Money goes to the fund (5211 follows); a new player is told to all.
+	// S_ItemUseReturn_NewPlayer. Money goes to the fund (5211 follows), another item to the team's items; a new player is told to all.
 	void TeamRewardReceive(Connection c, BitStream req, Team t)
 	{
 		req.ReadInt();
@@ -96,7 +95,7 @@ public partial class GameService
 				iPlayingNationId = p.iPlayingNationId, licenseNumber = p.iLicenseNumber, strPlayerName = p.strPlayerName });
 		}
 		else
-			t.RewardedItems.Add(r.item);
+			t.AddItem(r.item, 1);
 		Wire.EndSize(bs, at);
 		world.WriteNews(t, NewsType.RewardReceived, "today's visit", r.gp > 0 ? r.gp.ToString("#,#") + " GP" : world.Item(r.item).strItemName);
 		m_server.Print("game: " + t.Name + " took reward slot " + slot + " (item " + r.item + ")");

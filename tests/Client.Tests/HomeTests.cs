@@ -74,6 +74,25 @@ namespace Client.Tests
 		}
 
 		[Fact]
+		public void PickedRewardItemIsInTheInventoryList()
+		{
+			Home_Home home = Start("alice", "alice123");
+			GameObject daily = Popup(PopupManager.PopupType._HOME_DAILY);
+			Click(daily, "item_01");
+			Click(daily, "btn_menu01");
+			Game.Wait(() => m_server.World.FindAccount("alice").Team.RewardTaken == DateTime.Today && !PopupManager.bIsReqLoading);
+
+			home.SendMessage("sceneInventory");
+			Game.Wait(() => GameObject.Find("Home_Inventory") != null);
+			Home_Inventory inven = GameObject.Find("Home_Inventory").GetComponent<Home_Inventory>();
+			Game.Wait(() => inven.gridItems.transform.childCount == 1);
+			GameObject row = inven.gridItems.transform.GetChild(0).gameObject;
+			Assert.Equal("1", Text(row, "lbItemCount"));
+			row.SendMessage("OnClick");
+			Assert.Equal(CommonTableData.I.getGameItemData(90002).strItemName, Text(Popup(PopupManager.PopupType._INVEN_ITEM), "lbItemName"));
+		}
+
+		[Fact]
 		public void AnotherTeamsRowOpensItsInfoPlayersAndHistory()
 		{
 			Team bob = m_server.World.FindAccount("bob").Team;

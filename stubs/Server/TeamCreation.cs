@@ -32,11 +32,13 @@ public partial class World
 		FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_PHY_VELOCITY, FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_PHY_AGILITY, FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_PHY_STAMINA, FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_PHY_STRENGTH,
 		FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_MEN_DECISION, FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_MEN_ANTICIPATION, FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_MEN_DETERMINATION, FCMGameCommon.E_PlayerAbType_V2.PLAYER_AB_MEN_LEADERSHIP };
 
-	List<string[]> m_licences, m_cities, m_filter;
+	List<string[]> m_licences, m_prefers, m_cities, m_filter;
 	readonly Random m_random = new Random();
 
 	// The licence players by rows of FCMM_STATIC_LicensePlayer, and the cities of FCMM_STATIC_CITY_LANG.
 	public List<string[]> Licences { get { return m_licences ??= Table("FCMM_STATIC_LicensePlayer"); } }
+	// Team creation's prefer players (FCMM_Static_TeamCreation_Prefer).
+	public List<string[]> Prefers { get { return m_prefers ??= Table("FCMM_Static_TeamCreation_Prefer"); } }
 	public List<string[]> Cities { get { return m_cities ??= Table("FCMM_STATIC_CITY_LANG"); } }
 	// The words no name may hold (FCMM_STATIC_FILTER, up to three a row), whatever their case.
 	public bool Forbidden(string name)

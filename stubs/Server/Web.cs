@@ -13,6 +13,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Web;
@@ -89,17 +90,17 @@ public partial class StandInServer
 	}
 
 	// The portraits of the world's players, by the file names the client gives them (big and small,
-	// made-up and licensed).
+	// made-up and licensed): the teams' players, the licence players and team creation's prefer players.
 	HashSet<string> PlayerPictures()
 	{
 		HashSet<string> names = new HashSet<string>();
-		foreach (Team t in World.Teams)
-			foreach (var p in t.Players)
-				foreach (bool bVirtual in new[] { true, false })
-				{
-					names.Add(AMisc.GetPlayerFileName(p.iResImgId, bVirtual, ".png"));
-					names.Add(AMisc.GetPlayerFileName_s(p.iResImgId, bVirtual, ".png"));
-				}
+		foreach (int id in World.Teams.SelectMany(t => t.Players.Select(p => p.iResImgId))
+			.Concat(World.Licences.Select(r => int.Parse(r[9]))).Concat(World.Prefers.Select(r => int.Parse(r[5]))))
+			foreach (bool bVirtual in new[] { true, false })
+			{
+				names.Add(AMisc.GetPlayerFileName(id, bVirtual, ".png"));
+				names.Add(AMisc.GetPlayerFileName_s(id, bVirtual, ".png"));
+			}
 		return names;
 	}
 

@@ -94,6 +94,8 @@ namespace Client.Tests
 			Account dave = m_server.World.FindAccount("dave");
 			int[] drawn = dave.Draw.Select(r => int.Parse(r[0])).ToArray();
 			int[] prefer = Create_Team._dataTeamPreferPlayers.prefer8po.Concat(Create_Team._dataTeamPreferPlayers.prefer9po).ToArray();
+			// The drawn players' cards got their pictures from the web side.
+			Game.Wait(() => dave.Draw.All(r => System.IO.File.Exists(System.IO.Path.Combine(Application.persistentDataPath, "png_asia", AMisc.GetPlayerFileName_s(int.Parse(r[9]), false, ".png")))));
 			Touch("Create_Team/btnNext");
 
 			Game.Wait(() => Find("Home_Home") != null && Find("Home_Home").GetComponent<Home_Home>()._lbTeamName.text != "");

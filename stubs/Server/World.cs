@@ -110,7 +110,6 @@ public partial class World
 				a.Team.Account = a;
 				a.Team.Fame = 100 * a.Uid;
 				a.Team.Fund = 4000000 + 1000000L * a.Uid;
-				a.Team.Cash = 500u * (uint)a.Uid;
 				a.Team.GoldenBalls = 10 * a.Uid;
 			}
 		}

@@ -46,6 +46,7 @@ namespace Client.Tests
 		public void LoginPicksAWorldAndHomeShowsTheAccountsTeam()
 		{
 			Team team = m_server.World.FindAccount("alice").Team;
+			team.Cash = 500;
 			Login("alice", "alice123");
 			GameObject list = Popup(PopupManager.PopupType._LOGIN_SERVER_LIST);
 			Game.Wait(() => list.activeSelf);

@@ -95,6 +95,28 @@ namespace Client.Tests
 		}
 
 		[Fact]
+		public void BuyWithCashWaitsInThePremiumInventoryAndMovesToTheItems()
+		{
+			Team team = TeamOf("alice");
+			team.Cash = 150;
+			Home("alice");
+			Home_ShoppingCenter shop = Open<Home_ShoppingCenter>(Scene("Home_Home"), "sceneShoppingCenter");
+
+			GameObject buy = ShopRow(shop, "eventClickPackageItem", 1);
+			Assert.Equal("Premium Package", Text(buy, "_lbItemName"));
+			buy.SendMessage("eventClickBuy");
+			Game.Wait(() => shop._lbCash.text == "50");
+			Assert.Equal(50u, team.Cash);
+			Assert.Empty(team.Items);
+
+			Home_Inventory inven = Open<Home_Inventory>(shop, "sceneInventory");
+			inven.SendMessage("OnTapPremier");
+			UseRow(inven, 0);
+			Game.Wait(() => team.Premium.Count == 0 && team.Items.Count == 1);
+			Assert.Equal(13002, team.Items[0].ItemId);
+		}
+
+		[Fact]
 		public void BuysTheTeamCantPayOrHoldAreRefused()
 		{
 			Team team = TeamOf("alice");

@@ -59,12 +59,15 @@ public class PopupInvenPackage : MonoBehaviour
 		
 		gridItems.Reposition();
 		
-		UIDraggablePanel panel				= gridItems.transform.parent.GetComponent<UIDraggablePanel>();
-		
-		if(panel != null)
+		// A block of its own, as the loop above declares a local of the same name.
 		{
-			// Scrolls back to the start after the contents change.
-			panel.ResetPosition();
+			UIDraggablePanel script				= gridItems.transform.parent.GetComponent<UIDraggablePanel>();
+			
+			if(script != null)
+			{
+				// Scrolls back to the start after the contents change.
+				script.ResetPosition();
+			}
 		}
 	}
 

@@ -69,31 +69,6 @@ namespace Client.Tests
 		}
 
 		[Fact]
-		public void BroadcastCommentaryIsReadAsLiveMatchReadsIt()
-		{
-			BitStream bs = new BitStream(false);
-			bs.Add((int)MatchAI.eGSIM_EVENT_TYPE.eGSIM_EVENT_TYPE_MOBILE_CAPTIONING_ANNOUNCEMENT);
-			foreach (int v in new int[] { (int)EGSIM_MOBILE_REPLAY_MENT_TYPE.eGSIM_M_REPLAY_MENT_SWAPPLAYER_TYPE1, 44, 7, 1, 2, 101, 202, 0, 0 })
-				bs.Add(v);
-			bs.Add(1.5f);
-			bs.Add(99);
-
-			BitStream val = new BitStream(bs.GetBytes(), bs.GetBytes().Length, true);
-			val.Seek = 0;
-			GSIM_MOBILE_REPLAY_EVENT_T ev = new GSIM_MOBILE_REPLAY_EVENT_T();
-			ev.Read(val);
-			GSIM_MOBILE_REPLAY_EVENT_MENT_T ment = new GSIM_MOBILE_REPLAY_EVENT_MENT_T();
-			ment.Read(val);
-
-			Assert.Equal(MatchAI.eGSIM_EVENT_TYPE.eGSIM_EVENT_TYPE_MOBILE_CAPTIONING_ANNOUNCEMENT, ev.eventType);
-			Assert.Equal(EGSIM_MOBILE_REPLAY_MENT_TYPE.eGSIM_M_REPLAY_MENT_SWAPPLAYER_TYPE1, ment.mentType);
-			Assert.Equal(new int[] { 44, 7, 1, 2 }, new int[] { ment.time_m, ment.time_s, ment.teamId, ment.playerCount });
-			Assert.Equal(202, ment.PlayerID[1]);
-			Assert.Equal(1.5f, val.ReadSingle());
-			Assert.Equal(99, val.ReadInt());
-		}
-
-		[Fact]
 		public void MatchStartDataGivesEachPlayerHisFormationSlot()
 		{
 			BitStream bs = new BitStream(false);

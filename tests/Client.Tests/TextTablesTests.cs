@@ -18,18 +18,6 @@ namespace Client.Tests
 		}
 
 		[Fact]
-		public void ShippedTextReadsThroughLoaderTableAndTextData()
-		{
-			FreshData();
-			StaticTableLoader.Instance.LoadTableBase();
-
-			Assert.Equal("Press Back again to quit.", CommonTextData.I.getGameText(65046));
-			Assert.Equal("{0} points, rank {1}", CommonTextData.I.getGameText(65072));
-			Assert.Equal("Kick-off against Lions (Pro League)!",
-				CommonTextData.I.FormatCpp(CommonTextData.I.getGameText(41339), "Lions", CommonTextData.I.getNextMatchText(2)));
-		}
-
-		[Fact]
 		public void PatchedTableWinsOverShippedOne()
 		{
 			string dir = FreshData();

@@ -59,6 +59,9 @@ public class AsynchronousClient
 			IPAddress 	= "203.0.113.10";
 			Port 		= 8080;
 		}
+		// sav.ini's PUSHIP and PUSHPORT point the push service elsewhere; unset, the address above stays.
+		IPAddress 	= IniManager.Instance.GetString("PUSHIP", IPAddress);
+		Port 		= IniManager.Instance.GetInt("PUSHPORT", Port);
 
 		IPAddress ipAddress 		= System.Net.IPAddress.Parse(IPAddress);
 		IPEndPoint localEndPoint 	= new IPEndPoint(ipAddress, Port);

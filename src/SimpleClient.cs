@@ -33,6 +33,9 @@ public class SimpleClient
 			IPAddress = "203.0.113.10";
 			Port = 8080;
 		}
+		// sav.ini's PUSHIP and PUSHPORT point the push service elsewhere; unset, the address above stays.
+		IPAddress = IniManager.Instance.GetString("PUSHIP", IPAddress);
+		Port = IniManager.Instance.GetInt("PUSHPORT", Port);
 			
 		if(m_Socket != null)
 		{
@@ -89,8 +92,8 @@ public class SimpleClient
 			Debug.Log("Send : " + senddata);
 
 
-			m_Socket.Receive (Receivebyte);
-			ReceiveString = System.Text.Encoding.Default.GetString(Receivebyte);
+			ReceivedataLength = m_Socket.Receive (Receivebyte);
+			ReceiveString = System.Text.Encoding.Default.GetString(Receivebyte, 0, ReceivedataLength);
 
 			Debug.Log ("Receive Data : " + ReceiveString + "!!");
 

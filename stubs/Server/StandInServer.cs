@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the login and game listeners and the static web side, all on 127.0.0.1.
+// Stand-in for the game's servers: the login and game listeners, the push service (Push.cs) and the static web side, all on 127.0.0.1.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -36,10 +36,11 @@ public partial class StandInServer
 		Game = new GameService(this);
 	}
 
-	public void Start(int loginPort = 0, int gamePort = 0, int webPort = 0)
+	public void Start(int loginPort = 0, int gamePort = 0, int webPort = 0, int pushPort = 0)
 	{
 		LoginPort = Listen(loginPort, "login");
 		GamePort = Listen(gamePort, "game");
+		StartPush(pushPort);
 		if (webPort == 0)
 		{
 			TcpListener free = new TcpListener(IPAddress.Loopback, 0);

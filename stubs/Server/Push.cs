@@ -8,38 +8,15 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Text.Json;
-using System.Threading;
 
 public partial class StandInServer
 {
-	public int PushPort { get; private set; }
-
 	static readonly int[] s_aPushDivisions = { 1, 2, 3 };
 	// The divisions each user has set off, by game and user id.
 	readonly Dictionary<(int game, string id), HashSet<int>> m_pushOff = new Dictionary<(int, string), HashSet<int>>();
-
-	void StartPush(int port)
-	{
-		Socket listener = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-		listener.Bind(new IPEndPoint(IPAddress.Loopback, port));
-		listener.Listen(16);
-		m_listeners.Add(listener);
-		PushPort = ((IPEndPoint)listener.LocalEndPoint).Port;
-		new Thread(() =>
-		{
-			while (true)
-			{
-				Socket s;
-				try { s = listener.Accept(); }
-				catch (Exception) { return; }
-				new Thread(() => ServePush(s)) { IsBackground = true }.Start();
-			}
-		}) { IsBackground = true }.Start();
-	}
 
 	// Reads up to the end of the packet's JSON object, answers it and closes.
 	void ServePush(Socket s)
@@ -107,7 +84,7 @@ public partial class StandInServer
 		int division = p.TryGetProperty("PUSH_DIVISION", out JsonElement d) && d.TryGetInt32(out v) ? v : 0;
 		if (string.IsNullOrEmpty(id))
 			return Json(("TYPE", type), ("RESULT", 1), ("ERROR", "no ID"));
-		HashSet<int> off = m_pushOff.TryGetValue((game, id), out HashSet<int> o) ? o : new HashSet<int>();
+		HashSet<int> off = PushOff(game, id);
 		switch (type)
 		{
 		case "PUSH_INFO":
@@ -128,15 +105,20 @@ public partial class StandInServer
 			return Json(("TYPE", type), ("RESULT", 0), ("ID", id), ("GAME_NO", game), ("DROPPED", bHad ? 1 : 0));
 		case "SEND":
 			string to = Field(p, "RECV_ID");
-			HashSet<int> toOff = m_pushOff.TryGetValue((game, to ?? ""), out o) ? o : new HashSet<int>();
 			if (string.IsNullOrEmpty(to) || !s_aPushDivisions.Contains(division))
 				return Json(("TYPE", type), ("RESULT", 1), ("ID", id), ("ERROR", "no receiver or division"));
-			if (toOff.Contains(division))
+			if (PushOff(game, to).Contains(division))
 				return Json(("TYPE", type), ("RESULT", 1), ("ID", id), ("RECV_ID", to), ("PUSH_DIVISION", division), ("ERROR", "the receiver has this division off"));
 			Print("push: delivered to " + to + " from " + id + " (division " + division + "): " + (p.TryGetProperty("SEND_DATA", out JsonElement m) ? m.GetRawText() : ""));
 			return Json(("TYPE", type), ("RESULT", 0), ("ID", id), ("RECV_ID", to), ("PUSH_DIVISION", division));
 		}
 		return Json(("TYPE", type), ("RESULT", 1), ("ID", id), ("ERROR", "unknown TYPE"));
+	}
+
+	// The divisions the user has off (a new set when none).
+	HashSet<int> PushOff(int game, string id)
+	{
+		return m_pushOff.TryGetValue((game, id), out HashSet<int> off) ? off : new HashSet<int>();
 	}
 
 	static string Field(JsonElement p, string name)

@@ -12,6 +12,7 @@ public partial class StandInServer
 	public int LoginPort { get; private set; }
 	public int GamePort { get; private set; }
 	public int WebPort { get; private set; }
+	public int PushPort { get; private set; }
 	public World World { get; private set; }
 	public LoginService Login { get; private set; }
 	public GameService Game { get; private set; }
@@ -38,9 +39,9 @@ public partial class StandInServer
 
 	public void Start(int loginPort = 0, int gamePort = 0, int webPort = 0, int pushPort = 0)
 	{
-		LoginPort = Listen(loginPort, "login");
-		GamePort = Listen(gamePort, "game");
-		StartPush(pushPort);
+		LoginPort = Listen(loginPort, s => Run(s, "login"));
+		GamePort = Listen(gamePort, s => Run(s, "game"));
+		PushPort = Listen(pushPort, ServePush);
 		if (webPort == 0)
 		{
 			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
@@ -77,33 +78,34 @@ public partial class StandInServer
 			Log.WriteLine(line);
 	}
 
-	int Listen(int port, string service)
+	// Serves each connection of the port on a thread of its own.
+	int Listen(int port, Action<Socket> serve)
 	{
 		Socket s = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 		s.Bind(new IPEndPoint(IPAddress.Loopback, port));
 		s.Listen(16);
 		m_listeners.Add(s);
-		new Thread(() => Accept(s, service)) { IsBackground = true }.Start();
+		new Thread(() => Accept(s, serve)) { IsBackground = true }.Start();
 		return ((IPEndPoint)s.LocalEndPoint).Port;
 	}
 
-	void Accept(Socket listener, string service)
+	void Accept(Socket listener, Action<Socket> serve)
 	{
 		while (true)
 		{
 			Socket s;
 			try { s = listener.Accept(); }
 			catch (Exception) { return; }
-			Connection c = new Connection(s, service);
-			lock (m_lock)
-				m_connections.Add(c);
-			new Thread(() => Run(c)) { IsBackground = true }.Start();
+			new Thread(() => serve(s)) { IsBackground = true }.Start();
 		}
 	}
 
-	// One thread per connection; the frames of all connections are handled one at a time.
-	void Run(Connection c)
+	// A login or game connection; the frames of all connections are handled one at a time.
+	void Run(Socket s, string service)
 	{
+		Connection c = new Connection(s, service);
+		lock (m_lock)
+			m_connections.Add(c);
 		BitStream req;
 		while ((req = c.ReadFrame()) != null)
 		{

@@ -70,6 +70,33 @@ namespace Client.Tests
 			list.transform.FindChild("btn_OK").gameObject.SendMessage("OnClick");
 		}
 
+		// A popup window of PopupManager.
+		public static GameObject Popup(PopupManager.PopupType type)
+		{
+			return PopupManager.GetGameObject(type);
+		}
+
+		// The text of the label at the child's path under the object.
+		public static string Text(GameObject go, string child)
+		{
+			return go.transform.FindChild(child).GetComponent<UILabel>().text;
+		}
+
+		// An object by its path from the root.
+		public static GameObject Find(string path)
+		{
+			return Host.Find(path);
+		}
+
+		// The scene a button of the current scene opens, started.
+		public static T Open<T>(BaseScene from, string message) where T : BaseScene
+		{
+			from.SendMessage(message);
+			Wait(() => GameObject.Find(typeof(T).Name) != null);
+			Host.Frame(1f / 30f);
+			return GameObject.Find(typeof(T).Name).GetComponent<T>();
+		}
+
 		// Steps frames of 1/30 s until the condition holds or the seconds pass; returns the game time it took.
 		public static float Until(Func<bool> done, float seconds = 10f)
 		{

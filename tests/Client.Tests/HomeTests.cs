@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static Client.Tests.Game;
 
 namespace Client.Tests
 {
@@ -13,16 +14,6 @@ namespace Client.Tests
 		{
 			ClientSocketManager.DisconnectAll();
 			m_server.Stop();
-		}
-
-		static GameObject Popup(PopupManager.PopupType type)
-		{
-			return PopupManager.GetGameObject(type);
-		}
-
-		static string Text(GameObject go, string child)
-		{
-			return go.transform.FindChild(child).GetComponent<UILabel>().text;
 		}
 
 		static void Click(GameObject go, string child)
@@ -82,9 +73,7 @@ namespace Client.Tests
 			Click(daily, "btn_menu01");
 			Game.Wait(() => m_server.World.FindAccount("alice").Team.RewardTaken == DateTime.Today && !PopupManager.bIsReqLoading);
 
-			home.SendMessage("sceneInventory");
-			Game.Wait(() => GameObject.Find("Home_Inventory") != null);
-			Home_Inventory inven = GameObject.Find("Home_Inventory").GetComponent<Home_Inventory>();
+			Home_Inventory inven = Game.Open<Home_Inventory>(home, "sceneInventory");
 			Game.Wait(() => inven.gridItems.transform.childCount == 1);
 			GameObject row = inven.gridItems.transform.GetChild(0).gameObject;
 			Assert.Equal("1", Text(row, "lbItemCount"));

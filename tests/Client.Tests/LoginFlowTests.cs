@@ -2,6 +2,7 @@ using System;
 using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
+using static Client.Tests.Game;
 
 namespace Client.Tests
 {
@@ -14,16 +15,6 @@ namespace Client.Tests
 		{
 			ClientSocketManager.DisconnectAll();
 			m_server.Stop();
-		}
-
-		static GameObject Popup(PopupManager.PopupType type)
-		{
-			return PopupManager.GetGameObject(type);
-		}
-
-		static string Text(GameObject go, string child)
-		{
-			return go.transform.FindChild(child).GetComponent<UILabel>().text;
 		}
 
 		// The login screen, an id and a password typed and the login button pressed.

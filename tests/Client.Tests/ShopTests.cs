@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static Client.Tests.Game;
 
 namespace Client.Tests
 {
@@ -30,28 +31,9 @@ namespace Client.Tests
 			Game.Wait(() => GameObject.Find("Home_Home") != null && GameObject.Find("Home_Home").GetComponent<Home_Home>()._lbGoldenBall.text != "");
 		}
 
-		// The scene a button of the current scene opens, started.
-		static T Open<T>(BaseScene from, string message) where T : BaseScene
-		{
-			from.SendMessage(message);
-			Game.Wait(() => GameObject.Find(typeof(T).Name) != null);
-			Host.Frame(1f / 30f);
-			return GameObject.Find(typeof(T).Name).GetComponent<T>();
-		}
-
 		static BaseScene Scene(string name)
 		{
 			return GameObject.Find(name).GetComponent<BaseScene>();
-		}
-
-		static GameObject Popup(PopupManager.PopupType type)
-		{
-			return PopupManager.GetGameObject(type);
-		}
-
-		static string Text(GameObject go, string child)
-		{
-			return go.transform.FindChild(child).GetComponent<UILabel>().text;
 		}
 
 		// A tab of the shop, then its row: the buy popup.
@@ -76,7 +58,7 @@ namespace Client.Tests
 			Team team = TeamOf("alice");
 			long fund = team.Fund;
 			Home("alice");
-			Home_ShoppingCenter shop = Open<Home_ShoppingCenter>(Scene("Home_Home"), "sceneShoppingCenter");
+			Home_ShoppingCenter shop = Game.Open<Home_ShoppingCenter>(Scene("Home_Home"), "sceneShoppingCenter");
 
 			GameObject buy = ShopRow(shop, "eventClickPlayerItem", 0);
 			Assert.Equal("Player Card", Text(buy, "_lbItemName"));
@@ -86,7 +68,7 @@ namespace Client.Tests
 			Game.Wait(() => shop._lbFund.text == (fund - 600000).ToString("#,#"));
 			Assert.Equal(fund - 600000, team.Fund);
 
-			Home_Inventory inven = Open<Home_Inventory>(shop, "sceneInventory");
+			Home_Inventory inven = Game.Open<Home_Inventory>(shop, "sceneInventory");
 			Game.Wait(() => inven.gridItems.transform.childCount == 1);
 			inven.gridItems.transform.GetChild(0).gameObject.SendMessage("OnClick");
 			GameObject item = Popup(PopupManager.PopupType._INVEN_ITEM);
@@ -100,7 +82,7 @@ namespace Client.Tests
 			Team team = TeamOf("alice");
 			team.Cash = 150;
 			Home("alice");
-			Home_ShoppingCenter shop = Open<Home_ShoppingCenter>(Scene("Home_Home"), "sceneShoppingCenter");
+			Home_ShoppingCenter shop = Game.Open<Home_ShoppingCenter>(Scene("Home_Home"), "sceneShoppingCenter");
 
 			GameObject buy = ShopRow(shop, "eventClickPackageItem", 1);
 			Assert.Equal("Premium Package", Text(buy, "_lbItemName"));
@@ -109,7 +91,7 @@ namespace Client.Tests
 			Assert.Equal(50u, team.Cash);
 			Assert.Empty(team.Items);
 
-			Home_Inventory inven = Open<Home_Inventory>(shop, "sceneInventory");
+			Home_Inventory inven = Game.Open<Home_Inventory>(shop, "sceneInventory");
 			inven.SendMessage("OnTapPremier");
 			UseRow(inven, 0);
 			Game.Wait(() => team.Premium.Count == 0 && team.Items.Count == 1);
@@ -121,7 +103,7 @@ namespace Client.Tests
 		{
 			Team team = TeamOf("alice");
 			Home("alice");
-			Home_ShoppingCenter shop = Open<Home_ShoppingCenter>(Scene("Home_Home"), "sceneShoppingCenter");
+			Home_ShoppingCenter shop = Game.Open<Home_ShoppingCenter>(Scene("Home_Home"), "sceneShoppingCenter");
 
 			// Three bonus cards cost 12 golden balls; the team has 10.
 			GameObject buy = ShopRow(shop, "eventClickGoldenBallItem", 2);
@@ -154,7 +136,7 @@ namespace Client.Tests
 			team.AddItem(14001, 2);
 			long fund = team.Fund;
 			Home("alice");
-			Home_Inventory inven = Open<Home_Inventory>(Scene("Home_Home"), "sceneInventory");
+			Home_Inventory inven = Game.Open<Home_Inventory>(Scene("Home_Home"), "sceneInventory");
 
 			UseRow(inven, 0);
 			GameObject result = Popup(PopupManager.PopupType._INVEN_ITEM_RANDOM_BOX);
@@ -171,7 +153,7 @@ namespace Client.Tests
 			Team team = TeamOf("alice");
 			team.AddItem(12001, 1);
 			Home("alice");
-			Home_Inventory inven = Open<Home_Inventory>(Scene("Home_Home"), "sceneInventory");
+			Home_Inventory inven = Game.Open<Home_Inventory>(Scene("Home_Home"), "sceneInventory");
 
 			UseRow(inven, 0);
 			GameObject list = Popup(PopupManager.PopupType._TEAM_MANAGEMENT_LINEUP_PLAYERLIST);
@@ -195,7 +177,7 @@ namespace Client.Tests
 			Team alice = TeamOf("alice"), bob = TeamOf("bob");
 			long fund = alice.Fund;
 			Home("alice");
-			Home_ShoppingCenter shop = Open<Home_ShoppingCenter>(Scene("Home_Home"), "sceneShoppingCenter");
+			Home_ShoppingCenter shop = Game.Open<Home_ShoppingCenter>(Scene("Home_Home"), "sceneShoppingCenter");
 			GameObject buy = ShopRow(shop, "eventClickTrainingItem", 0);
 			buy.transform.FindChild("_inputGiftTeamName").GetComponent<UIInput>().text = "nobody";
 			buy.SendMessage("eventClickGiftSearch");
@@ -212,7 +194,7 @@ namespace Client.Tests
 			Assert.Empty(alice.Items);
 
 			Home("bob");
-			Home_Inventory inven = Open<Home_Inventory>(Scene("Home_Home"), "sceneInventory");
+			Home_Inventory inven = Game.Open<Home_Inventory>(Scene("Home_Home"), "sceneInventory");
 			inven.SendMessage("OnTapPresent");
 			UseRow(inven, 0);
 			GameObject item = Popup(PopupManager.PopupType._INVEN_ITEM);

@@ -3,6 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 using PlayerRecord = CommonUITeamanagement.S_TeamManagement_TeamInfo_PlayerList_V2;
+using static Client.Tests.Game;
 
 namespace Client.Tests
 {
@@ -21,16 +22,6 @@ namespace Client.Tests
 		{
 			ClientSocketManager.DisconnectAll();
 			m_server.Stop();
-		}
-
-		static GameObject Find(string path)
-		{
-			return Host.Find(path);
-		}
-
-		static GameObject Popup(PopupManager.PopupType type)
-		{
-			return PopupManager.GetGameObject(type);
 		}
 
 		static void Click(GameObject go)

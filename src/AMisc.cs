@@ -86,7 +86,7 @@ public class AMisc
 	{
 		if(null != Webview.scWebViewObject)
 		{
-			GameObject.Destroy(Webview.Ins.gameObject);
+			GameObject.Destroy(Webview.scWebViewObject.gameObject);
 			Webview.scWebViewObject = null;
 
 			PopupManager.ReqLoadingForce(false);
@@ -733,9 +733,9 @@ public class AMisc
             stFmt.defLine = (vsmMatchFormation.EFmtAttDefLine)iTmpVal;
             BitStreamTextEncoding.BitStream_ExtractFromStream(pBitStream, ref iTmpVal, BitStreamTextEncoding.FMT_ENC_VirticalDist);
             stFmt.overlapLine = iTmpVal;
-            BitStreamTextEncoding.BitStream_ExtractFromStream(pBitStream, ref iTmpVal, BitStreamTextEncoding.FMT_ENC_VirticalDist);
+            BitStreamTextEncoding.BitStream_ExtractFromStream(pBitStream, ref iTmpVal, BitStreamTextEncoding.FMT_ENC_HundredFloat);
             stFmt.defLineAttRate = (float)iTmpVal * 0.01f;
-            BitStreamTextEncoding.BitStream_ExtractFromStream(pBitStream, ref iTmpVal, BitStreamTextEncoding.FMT_ENC_VirticalDist);
+            BitStreamTextEncoding.BitStream_ExtractFromStream(pBitStream, ref iTmpVal, BitStreamTextEncoding.FMT_ENC_HundredFloat);
             stFmt.widthRate = (float)iTmpVal * 0.01f;
 
             BitStreamTextEncoding.BitStream_ExtractFromStream(pBitStream, ref iTmpVal, BitStreamTextEncoding.FMT_ENC_DetailTacticOption);
@@ -862,7 +862,7 @@ public class AMisc
 		int nNowExp = 0;
 		int nTargetExp = 0;
 
-		for (int i = 0 ; i < 4 ; i++)
+		for (int i = 0 ; i < 5 ; i++)
 		{
 			switch (i)
 			{
@@ -1119,7 +1119,7 @@ public class AMisc
 		}
 		else
 		{
-			FieldInfo[] m = o.GetFields();
+			FieldInfo[] m = o.GetFields(BindingFlags.Public | BindingFlags.Instance);
 			foreach (FieldInfo f in m)
 			{
 				object fo = f.GetValue(obj);

@@ -262,6 +262,10 @@ public class AppUpdated
 					bResult = true;
 					break;
 				}
+				else if (usub < csub)
+				{
+					break;
+				}
 			}
 		}
 

@@ -103,6 +103,8 @@ public class AsynchronousClient
 		catch (Exception e)
 		{
 			Console.WriteLine(e.ToString());
+			connectDone.Set();
+			return;
 		}
 
 		string result = String.Empty;
@@ -135,6 +137,7 @@ public class AsynchronousClient
 		catch (Exception e)
 		{
 			Console.WriteLine(e.ToString());
+			return;
 		}
 
 		receiveDone.WaitOne();
@@ -164,6 +167,7 @@ public class AsynchronousClient
 				// Get the rest of the data.
 				client.BeginReceive(state.buffer, 0, StateObject.BufferSize, 0,
 					new AsyncCallback(ReceiveCallback), state);
+				return;
 			}
 			else
 			{
@@ -179,6 +183,8 @@ public class AsynchronousClient
 		catch (Exception e)
 		{
 			Console.WriteLine(e.ToString());
+			receiveDone.Set();
+			return;
 
 		}
 
@@ -228,6 +234,7 @@ public class AsynchronousClient
 		catch (Exception e)
 		{
 			Console.WriteLine(e.ToString());
+			sendDone.Set();
 
 		}
 	}

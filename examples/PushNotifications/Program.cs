@@ -25,17 +25,14 @@ public static class Program
 		Show("amy unregisters", push.UnRegistNotificationDeviceTokenId("amy"));
 		Show("ben unregisters", push.UnRegistNotificationDeviceTokenId("ben"));
 
-		// One packet through AsynchronousClient; its receive delegate is called as the reply comes in (the first
-		// reply it gets is shown).
+		// One packet through AsynchronousClient; its receive delegate is called with the whole reply once the
+		// service has closed the connection.
 		ManualResetEvent done = new ManualResetEvent(false);
 		AsynchronousClient client = new AsynchronousClient();
 		client._delegateOnReceive = reply =>
 		{
-			if (reply.Length > 0 && !done.WaitOne(0))
-			{
-				Show("AsynchronousClient: amy's settings", reply);
-				done.Set();
-			}
+			Show("AsynchronousClient: amy's settings", reply);
+			done.Set();
 		};
 		client.Connect();
 		client.Send(ObsanorPluginPacket.MakeJson_NotificationServiceSettingList("amy", ObsanorPlugin.GameNo));

@@ -106,11 +106,11 @@ public class BaseBitStream
    {
       get
       {
-         // Reads 4 bytes at offset 0, which overlaps the 3-byte header and the first data byte.
-         UInt32 uValue = System.BitConverter.ToUInt32(m_pBuffer, MSG_PACKET_LENGTH_POS);
+         // Reads the 2 length bytes at offset 0 written by RefreshHeader.
+         UInt16 uValue = System.BitConverter.ToUInt16(m_pBuffer, MSG_PACKET_LENGTH_POS);
          if (NetEndian.IsBigEndian)
          {
-            uValue = NetEndian.SwapUInt32(uValue);
+            uValue = NetEndian.SwapUInt16(uValue);
          }
 
          return Convert.ToUInt32(uValue);

@@ -191,9 +191,22 @@ public class BaseSock
       if (m_eConnType == eConnType.DNS)
       {
           IPAddress[] dnsHost = Dns.GetHostAddresses(m_szIP);
-          // Uses the first resolved address; an IPv6 result would not match the InterNetwork
-          // socket.
+          // Prefers the first IPv4 address; otherwise uses the first resolved address with a
+          // socket of its address family.
           hostIP = dnsHost[0];
+          foreach (IPAddress addr in dnsHost)
+          {
+              if (addr.AddressFamily == AddressFamily.InterNetwork)
+              {
+                  hostIP = addr;
+                  break;
+              }
+          }
+          if (hostIP.AddressFamily != sock.AddressFamily)
+          {
+              sock.Close();
+              sock = new Socket(hostIP.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
+          }
       }
       else
       {

@@ -244,7 +244,8 @@ public static void HexEncoding(ref byte[] textBuf, byte[] data, int dataLen)
 		textBuf[i * 2 + 1] = (byte)(res.ToCharArray())[1];
 	}
 
-	textBuf[i*2-1] = 0;
+	if (i * 2 < textBuf.Length)
+		textBuf[i * 2] = 0;
 }
 
 public static void HexDecoding(ref byte[] data, byte[] textBuf, int textLen)

@@ -88,19 +88,20 @@ public class ClientSocket : BaseSock
 	}
 	protected virtual int ResetRecvCallBack(IAsyncResult ar)
 	{
-		return m_hSock.EndReceive(ar);
+		try
+		{
+			return m_hSock.EndReceive(ar);
+		}
+		catch(Exception e)
+		{
+			Debug.Log("ResetRecvCallBack::" + e.ToString());
+			return 0;
+		}
 	}
 	protected virtual void ReceiveCallback(IAsyncResult ar)
 	{
 		// recv size == 0, or the receive failed (socket closed or reset): disconnected.
-		Int32 iRecv = 0;
-		try
-		{
-			iRecv = ResetRecvCallBack(ar);
-		}
-		catch(Exception)
-		{
-		}
+		Int32 iRecv = ResetRecvCallBack(ar);
 		if( 0 == iRecv ) // recvsize가 0이면 연결을 끊는다.
 		{
 			Disconnect();

@@ -73,6 +73,7 @@ public class CommonBase
 
           foreach (FieldInfo fff in fields)
           {
+            if (fff.IsLiteral) continue;
             Read(temp, val, fff);
           }
 
@@ -120,7 +121,7 @@ public class CommonBase
           System.Type tem = subChild.GetType();
           FieldInfo[] fit = tem.GetFields();
           foreach (FieldInfo fff in fit)
-            Read(subChild, val, fff);
+            if (!fff.IsLiteral) Read(subChild, val, fff);
         }
         else
         {
@@ -137,15 +138,17 @@ public class CommonBase
             System.Type ttem = subChild.GetType();
             FieldInfo[] fis = ttem.GetFields();
             foreach (FieldInfo fff in fis)
-              Read(subChild, val, fff);
+              if (!fff.IsLiteral) Read(subChild, val, fff);
           }
         }
       }
       else
       {
         foreach (FieldInfo fff in fi) {
+          if (fff.IsLiteral) continue;
           Read(child, val, fff);
         }
+        f.SetValue(obj, child);
       }
     }
   }
@@ -162,7 +165,7 @@ public class CommonBase
 		f.SetValue(obj, val.ReadUInt());
     else if (type == "short")
 		f.SetValue(obj, val.ReadShort());
-    else if (type == "ushort")
+    else if (type == "ushort" || type == "UInt16")
 		f.SetValue(obj, val.ReadUShort());
     else if( type == "bool" || type == "Boolean" )
 		f.SetValue(obj, (val.ReadInt() == 0)?false:true);
@@ -198,7 +201,7 @@ public class CommonBase
     else if (type == "Int64")
 		f.SetValue(obj, val.ReadInt64());
     else if (type == "UInt64")
-      f.SetValue(obj, val.ReadUInt());
+      f.SetValue(obj, unchecked((ulong)val.ReadInt64()));
     else if (type == "Single")
 		f.SetValue(obj, val.ReadSingle());
     else if (type == "Byte")
@@ -212,6 +215,16 @@ public class CommonBase
     {
       System.Array tem = f.GetValue(obj) as Array;
       f.SetValue(obj, val.ReadChars(tem.Length));
+    }
+    else if (type == "Char[,]")
+    {
+      char[,] charArray = f.GetValue(obj) as char[,];
+      for (int i = 0; i < charArray.GetLength(0); i++)
+      {
+        char[] charTempArray = val.ReadChars(charArray.GetLength(1));
+        for (int j = 0; j < charArray.GetLength(1); j++)
+          charArray[i, j] = charTempArray[j];
+      }
     }
     else if (type == "Enum")
 		f.SetValue(obj, val.ReadInt());

@@ -17,7 +17,9 @@ public class CommonBaseAndroid
     FieldInfo[] fi = t.GetFields();
     foreach (FieldInfo f in fi)
     {
-      // Unlike CommonBase, constants are not skipped here.
+      // Constants are skipped here, as in CommonBase.
+      if (f.IsLiteral)
+        continue;
       Read(this, val, f);
     }
   }
@@ -45,28 +47,36 @@ public class CommonBaseAndroid
       {
         Array childs = f.GetValue(obj) as Array;
         System.Object subChild = null;
-        // Null elements get a fresh instance that is filled but never stored back into the array.
+        // Null elements get a fresh instance that is filled and stored back into the array; null strings are left as they are.
+        int index = -1;
         foreach (var tobj in childs)
         {
+          index++;
           subChild = tobj;
           if (tobj == null)
           {
+            if (childs.GetType().GetElementType() == typeof(string))
+              continue;
             subChild = Activator.CreateInstance(childs.GetType().GetElementType());
           }
           System.Type tem = subChild.GetType();
           FieldInfo[] fit = tem.GetFields();
           foreach (FieldInfo fff in fit)
           {
+            if (fff.IsLiteral) continue;
             Read(subChild, val, fff);
           }
+          childs.SetValue(subChild, index);
         }
       }
       else
       {
         foreach (FieldInfo fff in fi)
         {
+          if (fff.IsLiteral) continue;
           Read(child, val, fff);
         }
+        f.SetValue(obj, child);
       }
     }
   }
@@ -80,7 +90,7 @@ public class CommonBaseAndroid
       f.SetValue(obj, val.Get<int>(f.Name));
     else if (type == "Int32")
       f.SetValue(obj, val.Get<int>(f.Name));
-    else if (type == "uint")
+    else if (type == "uint" || type == "UInt32")
       f.SetValue(obj, val.Get<uint>(f.Name));
     else if (type == "Single")
       f.SetValue(obj, val.Get<float>(f.Name));

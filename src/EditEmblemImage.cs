@@ -200,6 +200,10 @@ public class EditEmblemImage
 				if( curColor.a <= 0.2f )
 					continue;
 
+				// Pixels that fall outside the work texture are not drawn.
+				if( nPutX + x < 0 || nPutX + x >= texBackImage.width || nPutY + y < 0 || nPutY + y >= texBackImage.height )
+					continue;
+
 				// Row-major index of row nPutY + y, column nPutX + x in the work texture.
 				arrEditPixels[texBackImage.width*nPutY + nPutX + (x+texBackImage.width*y)] = curColor;
 			}

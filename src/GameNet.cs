@@ -1515,7 +1515,7 @@ public class GameNet {
 
     public void REQUEST2_TrainingCenter_TrainingMatchDone_Load(int iTeamId) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5908);
+        this._socket.sendBitStream.Add((short)5900);
         this._socket.sendBitStream.Add(iTeamId);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
@@ -1748,7 +1748,7 @@ public class GameNet {
 
     public void REQUEST2_LeagueCenter_UG_PlayerRanking(int iGamesId) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5311);
+        this._socket.sendBitStream.Add((short)5312);
         this._socket.sendBitStream.Add(iGamesId);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
@@ -1828,7 +1828,7 @@ public class GameNet {
 
     public void REQUEST2_LeagueCenter_BettingMatchList(SYSTEMTIME dateMatch) {
         this._socket.sendBitStream.Add((byte)110);
-        this._socket.sendBitStream.Add((short)2104);
+        this._socket.sendBitStream.Add((short)2106);
         // The date is sent with its byte length written before it.
         this._socket.sendBitStream.Add(dateMatch.abyDate.Length);
         this._socket.sendBitStream.Add(dateMatch.abyDate);
@@ -1837,7 +1837,7 @@ public class GameNet {
 
     public void REQUEST2_PacketDispatcher_Main_LeagueServer(byte[] aBuffers) {
         this._socket.sendBitStream.Add((byte)110);
-        this._socket.sendBitStream.Add((short)2104);
+        this._socket.sendBitStream.Add((short)2107);
         this._socket.sendBitStream.Add(aBuffers.Length);
         this._socket.sendBitStream.Add(aBuffers);
         this.Send(this._socket.sendBitStream.GetBytes(), true);

@@ -210,10 +210,13 @@ public class Home_Inventory : BaseScene
 		// 아이템 추가
 		foreach (InvenItemEx item in lstSelectItemType)
 		{
-			// Items with a count of 0 get no grid entry, and the name counter does not advance for
-			// them.
+			// Items with a count of 0 get no grid entry, but the name counter still advances for
+			// them so that names stay list indices.
 			if (item.iItemCount == 0)
+			{
+				nItemCnt++;
 				continue;
+			}
 
 			GameObject go = Instantiate(goResItem) as GameObject;
 			AMisc.SetAttach(gridItems.transform, go.transform, 0f, 1f);
@@ -354,6 +357,14 @@ public class Home_Inventory : BaseScene
         // 0.
         dicInvenData[nShopIdx].Add(Item);
         dicInvenData[0].Add(Item);
+    }
+
+    /// <summary>
+    /// Returns the list key that addItem uses for this shop index.
+    /// </summary>
+    private int getListKey(int nShopIdx)
+    {
+        return (nShopIdx >= 1 && nShopIdx <= 3) ? nShopIdx : 4;
     }
 
 	/// <summary>
@@ -1084,7 +1095,7 @@ public class Home_Inventory : BaseScene
             if (mSelectItem.iItemCount <= 0)
 			{
 				CommonTableData.GameItem itemData = CommonTableData.I.getGameItemData(mSelectItem.iItemId);
-                dicInvenData[itemData.nShopIndex].Remove(mSelectItem);
+                dicInvenData[getListKey(itemData.nShopIndex)].Remove(mSelectItem);
                 dicInvenData[0].Remove(mSelectItem);
                 ShowItemType(m_eItemType);
 			}
@@ -1183,7 +1194,7 @@ public class Home_Inventory : BaseScene
             if (mSelectItem.iItemCount <= 0)
 			{
 				CommonTableData.GameItem itemData = CommonTableData.I.getGameItemData(mSelectItem.iItemId);
-                dicInvenData[itemData.nShopIndex].Remove(mSelectItem);
+                dicInvenData[getListKey(itemData.nShopIndex)].Remove(mSelectItem);
                 dicInvenData[0].Remove(mSelectItem);
                 ShowItemType(m_eItemType);
 			}
@@ -1216,7 +1227,7 @@ public class Home_Inventory : BaseScene
 
 		CommonTableData.GameItem itemData = CommonTableData.I.getGameItemData(mSelectItem.iItemId);
         // The moved item is removed from both lists it was added to.
-        dicInvenData[itemData.nShopIndex].Remove(mSelectItem);
+        dicInvenData[getListKey(itemData.nShopIndex)].Remove(mSelectItem);
         dicInvenData[0].Remove(mSelectItem);
 
 		ItemPopupClose(false);
@@ -1245,7 +1256,7 @@ public class Home_Inventory : BaseScene
 		}
 
 		CommonTableData.GameItem itemData = CommonTableData.I.getGameItemData(mSelectItem.iItemId);
-        dicInvenData[itemData.nShopIndex].Remove(mSelectItem);
+        dicInvenData[getListKey(itemData.nShopIndex)].Remove(mSelectItem);
         dicInvenData[0].Remove(mSelectItem);
 
 		ItemPopupClose(false);

@@ -496,6 +496,7 @@ public class Home_League : BaseScene
 		long lNow = m_dateNow.Ticks;
 		if(lNow > lDeley)
 		{
+			_goRookieLG.SetActive (false);
 			reqAllCityGamesLevel();
 			CancelInvoke("invokeRepeatCreateRookieLeague");
 		}

@@ -73,6 +73,7 @@ public class Home_Tactics : BaseScene
         getOriFmt();
 
         // 팀전술 보이기
+        Tactics_Mgr.I._ShowTab = null;
         OnShowTab(null);
 
         // 라인업 셋팅

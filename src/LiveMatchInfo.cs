@@ -70,10 +70,10 @@ public class LiveMatchInfo : MonoBehaviour
 	private void OnShowGoalInfoList(GameObject goList, GSIM_MOBILE_REPLAY_SCORE_INFO_T GoalInfo, CFCMPlayerInfo Player, bool bAssist = false)
 	{
 		Transform trPlayerName = goList.transform.FindChild("lb_playerName");
-		if (trPlayerName != null)
+		if (trPlayerName != null && Player != null)
 		{
 			// Player comes from getPlayer, which can return null as in SetBroadCast; here it is
-			// used without a check.
+			// checked before use.
 			trPlayerName.GetComponent<UILabel>().text = new string(Player.name);
 		}
 
@@ -85,7 +85,7 @@ public class LiveMatchInfo : MonoBehaviour
 			trPlayerName.GetComponent<UILabel>().text = string.Format("{0}'{1}", GoalInfo.iMin, GoalInfo.iSec);
 		}
 		trPlayerName = goList.transform.FindChild("sprPosition");
-		if (trPlayerName != null)
+		if (trPlayerName != null && Player != null)
 		{
 			trPlayerName.GetComponent<UISprite>().spriteName = UIFcmSmallCard.getSpritePosition((FCMGameCommon.E_PlayerPosAbType)(Player.posBest));
 		}

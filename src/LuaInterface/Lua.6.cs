@@ -168,7 +168,7 @@ namespace LuaInterface
                     if (m_instance is Array && LuaDLL.lua_type(luaState, 3) == LuaTypes.LUA_TNUMBER)
                     {
                         int pos = (int)LuaDLL.lua_tonumber(luaState, 3);
-                        Array arr = (Array)Convert.ChangeType(m_instance, typeof(Array));
+                        Array arr = (Array)(object)m_instance;
                         Object elem = arr.GetValue(pos);
                         return Lua.PutValueFromLuaStack(luaState, elem, m_lua, elem.GetType(), true);
                     }
@@ -191,7 +191,7 @@ namespace LuaInterface
                     if (m_instance is Array && LuaDLL.lua_type(luaState, 3) == LuaTypes.LUA_TNUMBER)
                     {
                         int pos = (int)LuaDLL.lua_tonumber(luaState, 3);
-                        Array arr = (Array)Convert.ChangeType(m_instance, typeof(Array));
+                        Array arr = (Array)(object)m_instance;
 
                         Type elemType = arr.GetValue(pos).GetType();
                         Object elem = Lua.GetValueFromLuaStack(luaState, 3, m_lua, elemType);

@@ -61,7 +61,7 @@ namespace LuaInterface
 			type == typeof(UInt16) || type == typeof(UInt32) || type == typeof(Decimal) ||
 			type == typeof(Double))
 			{
-				return Convert.ChangeType(LuaDLL.lua_tonumber(luaState, index), type);
+				return type == typeof(Char) ? (char)(int)LuaDLL.lua_tonumber(luaState, index) : Convert.ChangeType(LuaDLL.lua_tonumber(luaState, index), type);
 			}
 			else if (type == typeof(Int64))
 			{
@@ -146,6 +146,10 @@ namespace LuaInterface
                 {
                     return Enum.ToObject(type, (int)LuaDLL.lua_tonumber(luaState, index));
                 }
+                else if (type == typeof(Char))
+                {
+                    return (char)(int)LuaDLL.lua_tonumber(luaState, index);
+                }
                 else
                 {
                     return Convert.ChangeType(LuaDLL.lua_tonumber(luaState, index), type);
@@ -217,7 +221,7 @@ namespace LuaInterface
 			type == typeof(UInt16) || type == typeof(UInt32) || type == typeof(Double) ||
 			type == typeof(Decimal))
 			{
-				LuaDLL.lua_pushnumber(luaState, Convert.ToDouble(r));
+				LuaDLL.lua_pushnumber(luaState, type == typeof(Char) ? (double)Convert.ToInt32(r) : Convert.ToDouble(r));
 				return 1;
 			}
 			else if (type == typeof(UInt64) || type == typeof(Int64))
@@ -300,7 +304,7 @@ namespace LuaInterface
 			type == typeof(UInt16) || type == typeof(UInt32) || type == typeof(Double) ||
 			type == typeof(Decimal))
 			{
-				LuaDLL.lua_pushnumber(luaState, Convert.ToDouble(r));
+				LuaDLL.lua_pushnumber(luaState, type == typeof(Char) ? (double)Convert.ToInt32(r) : Convert.ToDouble(r));
 				return 1;
 			}
 			else if ( type == typeof(Int64) || type == typeof(UInt64) )
@@ -816,7 +820,7 @@ namespace LuaInterface
 		{
 			if (!DelLuaTbl(m_luaGlueName))
 			{
-				if (m_luaState == IntPtr.Zero)
+				if (m_luaState != IntPtr.Zero)
 				{
 					LuaDLL.lua_close(m_luaState);
 				}

@@ -95,7 +95,7 @@ public class ObsanorPluginPacket
 				+ "\"GAME_NO\" : " + gameNo + ","
 				+ "\"PUSH_CATEGORY\" : " + "2" + "," // 2: Notification Console
 					+ "\"PUSH_DIVISION\" : " + pushType + "," // 공지(1), 일반(2), 이벤트(3)
-					+ "\"SEND_DATA\" : " + senddata + ","
+					+ "\"SEND_DATA\" : \"" + EscapeJson(senddata) + "\","
 					+ "\"SEQUENCE\" : " + sequenceNo + "}";
 		
 		if (sendencoded.Length % 256 == 0) 

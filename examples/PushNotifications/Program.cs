@@ -18,10 +18,10 @@ public static class Program
 		Show("ben's settings", push.GetNotificationUseList("ben"));
 		Show("ben sets notices off", push.ModifyNotificationUse("ben", 1, ObsanorPluginPacket.NotificationUse.False));
 		Show("ben's settings", push.GetNotificationUseList("ben"));
-		// The message goes into the packet as it is: a JSON value.
-		Show("amy sends ben a notice", push.SendNotificationMessage("amy", "ben", "{\"MSG\" : \"Kick-off at 20:00\"}"));
+		// The message is text; the packet carries it as a JSON string.
+		Show("amy sends ben a notice", push.SendNotificationMessage("amy", "ben", "Kick-off at 20:00"));
 		Show("ben sets notices on", push.ModifyNotificationUse("ben", 1, ObsanorPluginPacket.NotificationUse.True));
-		Show("amy sends ben a notice", push.SendNotificationMessage("amy", "ben", "{\"MSG\" : \"Kick-off at 20:00\"}"));
+		Show("amy sends ben a notice", push.SendNotificationMessage("amy", "ben", "Kick-off at 20:00"));
 		Show("amy unregisters", push.UnRegistNotificationDeviceTokenId("amy"));
 		Show("ben unregisters", push.UnRegistNotificationDeviceTokenId("ben"));
 

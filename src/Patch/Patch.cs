@@ -131,6 +131,7 @@ namespace Patch
 
                     if (bUnpack == false)
                     {
+                        m_patchManager.addPatch(m_fileversion, m_url, m_csProcessCallBack, m_csSaveCallBack, m_csUnpackCallBack);
                         m_patchManager.StopPatch(m_fileversion);
                         bRet = false;
                         m_iErrorFileCurrent++;

@@ -653,13 +653,14 @@ public class PopupManager : MonoBehaviour {
                 GameObject goTargetPopup = EventTweenUIPanelActiveState._ltgoUseBlockPanelObjects[iCountBlockUsePanel - 1];
 
                 // A depth collision with the top panel resets the counter to 0. The loop then
-                // places every listed panel at z = 0.
+                // restacks every listed panel one depth step apart, starting at z = 0.
                 if( goTargetPopup.transform.localPosition.z == goPopup.transform.localPosition.z )
                 {
                     iCountBlockUsePanel = 0;
                     foreach( GameObject go in EventTweenUIPanelActiveState._ltgoUseBlockPanelObjects )
                     {
                         go.transform.localPosition = VEC_POPUP_DEPTH_INTERVAL * iCountBlockUsePanel;
+                        iCountBlockUsePanel++;
                    }
                 }
             }

@@ -380,7 +380,7 @@ public class PopupMatchResult : MonoBehaviour
 		tr = goList.transform.FindChild("lb_playerName");
 		if (tr != null)
 		{
-			tr.GetComponent<UILabel>().text = new string(Player.strPlayerName);
+			tr.GetComponent<UILabel>().text = Player != null ? new string(Player.strPlayerName) : "";
 		}
 		
 		tr = goList.transform.FindChild("lb_goalTime");
@@ -391,7 +391,7 @@ public class PopupMatchResult : MonoBehaviour
 		}
 
 		tr = goList.transform.FindChild("sprPosition");
-		if (tr != null)
+		if (tr != null && Player != null)
 		{
 			tr.GetComponent<UISprite>().spriteName = UIFcmSmallCard.getSpritePosition(Player.eStartingBestPosAbType);
 		}

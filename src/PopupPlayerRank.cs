@@ -95,9 +95,9 @@ public class PopupPlayerRank : MonoBehaviour
 			AMisc.ClearTransform(trSmallCard[i]);
 		}
 
-		// The top three get cards, so the list must hold at least three entries and trSmallCard at
+		// The top three get cards (fewer when the list is shorter), so trSmallCard must hold at
 		// least three slots.
-		for (int i = 0; i < 3; i++ )
+		for (int i = 0; i < 3 && i < listRank.Count; i++ )
 		{
 			GameObject goCardTemp = Instantiate(goSmallCard) as GameObject;
 			Transform paTemp = trSmallCard[i];

@@ -84,6 +84,7 @@ public class PopupTrainingSelect : SubMonoBehaviour
 		clearTrainingList();
 		// The list is built 0.2 s later, after the clear.
 		Invoke( "setAbilityTrainingList", 0.2f );
+		m_eTrainingSelect = TrainingSelect._ABILITY;
 
 		_arrcheckTrainingSelect[0].isChecked = true;
 		// eventClickAbility does nothing when the ability tab was already the current selection.

@@ -62,15 +62,21 @@ public class Popup_Alram_Common : MonoBehaviour {
         System.DateTime sdayMatch = sNewGames.timeMatch.GetDateTime();
 
         // The entry goes in front of the first later match so the schedule stays in time order; if
-        // no later match exists, or the list is empty, it is never inserted.
+        // no later match exists, or the list is empty, it is added at the end.
+        bool bInserted = false;
         for (int i = 0; i < GameInfo.Instance.listGameSchedule.Count; ++i)
         {
             CommonUIMain.S_Main_GamesSchedule_V2 stGameSchedule = GameInfo.Instance.listGameSchedule[i];
             if (sdayMatch.Ticks < stGameSchedule.timeMatch.GetDateTime().Ticks)
             {
                 GameInfo.Instance.listGameSchedule.Insert(i, sNewGames);
+                bInserted = true;
                 break;
             }
+        }
+        if (!bInserted)
+        {
+            GameInfo.Instance.listGameSchedule.Add(sNewGames);
         }
     }
 

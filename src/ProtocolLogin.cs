@@ -39,7 +39,7 @@ public class ProtocolLogin : BaseProtocol
 	public const short RESPONSE_WORLD_ENTER			= 2401;		// 월드 진입.
 	public const short RESPONSE_WORLDLIST_REFRESH	= 2402;		// 월드 리스트 새로고침.
 	public const short RESPONSE_GM_LOGIN			= 2403;		// GMTool 로그인.
-	public const short RESPONSE_GM_ID_LIST			= 2304;		// GM 관리자 ID 리스트 요청 응답.
+	public const short RESPONSE_GM_ID_LIST			= 2404;		// GM 관리자 ID 리스트 요청 응답.
 	public const short RESPONSE_GM_ID_SAVE			= 2405;		// GM 관리자ID 저장 결과
 	public const short RESPONSE_GM_ID_DELETE		= 2406;		// GM 관리자ID 삭제 결과 
 	/// <summary>

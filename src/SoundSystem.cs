@@ -226,9 +226,10 @@ using System.Collections.Generic;
 	public void StopSound()
 	{
 		_sourceMusic.Stop();
-		// Removes the component; the next PlaySound call adds a fresh one. Throws if PlaySound
-		// never ran.
+		// Removes the component; the next PlaySound call adds a fresh one. Throws if no music
+		// plays (PlaySound never ran, or the music is already stopped).
 		Destroy( _sourceMusic, _sourceMusic.clip.length );
+		_sourceMusic = null;
 	}
 
 	public static bool Play(string sound) { 

@@ -670,7 +670,7 @@ public class TeamInfoPopupMgr : MonoBehaviour
 	{
 		E_TEAMINFO_SCHEDULE E_SCHEDULE_FilterID = E_TEAMINFO_SCHEDULE._GENERAL;
 		DateTime	dtNow = DateTime.Now;
-		// A preseason response must not clear the buckets. It only adds to the _PRESEASON list, so
+		// A preseason response must not clear the buckets. It only refills the _PRESEASON list, so
 		// the regular schedule loaded earlier stays available.
 		if (meScheduleShow != E_TEAMINFO_SCHEDULE._PRESEASON)
 		{
@@ -680,6 +680,10 @@ public class TeamInfoPopupMgr : MonoBehaviour
 			{
 				dicSchedule[i] = new List<PacketStruct.stCompetitionMatchSchedule>();
 			}
+		}
+		else if (dicSchedule.ContainsKey((int)E_TEAMINFO_SCHEDULE._PRESEASON))
+		{
+			dicSchedule[(int)E_TEAMINFO_SCHEDULE._PRESEASON].Clear();
 		}
 		foreach(PacketStruct.stCompetitionMatchSchedule stSchedule in listSchedule)
 		{

@@ -299,7 +299,7 @@ public class TeamManagementMGR
 		// now, and a state of _CANCEL already on the slot is kept.
 		if(tmEndClient.Year <= 1000)
 		{
-			eState = (trainingList.eTrainingState == UIFcmTrainingGroupList.TrainingState._CANCEL) ? UIFcmTrainingGroupList.TrainingState._CANCEL : UIFcmTrainingGroupList.TrainingState._TRAINING;
+			eState = (trainingList != null && trainingList.eTrainingState == UIFcmTrainingGroupList.TrainingState._CANCEL) ? UIFcmTrainingGroupList.TrainingState._CANCEL : UIFcmTrainingGroupList.TrainingState._TRAINING;
 			
 			tmEndClient = System.DateTime.Now;
 			if (fTrainMinut == 0) {
@@ -316,7 +316,7 @@ public class TeamManagementMGR
 		}
 		else if(tmStartClient.Year == 1)
 		{
-			eState = (trainingList.eTrainingState == UIFcmTrainingGroupList.TrainingState._CANCEL) ? UIFcmTrainingGroupList.TrainingState._CANCEL : UIFcmTrainingGroupList.TrainingState._WAIT;
+			eState = (trainingList != null && trainingList.eTrainingState == UIFcmTrainingGroupList.TrainingState._CANCEL) ? UIFcmTrainingGroupList.TrainingState._CANCEL : UIFcmTrainingGroupList.TrainingState._WAIT;
 		}
 		else
 		{

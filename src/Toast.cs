@@ -19,6 +19,7 @@ public class Toast : MonoBehaviour
     private static	List<string>	m_ltstrMsg			= new List<string>();
     private float					m_fRetainTime		= 0.0f;
     private float					m_fAddTime			= 0.0f;
+    private float					m_fShowTime			= 0.0f;
 
 	public int						_nFontSize			= 16;
 	public int						_nWidthLen			= 10;
@@ -155,7 +156,7 @@ public class Toast : MonoBehaviour
     {
         // Time accumulates per frame until it reaches the retain time; then the toast fades out
         // and the next message can start.
-        if (m_fAddTime >= (m_fRetainTime))
+        if (m_fAddTime >= (m_fShowTime))
         {
             m_fAddTime = 0.0f;
 
@@ -188,7 +189,7 @@ public class Toast : MonoBehaviour
         m_fAddTime = 0.0f;
         // While more messages wait, the current one stays 1 second so the queue drains. Only the
         // last keeps the requested time. Example: three queued at 3s show for 1s, 1s and 3s.
-        m_fRetainTime = m_ltstrMsg.Count == 0 ? m_fRetainTime : 1.0f;
+        m_fShowTime = m_ltstrMsg.Count == 0 ? m_fRetainTime : 1.0f;
 
         m_enumToastState = ToastState._PLAYING;
     }

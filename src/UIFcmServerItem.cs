@@ -33,8 +33,8 @@ public class UIFcmServerItem : UIFcmCityItem
 
 		int nReturnValue = 1;
 
-		// A maximum below 100 makes nCount zero and the following division throws.
-		int nCount = nUserCountMax / 100;
+		// A maximum below 100 would make nCount zero, so it is kept at least 1.
+		int nCount = Mathf.Max(1, nUserCountMax / 100);
 
 		if (nUserCount / nCount <= 0) {
 

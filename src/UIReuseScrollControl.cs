@@ -78,6 +78,7 @@ public class UIReuseScrollControl : MonoBehaviour
 		{
 			// 보여질 예정 데이터가 재사용 아이템보다 적으면
 			m_nReuseItemCount = m_nItemIndexLimit;
+			m_eScrollState = ScrollState._STAY;
 		}
 		else
 		{

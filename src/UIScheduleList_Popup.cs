@@ -82,6 +82,7 @@ public class UIScheduleList_Popup : MonoBehaviour {
 
         btnBroadCast.gameObject.SetActive(false);
         btnDetail.gameObject.SetActive(false);
+        goScore.SetActive(true);
 
         // All state sprites are hidden first so a reused row shows only the current state;
         // sprState needs at least four entries.
@@ -220,9 +221,8 @@ public class UIScheduleList_Popup : MonoBehaviour {
     {
         // 선택하지 않은 체크박스는 선택 처리를 막는다.
         for (int i = 0; i < 3; ++i) {
-            // iTeamFormtNum is 1-based and compared with a 0-based index, so the checked box is
-            // the one after the stored number, and the value 3 matches no box.
-            if (i == ScheduleData.iTeamFormtNum) {
+            // iTeamFormtNum is 1-based, so it is compared with the 0-based index plus one.
+            if (i == ScheduleData.iTeamFormtNum - 1) {
                 _arrFmtNum[i].isChecked = true;
             } else {
                 _arrFmtNum[i].isChecked = false;

@@ -53,15 +53,18 @@ public class UniWebViewEdgeInsets : System.Object
 
 	}
 	/// <summary>
-	/// Dispatches through Equals on the left operand, which must be non-null. A null right operand
+	/// Dispatches through Equals on the left operand when it is non-null; two nulls are equal. A null right operand
 	/// gives false.
 	/// </summary>
 	public static bool operator ==(UniWebViewEdgeInsets inset1, UniWebViewEdgeInsets inset2)
 	{
+		if (object.ReferenceEquals(inset1, null)) {
+			return object.ReferenceEquals(inset2, null);
+		}
 		return inset1.Equals(inset2);
 	}
 	public static bool operator !=(UniWebViewEdgeInsets inset1, UniWebViewEdgeInsets inset2)
 	{
-		return !(inset1.Equals(inset2));
+		return !(inset1 == inset2);
 	}
 }

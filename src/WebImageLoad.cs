@@ -498,16 +498,17 @@ public class WebImageLoad{
     }
 
     private void addImagePool( WebImage webImage ){
-        if( null == m_ltCurImagePool ){
+        List<WebImage> ltImagePool = null;
+        if( false == m_dicImagePool.TryGetValue( m_eWebImageLoadState, out ltImagePool ) || null == ltImagePool ){
             return;
         }
         // Keys are unique per pool; a second add for the same key is ignored.
-        foreach( var image in m_ltCurImagePool ){
+        foreach( var image in ltImagePool ){
             if( image._nKey == webImage._nKey ){
                 return;
             }
         }
-        m_ltCurImagePool.Add( webImage );
+        ltImagePool.Add( webImage );
     }
 
     private static Texture2D getLoadingImage( WebImageLoadState eWebImageLoadState ){

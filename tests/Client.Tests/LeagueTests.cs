@@ -98,15 +98,19 @@ namespace Client.Tests
 		public void SquadPickedForAComingMatchIsKeptAndShownAtTheNextRead()
 		{
 			Home_League league = ToLeague();
-			UIScheduleList_Popup row = Schedule(league).GetChild(0).GetComponent<UIScheduleList_Popup>();
+			Transform grid = Schedule(league);
+			// The tab of the next match's day: once today's match has kicked off, that is tomorrow.
+			Fixture next = m_server.World.Schedule(Alice).First(m => !m.Started);
+			GameObject day = league._goScheduleListSubTap.transform.FindChild("tab_" + ((int)next.Time.DayOfWeek).ToString("00")).gameObject;
+			day.SendMessage("OnClick");
+			UIScheduleList_Popup row = grid.GetChild(0).GetComponent<UIScheduleList_Popup>();
 			row._arrFmtNum[1].gameObject.SendMessage("OnClick");
 			Game.Wait(() => Toast() == CommonTextData.I.getGameText(1077));
 
-			Fixture next = m_server.World.Schedule(Alice).First(m => !m.Started);
 			Assert.Equal(2, next.Formt[next.SideOf(Alice)]);
 			Home_League.reqCompetitionLgMatchSchedule();
-			Transform grid = league._gridLeagueScheduleList.transform;
 			Game.Wait(() => grid.childCount == 1 && grid.GetChild(0) != row.transform);
+			day.SendMessage("OnClick");
 			UICheckbox[] squads = grid.GetChild(0).GetComponent<UIScheduleList_Popup>()._arrFmtNum;
 			Assert.Equal(new[] { false, true, false }, squads.Select(c => c.isChecked));
 		}

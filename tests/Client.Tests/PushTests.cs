@@ -1,3 +1,6 @@
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using Xunit;
 
 namespace Client.Tests
@@ -21,11 +24,32 @@ namespace Client.Tests
 				Assert.Contains("{\"PUSH_DIVISION\":1,\"PUSH_USE\":1},{\"PUSH_DIVISION\":2,\"PUSH_USE\":0}", push.GetNotificationUseList("ben"));
 				Assert.Contains("\"RESULT\":1", push.SendNotificationMessage("amy", "ben", "{\"MSG\" : \"hi\"}"));
 				Assert.Contains("\"RESULT\":0", push.SendNotificationMessage("ben", "amy", "{\"MSG\" : \"hi\"}"));
+				Assert.Contains("\"RESULT\":0", push.SendNotificationMessage("ben", "amy", "Kick-off \"at\" 20:00"));
 			}
 			finally
 			{
 				server.Stop();
 			}
+		}
+
+		// A push service that refuses the connection: Connect returns, and no connection is reported.
+		[Fact]
+		public void RefusedConnectionReturnsWithoutConnecting()
+		{
+			Game.Start();
+			TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
+			closed.Start();
+			IniManager.Instance.SetString("PUSHIP", "127.0.0.1");
+			IniManager.Instance.SetInt("PUSHPORT", ((IPEndPoint)closed.LocalEndpoint).Port);
+			closed.Stop();
+			AsynchronousClient client = new AsynchronousClient();
+			bool connected = false;
+			client._delegateOnConnected = result => connected = true;
+
+			Thread connect = new Thread(client.Connect) { IsBackground = true };
+			connect.Start();
+			Assert.True(connect.Join(5000));
+			Assert.False(connected);
 		}
 	}
 }

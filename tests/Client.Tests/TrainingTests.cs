@@ -115,6 +115,28 @@ namespace Client.Tests
 			Assert.All(players, p => Assert.Equal(FCMGameCommon.E_PlayerState_V2.PLAYER_STATE_NORMAL, p.ePlayerState));
 		}
 
+		// The programme popup opened again after its expert list: the ability programmes, once each.
+		[Fact]
+		public void ProgrammePopupOpenedAgainAfterTheExpertListShowsEachProgrammeOnce()
+		{
+			Enter("_checkTraining");
+			string slot = Slots + "[0]";
+			Game.Wait(() => Text(slot + "/_lbTrainingName") == "Training");
+			GameObject select = Popup(PopupManager.PopupType._TEAM_MANAGEMENT_TRANNING_USE_TRANNING_SELECT);
+			PopupTrainingSelect programmes = select.GetComponent<PopupTrainingSelect>();
+			Click(Find(slot + "/programme"));
+			Game.Until(() => programmes._lbTrainingName.text == "Shooting Drill");
+			Click(programmes._arrcheckTrainingSelect[1].gameObject);
+			Game.Run(0.5f);
+			Click(select.transform.FindChild("btn_Cancel").gameObject);
+			Game.Until(() => !select.activeSelf);
+
+			Click(Find(slot + "/programme"));
+			Game.Run(0.5f);
+			Assert.True(select.activeSelf);
+			Assert.Equal(CommonTableData.I.getAbilityTrainingData().Count, programmes._gridTrainingSelectList.transform.childCount);
+		}
+
 		[Fact]
 		public void SlotItemOpensTheFourthSlotForItsDays()
 		{

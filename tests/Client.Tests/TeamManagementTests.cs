@@ -157,5 +157,18 @@ namespace Client.Tests
 			Assert.Equal(before + "->" + (before + 1) + "[+1]", levelUp._lbStat.text);
 			Assert.False(plus.activeSelf);
 		}
+
+		// A player whose one full experience is in defence: his roster row is marked for a level-up.
+		[Fact]
+		public void PlayerWhoseDefenceExperienceIsFullIsMarkedForALevelUp()
+		{
+			PlayerRecord p = m_team.Players.First(x => x.eBestPosAbType != FCMGameCommon.E_PlayerPosAbType.PLAYER_POS_AB_TYPE_GK && x.iCostLevel < x.iMaxCostLevel);
+			for (int b = 0; b < 24; b += 4)
+				World.Exp(p, b) = 0;
+			World.Exp(p, 4) = World.TargetExp(World.BlockSum(p, 4));
+			EnterTeamManagement();
+			Click(Find("Home_TeamManagement/_checkPlayers"));
+			Assert.True(Row<UIFcmPlayersPlayerList>("Home_TeamManagement/_scTeamManagementPlayers/_grid", p.iPlayerID)._spriteLevelUp.enabled);
+		}
 	}
 }

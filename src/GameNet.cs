@@ -361,7 +361,7 @@ public class GameNet {
         int nPacketType = (int)val.ReadShort();
         // Every type except 5215 and 5244 is logged. 5244 ends here with no callback, and the
         // loading indicator is left as it is.
-        if (nPacketType != 5215) {
+        if (nPacketType != ProtocolGame.RESPONSE2_KeepAlive) {
             if (nPacketType == 5244) {
                 return;
             }
@@ -369,14 +369,14 @@ public class GameNet {
         }
         // 5215 only logs the time and size and returns. No callback runs and the loading indicator
         // is not touched.
-        if (nPacketType == 5215) {
+        if (nPacketType == ProtocolGame.RESPONSE2_KeepAlive) {
             UnityEngine.Debug.Log("KeepAlive " + UnityEngine.Time.time + " size " + val.DataSize);
             return;
         }
         // Packets of type 2209 wrap a sub-packet. First comes an int that is skipped, then a short
         // sub-type, then an int error code. These read with sizes different from the normal path,
         // so they must be handled before the generic result read below.
-        if (nPacketType == 2209) {
+        if (nPacketType == ProtocolClientToLeague.RESPONSE2_PacketDispatcher_Main_LeagueServer) {
             val.ReadInt();
             ProtocolClientToGamePacketDispatcher.PACKETTYPE eProtocolSub = (ProtocolClientToGamePacketDispatcher.PACKETTYPE)((int)val.ReadShort());
             int iErrorCode = (int)val.ReadInt();
@@ -404,7 +404,7 @@ public class GameNet {
         // Packets of type 7600 also wrap a sub-packet, but the first int here is the sub-packet
         // size. They are the reply side of the requests that send type 7500 with
         // m_sendBitStreamSub.
-        if (nPacketType == 7600) {
+        if (nPacketType == ProtocolClientToGamePacketDispatcher.RESPONSE2_PacketDispatcher_Main_GameServer) {
             int iSubSize = (int)val.ReadInt();
             ProtocolClientToGamePacketDispatcher.PACKETTYPE eProtocolSub2 = (ProtocolClientToGamePacketDispatcher.PACKETTYPE)((int)val.ReadShort());
             int iErrorCode2 = (int)val.ReadInt();
@@ -440,58 +440,58 @@ public class GameNet {
         // start reading the stream at the first byte after it.
         int iResult = (int)val.ReadInt();
         switch (nPacketType) {
-        case 5200:
+        case ProtocolGame.RESPONSE2_Init_CheckMyTeamList:
             this.CheckDelegate(this._delegateRESPONSE2_Init_CheckMyTeamList, iResult, val, true);
             break;
-        case 5201:
+        case ProtocolGame.RESPONSE2_Main:
             this.CheckDelegate(this._delegateRESPONSE2_Main, iResult, val, true);
             break;
-        case 5262:
+        case ProtocolGame.RESPONSE2_Main_TeamInfo:
             this.CheckDelegate(this._delegateRESPONSE2_Main_TeamInfo, iResult, val, true);
             break;
-        case 5202:
+        case ProtocolGame.RESPONSE2_TeamCreation_TeamName_Check:
             this.CheckDelegate(this._delegateRESPONSE2_TeamCreation_TeamName_Check, iResult, val, true);
             break;
-        case 5203:
+        case ProtocolGame.RESPONSE2_TeamCreation_LicensePlayerList:
             this.CheckDelegate(this._delegateRESPONSE2_TeamCreation_LicensePlayerList, iResult, val, true);
             break;
-        case 5204:
+        case ProtocolGame.RESPONSE2_TeamCreation_CityList:
             this.CheckDelegate(this._delegateRESPONSE2_TeamCreation_CityList, iResult, val, true);
             break;
-        case 5205:
+        case ProtocolGame.RESPONSE2_TeamCreation_End:
             this.CheckDelegate(this._delegateRESPONSE2_TeamCreation_End, iResult, val, true);
             break;
-        case 5206:
+        case ProtocolGame.RESPONSE2_News_List:
             this.CheckDelegate(this._delegateRESPONSE2_News_List, iResult, val, true);
             break;
-        case 5207:
+        case ProtocolGame.RESPONSE2_News_Delete:
             this.CheckDelegate(this._delegateRESPONSE2_News_Delete, iResult, val, true);
             break;
-        case 5208:
+        case ProtocolGame.RESPONSE2_News_Read:
             this.CheckDelegate(this._delegateRESPONSE2_News_Read, iResult, val, true);
             break;
-        case 5209:
+        case ProtocolGame.RESPONSE2_News_SetListRead:
             this.CheckDelegate(this._delegateRESPONSE2_News_SetListRead, iResult, val, true);
             break;
-        case 5210:
+        case ProtocolGame.RESPONSE2_News_DeleteList:
             this.CheckDelegate(this._delegateRESPONSE2_News_DeleteList, iResult, val, true);
             break;
-        case 5211:
+        case ProtocolGame.RESPONSE2_GetTeamFund:
             this.CheckDelegate(this._delegateRESPONSE2_GetTeamFund, iResult, val, true);
             break;
-        case 5212:
+        case ProtocolGame.RESPONSE2_TodayMissionList:
             this.CheckDelegate(this._delegateRESPONSE2_TodayMissionList, iResult, val, true);
             break;
-        case 5213:
+        case ProtocolGame.RESPONSE2_MissionCheck:
             this.CheckDelegate(this._delegateRESPONSE2_MissionCheck, iResult, val, true);
             break;
-        case 5214:
+        case ProtocolGame.RESPONSE2_MissionReceiveReward:
             this.CheckDelegate(this._delegateRESPONSE2_MissionReceiveReward, iResult, val, true);
             break;
-        case 5216:
+        case ProtocolGame.RESPONSE_DropNotiByGameServer:
             this.CheckDelegate(this._delegateRESPONSE_DropNotiByGameServer, iResult, val, true);
             break;
-        case 5217:
+        case ProtocolGame.RESPONSE2_XTrapAlive:
             this.CheckDelegate(this._delegateRESPONSE2_XTrapAlive, iResult, val, true);
             break;
         // 5218 and 5223 both go to _delegateRESPONSE2_GetServerTime. Whichever handler is
@@ -499,19 +499,19 @@ public class GameNet {
         case 5218:
             this.CheckDelegate(this._delegateRESPONSE2_GetServerTime, iResult, val, true);
             break;
-        case 5219:
+        case ProtocolGame.RESPONSE2_TeamReward_List:
             this.CheckDelegate(this._delegateRESPONSE2_TeamReward_List, iResult, val, true);
             break;
-        case 5220:
+        case ProtocolGame.RESPONSE2_TeamReward_Receive:
             this.CheckDelegate(this._delegateRESPONSE2_TeamReward_Receive, iResult, val, true);
             break;
-        case 5221:
+        case ProtocolGame.RESPONSE2_SystemMessage:
             this.CheckDelegate(this._delegateRESPONSE2_SystemMessage, iResult, val, true);
             break;
-        case 5222:
+        case ProtocolGame.RESPONSE2_SecondPWAuth:
             this.CheckDelegate(this._delegateRESPONSE2_SecondPWAuth, iResult, val, true);
             break;
-        case 5223:
+        case ProtocolGame.RESPONSE2_GetServerTime:
             this.CheckDelegate(this._delegateRESPONSE2_GetServerTime, iResult, val, true);
             break;
         case 5224:
@@ -524,366 +524,366 @@ public class GameNet {
             // registered here must not read from val.
             this.CheckDelegate(this._delegateRESPONSE2_TeamReward_Update, 0, null, true);
             break;
-        case 5226:
+        case ProtocolGame.RESPONSE2_NationCityList:
             this.CheckDelegate(this._delegateRESPONSE2_NationCityList, iResult, val, true);
             break;
-        case 5227:
+        case ProtocolGame.RESPONSE2_TeamReward_List_PCRoom:
             this.CheckDelegate(this._delegateRESPONSE2_TeamReward_List_PCRoom, iResult, val, true);
             break;
         // 2750 sits among the 52xx cases but is the reply type for REQ2_TeamBuildingList, which
         // sends 2700.
-        case 2750:
+        case ProtocolGame.RET2_TeamBuildingList:
             this.CheckDelegate(this._delegateRET2_TeamBuildingList, iResult, val, true);
             break;
-        case 5228:
+        case ProtocolGame.RESPONSE2_CashItemRefundCompleteNoti:
             this.CheckDelegate(this._delegateRESPONSE2_CashItemRefundCompleteNoti, iResult, val, true);
             break;
-        case 5229:
+        case ProtocolGame.RESPONSE2_Event_Attendance_List:
             this.CheckDelegate(this._delegateRESPONSE2_Event_Attendance_List, iResult, val, true);
             break;
-        case 5230:
+        case ProtocolGame.RESPONSE_HBOLoginPCRoomBillUpdate:
             this.CheckDelegate(this._delegateRESPONSE_HBOLoginPCRoomBillUpdate, iResult, val, true);
             break;
-        case 5231:
+        case ProtocolGame.RESPONSE2_Event_Collect_List:
             this.CheckDelegate(this._delegateRESPONSE2_Event_Collect_List, iResult, val, true);
             break;
-        case 5232:
+        case ProtocolGame.RESPONSE2_Event_Collect_Reward_Receive:
             this.CheckDelegate(this._delegateRESPONSE2_Event_Collect_Reward_Receive, iResult, val, true);
             break;
-        case 5235:
+        case ProtocolGame.RET2_TeamTitle_Info:
             this.CheckDelegate(this._delegateRET2_TeamTitle_Info, iResult, val, true);
             break;
-        case 5258:
+        case ProtocolGame.RET2_GoldenballAmount:
             this.CheckDelegate(this._delegateRET2_GoldenballAmount, iResult, val, true);
             break;
-        case 5264:
+        case ProtocolGame.RET2_DailyTeamReward_Receive:
             this.CheckDelegate(this._delegateRET2_DailyTeamReward_Receive, iResult, val, true);
             break;
-        case 5256:
+        case ProtocolGame.RET3_News_List:
             this.CheckDelegate(this._delegateRET3_News_List, iResult, val, true);
             break;
-        case 5263:
+        case ProtocolGame.RET3_News_Read:
             this.CheckDelegate(this._delegateRET3_News_Read, iResult, val, true);
             break;
-        case 5600:
+        case ProtocolTeamManagement.RESPONSE2_TeamManagement:
             this.CheckDelegate(this._delegateRESPONSE2_TeamManagement, iResult, val, true);
             break;
-        case 5601:
+        case ProtocolTeamManagement.RESPONSE2_TeamManagement_TeamInfo_Basic:
             this.CheckDelegate(this._delegateRESPONSE2_TeamManagement_TeamInfo_Basic, iResult, val, true);
             break;
-        case 5602:
+        case ProtocolTeamManagement.RESPONSE2_TeamManagement_TeamInfo_Best11:
             this.CheckDelegate(this._delegateRESPONSE2_TeamManagement_TeamInfo_Best11, iResult, val, true);
             break;
-        case 5603:
+        case ProtocolTeamManagement.RESPONSE2_TeamManagement_TeamInfo_TeamHistory:
             this.CheckDelegate(this._delegateRESPONSE2_TeamManagement_TeamInfo_TeamHistory, iResult, val, true);
             break;
-        case 5604:
+        case ProtocolTeamManagement.RESPONSE2_TeamManagement_TeamManagement_PlayerContractInfo:
             this.CheckDelegate(this._delegateRESPONSE2_TeamManagement_TeamManagement_PlayerContractInfo, iResult, val, true);
             break;
-        case 5605:
+        case ProtocolTeamManagement.RESPONSE2_TeamManagement_UpdateTeamFormation:
             this.CheckDelegate(this._delegateRESPONSE2_TeamManagement_UpdateTeamFormation, iResult, val, true);
             break;
-        case 5606:
+        case ProtocolTeamManagement.RESPONSE2_TeamManagement_PlayerRenewContract:
             this.CheckDelegate(this._delegateRESPONSE2_TeamManagement_PlayerRenewContract, iResult, val, true);
             break;
-        case 5607:
+        case ProtocolTeamManagement.RESPONSE2_TeamManagement_PlayerReamove:
             this.CheckDelegate(this._delegateRESPONSE2_TeamManagement_PlayerReamove, iResult, val, true);
             break;
-        case 5608:
+        case ProtocolTeamManagement.RESPONSE2_TeamManagement_PlayerInfo:
             this.CheckDelegate(this._delegateRESPONSE2_TeamManagement_PlayerInfo, iResult, val, true);
             break;
-        case 5609:
+        case ProtocolTeamManagement.RESPONSE2_TeamManagement_PlayerInfo_Record:
             this.CheckDelegate(this._delegateRESPONSE2_TeamManagement_PlayerInfo_Record, iResult, val, true);
             break;
-        case 5610:
+        case ProtocolTeamManagement.RESPONSE2_TeamManagement_PlayerChangeName:
             this.CheckDelegate(this._delegateRESPONSE2_TeamManagement_PlayerChangeName, iResult, val, true);
             break;
-        case 5611:
+        case ProtocolTeamManagement.RESPONSE2_TeamManagement_PlayerChangeName_Check:
             this.CheckDelegate(this._delegateRESPONSE2_TeamManagement_PlayerChangeName_Check, iResult, val, true);
             break;
-        case 5612:
+        case ProtocolTeamManagement.RESPONSE2_TeamManagement_PlayerInfo_Draft:
             this.CheckDelegate(this._delegateRESPONSE2_TeamManagement_PlayerInfo_Draft, iResult, val, true);
             break;
-        case 5613:
+        case ProtocolTeamManagement.RESPONSE2_TeamManagement_PlayerInfo_Trial:
             this.CheckDelegate(this._delegateRESPONSE2_TeamManagement_PlayerInfo_Trial, iResult, val, true);
             break;
-        case 5614:
+        case ProtocolTeamManagement.RESPONSE2_TeamManagement_PlayerInfo_LicensePlayer:
             this.CheckDelegate(this._delegateRESPONSE2_TeamManagement_PlayerInfo_LicensePlayer, iResult, val, true);
             break;
-        case 5615:
+        case ProtocolTeamManagement.RESPONSE2_PlayerInfo_AbilUp:
             this.CheckDelegate(this._delegateRESPONSE2_PlayerInfo_AbilUp, iResult, val, true);
             break;
-        case 5625:
+        case ProtocolTeamManagement.RESPONSE2_TeamManagement_PlayerInfo_AbilHistory:
             this.CheckDelegate(this._delegateRESPONSE2_TeamManagement_PlayerInfo_AbilHistory, iResult, val, true);
             break;
-        case 5626:
+        case ProtocolTeamManagement.RESPONSE2_TeamManagement_SetAutoSquade:
             this.CheckDelegate(this._delegateRESPONSE2_TeamManagement_SetAutoSquade, iResult, val, true);
             break;
-        case 5627:
+        case ProtocolTeamManagement.RESPONSE2_TeamManagement_PlayerTeamKindSet:
             this.CheckDelegate(this._delegateRESPONSE2_TeamManagement_PlayerTeamKindSet, iResult, val, true);
             break;
-        case 5628:
+        case ProtocolTeamManagement.RESPONSE2_TeamManagement_PlayerInfo_FA:
             this.CheckDelegate(this._delegateRESPONSE2_TeamManagement_PlayerInfo_FA, iResult, val, true);
             break;
-        case 5629:
+        case ProtocolTeamManagement.RESPONSE2_TeamManagement_PlayerList:
             this.CheckDelegate(this._delegateRESPONSE2_TeamManagement_PlayerList, iResult, val, true);
             break;
-        case 5630:
+        case ProtocolTeamManagement.RESPONSE2_TeamManagement_PlayerCombine:
             this.CheckDelegate(this._delegateRESPONSE2_TeamManagement_PlayerCombine, iResult, val, true);
             break;
-        case 5631:
+        case ProtocolTeamManagement.RESPONSE2_TeamManagement_PlayerAgeLockSlot_SetPlayer:
             this.CheckDelegate(this._delegateRESPONSE2_TeamManagement_PlayerAgeLockSlot_SetPlayer, iResult, val, true);
             break;
-        case 5632:
+        case ProtocolTeamManagement.RESPONSE2_TeamManagement_PlayerProtectAbilDeclineSlot_Remove:
             this.CheckDelegate(this._delegateRESPONSE2_TeamManagement_PlayerProtectAbilDeclineSlot_Remove, iResult, val, true);
             break;
-        case 5633:
+        case ProtocolTeamManagement.RESPONSE2_TeamManagement_AutoStartingLineupConfig_Set:
             this.CheckDelegate(this._delegateRESPONSE2_TeamManagement_AutoStartingLineupConfig_Set, iResult, val, true);
             break;
-        case 5634:
+        case ProtocolTeamManagement.RESPONSE2_TeamManagement_TeamFormt_Update:
             this.CheckDelegate(this._delegateRESPONSE2_TeamManagement_TeamFormt_Update, iResult, val, true);
             break;
-        case 5635:
+        case ProtocolTeamManagement.RESPONSE2_TeamManagement_TeamFormt_On:
             this.CheckDelegate(this._delegateRESPONSE2_TeamManagement_TeamFormt_On, iResult, val, true);
             break;
-        case 5636:
+        case ProtocolTeamManagement.RESPONSE2_TeamManagement_TeamFormt_Off:
             this.CheckDelegate(this._delegateRESPONSE2_TeamManagement_TeamFormt_Off, iResult, val, true);
             break;
-        case 5637:
+        case ProtocolTeamManagement.RESPONSE2_TeamManagement_TeamColor_Set:
             this.CheckDelegate(this._delegateRESPONSE2_TeamManagement_TeamColor_Set, iResult, val, true);
             break;
-        case 5638:
+        case ProtocolTeamManagement.RESPONSE2_TeamManagement_PlayerEnchant:
             this.CheckDelegate(this._delegateRESPONSE2_TeamManagement_PlayerEnchant, iResult, val, true);
             break;
-        case 5644:
+        case ProtocolTeamManagement.RESPONSE2_TeamManagement_PlayerReamove_Exp:
             this.CheckDelegate(this._delegateRESPONSE2_TeamManagement_PlayerReamove_Exp, iResult, val, true);
             break;
-        case 5639:
+        case ProtocolTeamManagement.RESPONSE2_TeamManagement_Player_Set_PlayingNationId:
             this.CheckDelegate(this._delegateRESPONSE2_TeamManagement_Player_Set_PlayingNationId, iResult, val, true);
             break;
-        case 5642:
+        case ProtocolTeamManagement.RET2_TeamManagement_ReExperience_Info:
             this.CheckDelegate(this._delegateRET2_TeamManagement_ReExperience_Info, iResult, val, true);
             break;
-        case 5400:
+        case ProtocolLeagueCenter.RESPONSE2_LeagueCenter_SystemGames:
             this.CheckDelegate(this._delegateRESPONSE2_LeagueCenter_SystemGames, iResult, val, true);
             break;
-        case 5417:
+        case ProtocolLeagueCenter.RET3_LeagueCenter_SystemGames:
             this.CheckDelegate(this._delegateRET3_LeagueCenter_SystemGames, iResult, val, true);
             break;
-        case 5401:
+        case ProtocolLeagueCenter.RESPONSE2_LeagueCenter_SystemGames_Best11Players:
             this.CheckDelegate(this._delegateRESPONSE2_LeagueCenter_SystemGames_Best11Players, iResult, val, true);
             break;
-        case 5402:
+        case ProtocolLeagueCenter.RESPONSE2_LeagueCenter_SystemGames_PlayerRanking:
             this.CheckDelegate(this._delegateRESPONSE2_LeagueCenter_SystemGames_PlayerRanking, iResult, val, true);
             break;
-        case 5403:
+        case ProtocolLeagueCenter.RESPONSE2_LeagueCenter_SystemGames_GamesHistory:
             this.CheckDelegate(this._delegateRESPONSE2_LeagueCenter_SystemGames_GamesHistory, iResult, val, true);
             break;
-        case 5404:
+        case ProtocolLeagueCenter.RESPONSE2_LeagueCenter_SystemGames_AllCityGamesLevel:
             this.CheckDelegate(this._delegateRESPONSE2_LeagueCenter_SystemGames_AllCityGamesLevel, iResult, val, true);
             break;
-        case 5405:
+        case ProtocolLeagueCenter.RESPONSE2_LeagueCenter_GamesSchedule:
             this.CheckDelegate(this._delegateRESPONSE2_LeagueCenter_GamesSchedule, iResult, val, true);
             break;
-        case 5406:
+        case ProtocolLeagueCenter.RESPONSE2_LeagueCenter_GamesSchedule_DetailView:
             this.CheckDelegate(this._delegateRESPONSE2_LeagueCenter_GamesSchedule_DetailView, iResult, val, true);
             break;
-        case 5407:
+        case ProtocolLeagueCenter.RESPONSE2_LeagueCenter_FriendlyRankingList:
             this.CheckDelegate(this._delegateRESPONSE2_LeagueCenter_FriendlyRankingList, iResult, val, true);
             break;
-        case 5408:
+        case ProtocolLeagueCenter.RESPONSE2_LeagueCenter_UG_CreateNew:
             this.CheckDelegate(this._delegateRESPONSE2_LeagueCenter_UG_CreateNew, iResult, val, true);
             break;
-        case 5409:
+        case ProtocolLeagueCenter.RESPONSE2_LeagueCenter_UG_Join:
             this.CheckDelegate(this._delegateRESPONSE2_LeagueCenter_UG_Join, iResult, val, true);
             break;
-        case 5410:
+        case ProtocolLeagueCenter.RESPONSE2_LeagueCenter_UG_List:
             this.CheckDelegate(this._delegateRESPONSE2_LeagueCenter_UG_List, iResult, val, true);
             break;
-        case 5411:
+        case ProtocolLeagueCenter.RESPONSE2_LeagueCenter_UG_Info:
             this.CheckDelegate(this._delegateRESPONSE2_LeagueCenter_UG_Info, iResult, val, true);
             break;
-        case 5412:
+        case ProtocolLeagueCenter.RESPONSE2_LeagueCenter_UG_PlayerRanking:
             this.CheckDelegate(this._delegateRESPONSE2_LeagueCenter_UG_PlayerRanking, iResult, val, true);
             break;
-        case 5413:
+        case ProtocolLeagueCenter.RESPONSE2_LeagueCenter_UG_TeamRanking:
             this.CheckDelegate(this._delegateRESPONSE2_LeagueCenter_UG_TeamRanking, iResult, val, true);
             break;
-        case 5414:
+        case ProtocolLeagueCenter.RESPONSE2_LeagueCenter_BettingMatch:
             this.CheckDelegate(this._delegateRESPONSE2_LeagueCenter_BettingMatch, iResult, val, true);
             break;
-        case 5415:
+        case ProtocolLeagueCenter.RESPONSE2_LeagueCenter_GamesSchedule_TeamFormt_Update:
             this.CheckDelegate(this._delegateRESPONSE2_LeagueCenter_GamesSchedule_TeamFormt_Update, iResult, val, true);
             break;
-        case 2200:
+        case ProtocolClientToLeague.RESPONSE_LeagueServer_MatchOnAirInfo:
             this.CheckDelegate(this._delegateRESPONSE_LeagueServer_MatchOnAirInfo, iResult, val, true);
             break;
-        case 2201:
+        case ProtocolClientToLeague.RESPONSE_LeagueServer_MatchEventMessage:
             this.CheckDelegate(this._delegateRESPONSE_LeagueServer_MatchEventMessage, iResult, val, true);
             break;
-        case 2202:
+        case ProtocolClientToLeague.RESPONSE2_LeagueServer_OnAirList:
             this.CheckDelegate(this._delegateRESPONSE2_LeagueServer_OnAirList, iResult, val, true);
             break;
-        case 2203:
+        case ProtocolClientToLeague.RESPONSE2_LeagueServer_PracticeMatch_TeamLoad:
             this.CheckDelegate(this._delegateRESPONSE2_LeagueServer_PracticeMatch_TeamLoad, iResult, val, true);
             break;
-        case 2204:
+        case ProtocolClientToLeague.RESPONSE2_GMLeagueServerKeepAlive:
             this.CheckDelegate(this._delegateRESPONSE2_GMLeagueServerKeepAlive, iResult, val, true);
             break;
-        case 2205:
+        case ProtocolClientToLeague.RESPONSE2_GMLeagueServer_MatchServerList:
             this.CheckDelegate(this._delegateRESPONSE2_GMLeagueServer_MatchServerList, iResult, val, true);
             break;
-        case 2206:
+        case ProtocolClientToLeague.RESPONSE_LeagueServer_PeriodicMatchScoreInfo:
             this.CheckDelegate(this._delegateRESPONSE_LeagueServer_PeriodicMatchScoreInfo, iResult, val, true);
             break;
-        case 2207:
+        case ProtocolClientToLeague.RESPONSE_LeagueServer_ScoreChangeInfo:
             this.CheckDelegate(this._delegateRESPONSE_LeagueServer_ScoreChangeInfo, iResult, val, true);
             break;
-        case 2208:
+        case ProtocolClientToLeague.RESPONSE2_LeagueCenter_BettingMatchList:
             this.CheckDelegate(this._delegateRESPONSE2_LeagueCenter_BettingMatchList, iResult, val, true);
             break;
         case 2210:
             this.CheckDelegate(this._delegateRESPONSE2_PacketDispatcher_Main_LeagueServer, iResult, val, true);
             break;
-        case 6605:
+        case ProtocolGameUFG.RET2_UFG_Ranking:
             this.CheckDelegate(this._delegateRET2_UFG_Ranking, iResult, val, true);
             break;
-        case 6602:
+        case ProtocolGameUFG.RET_UFG_Offer_Step3:
             this.CheckDelegate(this._delegateRET_UFG_Offer_Step3, iResult, val, true);
             break;
-        case 6603:
+        case ProtocolGameUFG.RET2_UFG_OfferAcceptReject:
             this.CheckDelegate(this._delegateRET2_UFG_OfferAcceptReject, iResult, val, true);
             break;
-        case 6400:
+        case ProtocolInventory.RESPONSE2_Inventory_Item_Load:
             this.CheckDelegate(this._delegateRESPONSE2_Inventory_Item_Load, iResult, val, true);
             break;
-        case 6401:
+        case ProtocolInventory.RESPONSE2_Inventory_Item_Delete:
             this.CheckDelegate(this._delegateRESPONSE2_Inventory_Item_Delete, iResult, val, true);
             break;
-        case 6402:
+        case ProtocolInventory.RESPONSE2_Inventory_Item_Use:
             this.CheckDelegate(this._delegateRESPONSE2_Inventory_Item_Use, iResult, val, true);
             break;
-        case 6403:
+        case ProtocolInventory.RESPONSE2_Inventory_Item_Use_TeamUniformChangeCard_0:
             this.CheckDelegate(this._delegateRESPONSE2_Inventory_Item_Use_TeamUniformChangeCard_0, iResult, val, true);
             break;
-        case 6404:
+        case ProtocolInventory.RESPONSE2_ItemPresent_List:
             this.CheckDelegate(this._delegateRESPONSE2_ItemPresent_List, iResult, val, true);
             break;
-        case 6405:
+        case ProtocolInventory.RESPONSE2_ItemPresent_Receive:
             this.CheckDelegate(this._delegateRESPONSE2_ItemPresent_Receive, iResult, val, true);
             break;
-        case 6406:
+        case ProtocolInventory.RESPONSE2_ItemPresent_Delete:
             this.CheckDelegate(this._delegateRESPONSE2_ItemPresent_Delete, iResult, val, true);
             break;
-        case 6407:
+        case ProtocolInventory.RESPONSE2_Item_UsingPeriod:
             this.CheckDelegate(this._delegateRESPONSE2_Item_UsingPeriod, iResult, val, true);
             break;
-        case 6408:
+        case ProtocolInventory.RESPONSE2_PremiumInven_Item_Load:
             this.CheckDelegate(this._delegateRESPONSE2_PremiumInven_Item_Load, iResult, val, true);
             break;
-        case 6409:
+        case ProtocolInventory.RESPONSE2_PremiumInven_Item_MoveToInven:
             this.CheckDelegate(this._delegateRESPONSE2_PremiumInven_Item_MoveToInven, iResult, val, true);
             break;
-        case 6410:
+        case ProtocolInventory.RESPONSE2_PremiumInven_Item_Delete:
             this.CheckDelegate(this._delegateRESPONSE2_PremiumInven_Item_Delete, iResult, val, true);
             break;
-        case 6411:
+        case ProtocolInventory.RESPONSE2_BonusCard_List:
             this.CheckDelegate(this._delegateRESPONSE2_BonusCard_List, iResult, val, true);
             break;
-        case 6412:
+        case ProtocolInventory.RESPONSE2_BonusCard_Delete:
             this.CheckDelegate(this._delegateRESPONSE2_BonusCard_Delete, iResult, val, true);
             break;
-        case 6413:
+        case ProtocolInventory.RESPONSE2_BonusCard_Use:
             this.CheckDelegate(this._delegateRESPONSE2_BonusCard_Use, iResult, val, true);
             break;
-        case 6414:
+        case ProtocolInventory.RESPONSE2_Inventory_Item_UserResell:
             this.CheckDelegate(this._delegateRESPONSE2_Inventory_Item_UserResell, iResult, val, true);
             break;
-        case 6415:
+        case ProtocolInventory.RESPONSE2_ItemPresent_ReceiveAll:
             this.CheckDelegate(this._delegateRESPONSE2_ItemPresent_ReceiveAll, iResult, val, true);
             break;
-        case 6416:
+        case ProtocolInventory.RESPONSE2_Inventory_Item_Use_PlayerCard_Exp:
             this.CheckDelegate(this._delegateRESPONSE2_Inventory_Item_Use_PlayerCard_Exp, iResult, val, true);
             break;
-        case 2600:
+        case ProtocolMatchServer.RESPONSE_MatchServer_StartMatch:
             this.CheckDelegate(this._delegateRESPONSE_MatchServer_StartMatch, iResult, val, true);
             break;
-        case 2601:
+        case ProtocolMatchServer.RESPONSE_MatchServer_FailMatchLiveBroadcast:
             this.CheckDelegate(this._delegateRESPONSE_MatchServer_FailMatchLiveBroadcast, iResult, val, true);
             break;
-        case 2602:
+        case ProtocolMatchServer.RESPONSE_MatchServer_SuccessMatchLiveBroadcast:
             this.CheckDelegate(this._delegateRESPONSE_MatchServer_SuccessMatchLiveBroadcast, iResult, val, true);
             break;
-        case 2603:
+        case ProtocolMatchServer.RESPONSE_MatchServer_MatchLiveBroadcastData:
             this.CheckDelegate(this._delegateRESPONSE_MatchServer_MatchLiveBroadcastData, iResult, val, true);
             break;
-        case 2604:
+        case ProtocolMatchServer.RESPONSE_MatchServer_MatchLiveBroadcastExit:
             this.CheckDelegate(this._delegateRESPONSE_MatchServer_MatchLiveBroadcastExit, iResult, val, true);
             break;
-        case 2605:
+        case ProtocolMatchServer.RESPONSE_MatchServer_MatchTactics:
             this.CheckDelegate(this._delegateRESPONSE_MatchServer_MatchTactics, iResult, val, true);
             break;
-        case 2606:
+        case ProtocolMatchServer.RESPONSE_MatchServer_UpdatePlayerRollList:
             this.CheckDelegate(this._delegateRESPONSE_MatchServer_UpdatePlayerRollList, iResult, val, true);
             break;
-        case 2607:
+        case ProtocolMatchServer.RESPONSE_MatchServer_MatchLiveBroadcastEnd:
             this.CheckDelegate(this._delegateRESPONSE_MatchServer_MatchLiveBroadcastEnd, iResult, val, true);
             break;
-        case 2608:
+        case ProtocolMatchServer.RESPONSE_MatchServer_MatchLiveBroadcastEnd_V2:
             this.CheckDelegate(this._delegateRESPONSE_MatchServer_MatchLiveBroadcastEnd_V2, iResult, val, true);
             break;
-        case 2609:
+        case ProtocolMatchServer.RESPONSE2_GMMatchServerKeepAlive:
             this.CheckDelegate(this._delegateRESPONSE2_GMMatchServerKeepAlive, iResult, val, true);
             break;
-        case 2610:
+        case ProtocolMatchServer.RESPONSE2_MatchServer_InjuryAnnounce:
             this.CheckDelegate(this._delegateRESPONSE2_MatchServer_InjuryAnnounce, iResult, val, true);
             break;
-        case 2611:
+        case ProtocolMatchServer.RESPONSE2_ManagerShoutOrder:
             this.CheckDelegate(this._delegateRESPONSE2_ManagerShoutOrder, iResult, val, true);
             break;
         case 2616:
             this.CheckDelegate(this._delegateRESPONSE_MatchServer_MatchMobileScoreBoardData, iResult, val, true);
             break;
-        case 6000:
+        case PtotocolTraining.RESPONSE2_TrainingCenter_TrainingMatchDone_Load:
             this.CheckDelegate(this._delegateRESPONSE2_TrainingCenter_TrainingMatchDone_Load, iResult, val, true);
             break;
-        case 6001:
+        case PtotocolTraining.RESPONSE2_TrainingCenter_TrainingMatch_Start:
             this.CheckDelegate(this._delegateRESPONSE2_TrainingCenter_TrainingMatch_Start, iResult, val, true);
             break;
-        case 6002:
+        case PtotocolTraining.RESPONSE2_TrainingCenter_TrainingMatch_Finished:
             this.CheckDelegate(this._delegateRESPONSE2_TrainingCenter_TrainingMatch_Finished, iResult, val, true);
             break;
-        case 6003:
+        case PtotocolTraining.RESPONSE2_TrainingCenter_TrainingScheduleLoad:
             this.CheckDelegate(this._delegateRESPONSE2_TrainingCenter_TrainingScheduleLoad, iResult, val, true);
             break;
-        case 6004:
+        case PtotocolTraining.RESPONSE2_TrainingCenter_TrainingUpdate:
             this.CheckDelegate(this._delegateRESPONSE2_TrainingCenter_TrainingUpdate, iResult, val, true);
             break;
-        case 6005:
+        case PtotocolTraining.RESPONSE2_TrainingCenter_TrainingStart:
             this.CheckDelegate(this._delegateRESPONSE2_TrainingCenter_TrainingStart, iResult, val, true);
             break;
-        case 6006:
+        case PtotocolTraining.RESPONSE2_TrainingCenter_TrainingCancel:
             this.CheckDelegate(this._delegateRESPONSE2_TrainingCenter_TrainingCancel, iResult, val, true);
             break;
-        case 6007:
+        case PtotocolTraining.RESPONSE2_TrainingCenter_TrainingFinish:
             this.CheckDelegate(this._delegateRESPONSE2_TrainingCenter_TrainingFinish, iResult, val, true);
             break;
-        case 6008:
+        case PtotocolTraining.RESPONSE2_TrainingMatchTeam_Load:
             this.CheckDelegate(this._delegateRESPONSE2_TrainingMatchTeam_Load, iResult, val, true);
             break;
-        case 6200:
+        case ProtocolShopping.RET2_ShoppingCenter_TeamFund_Load:
             this.CheckDelegate(this._delegateRET2_ShoppingCenter_TeamFund_Load, iResult, val, true);
             break;
-        case 6201:
+        case ProtocolShopping.RET2_ShoppingCenter_Item_Buy:
             this.CheckDelegate(this._delegateRET2_ShoppingCenter_Item_Buy, iResult, val, true);
             break;
-        case 6202:
+        case ProtocolShopping.RET2_ShoppingCenter_GiftRecvTeamSearch:
             this.CheckDelegate(this._delegateRET2_ShoppingCenter_GiftRecvTeamSearch, iResult, val, true);
             break;
-        case 7431:
+        case ProtocolFederation.RET2_Federation_Buff_List:
             this.CheckDelegate(this._delegateRET2_Federation_Buff_List, iResult, val, true);
             break;
-        case 7409:
+        case ProtocolFederation.RET2_Federation_MemberList:
             this.CheckDelegate(this._delegateRET2_Federation_MemberList, iResult, val, true);
             break;
         // For an unknown or unregistered type, only the loading indicator is turned off, so a
@@ -905,7 +905,7 @@ public class GameNet {
             return;
         }
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5000);
+        this._socket.sendBitStream.Add(ProtocolGame.REQUEST2_Init_CheckMyTeamList);
         this._socket.sendBitStream.Add(iIsDevLogin);
         this._socket.sendBitStream.Add(uiloginServerBindX);
         this._socket.sendBitStream.Add(uiloginServerIdentity);
@@ -921,7 +921,7 @@ public class GameNet {
             return;
         }
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5051);
+        this._socket.sendBitStream.Add(ProtocolGame.REQUEST2_Init_CheckMyTeamList_V2);
         this._socket.sendBitStream.Add(iIsDevLogin);
         this._socket.sendBitStream.Add(uiloginServerBindX);
         this._socket.sendBitStream.Add(uiloginServerIdentity);
@@ -961,7 +961,7 @@ public class GameNet {
 
     public void REQUEST2_Main(uint uiINIT_worldId, int iINIT_teamId) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5001);
+        this._socket.sendBitStream.Add(ProtocolGame.REQUEST2_Main);
         this._socket.sendBitStream.Add(uiINIT_worldId);
         this._socket.sendBitStream.Add(iINIT_teamId);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
@@ -969,13 +969,13 @@ public class GameNet {
 
     public void REQUEST2_Main_TeamInfo() {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5056);
+        this._socket.sendBitStream.Add(ProtocolGame.REQUEST2_Main_TeamInfo);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_TeamCreation_TeamName_Check(string strTeamName) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5002);
+        this._socket.sendBitStream.Add(ProtocolGame.REQUEST2_TeamCreation_TeamName_Check);
         this._socket.sendBitStream.AddFCMString(strTeamName);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
@@ -985,7 +985,7 @@ public class GameNet {
             return;
         }
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5003);
+        this._socket.sendBitStream.Add(ProtocolGame.REQUEST2_TeamCreation_LicensePlayerList);
         this._socket.sendBitStream.Add(iNationId);
         this._socket.sendBitStream.Add(iPlayingClubId);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
@@ -993,13 +993,13 @@ public class GameNet {
 
     public void REQUEST2_TeamCreation_NationCityList() {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5004);
+        this._socket.sendBitStream.Add(ProtocolGame.REQUEST2_TeamCreation_NationCityList);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_TeamCreation_End_V2(int iNationId, int iCityId, string strTeamName, int nsqudlength, byte[] abySquadBox, int nbufferlength, byte[] abyFormationBuffer, byte[] abyTeamEmblem, byte[] abyTeamUniform, byte[] abyPreferPlayers) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5050);
+        this._socket.sendBitStream.Add(ProtocolGame.REQUEST2_TeamCreation_End_V2);
         this._socket.sendBitStream.Add(iNationId);
         this._socket.sendBitStream.Add(iCityId);
         this._socket.sendBitStream.AddFCMString(strTeamName);
@@ -1015,20 +1015,20 @@ public class GameNet {
 
     public void REQUEST2_News_List() {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5006);
+        this._socket.sendBitStream.Add(ProtocolGame.REQUEST2_News_List);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQ3_News_List(int inewsId) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5048);
+        this._socket.sendBitStream.Add(ProtocolGame.REQ3_News_List);
         this._socket.sendBitStream.Add(inewsId);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_News_Delete(int inewsId, int inewsMentId) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5007);
+        this._socket.sendBitStream.Add(ProtocolGame.REQUEST2_News_Delete);
         this._socket.sendBitStream.Add(inewsId);
         this._socket.sendBitStream.Add(inewsMentId);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
@@ -1036,7 +1036,7 @@ public class GameNet {
 
     public void REQUEST2_News_Read(int inewsId, int inewsMentId) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5008);
+        this._socket.sendBitStream.Add(ProtocolGame.REQUEST2_News_Read);
         this._socket.sendBitStream.Add(inewsId);
         this._socket.sendBitStream.Add(inewsMentId);
         UnityEngine.Debug.Log(GameInfo.Instance.stInitMyTeam.iTeamId);
@@ -1046,7 +1046,7 @@ public class GameNet {
 
     public void REQ3_News_Read(int inewsId, int inewsMentId) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5057);
+        this._socket.sendBitStream.Add(ProtocolGame.REQ3_News_Read);
         this._socket.sendBitStream.Add(inewsId);
         this._socket.sendBitStream.Add(inewsMentId);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
@@ -1054,7 +1054,7 @@ public class GameNet {
 
     public void REQUEST2_News2_SetListRead(SYSTEMTIME lastNewsTime) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5009);
+        this._socket.sendBitStream.Add(ProtocolGame.REQUEST2_News2_SetListRead);
         // The SYSTEMTIME is sent as the raw bytes from GetBytes(). The field width is whatever
         // that method returns.
         this._socket.sendBitStream.Add(lastNewsTime.GetBytes());
@@ -1063,28 +1063,28 @@ public class GameNet {
 
     public void REQUEST2_News2_DeleteList(SYSTEMTIME lastNewsTime) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5010);
+        this._socket.sendBitStream.Add(ProtocolGame.REQUEST2_News2_DeleteList);
         this._socket.sendBitStream.Add(lastNewsTime.GetBytes());
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_GetTeamFund(int iTeamId) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5011);
+        this._socket.sendBitStream.Add(ProtocolGame.REQUEST2_GetTeamFund);
         this._socket.sendBitStream.Add(iTeamId);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_TodayMissionList(int iTeamId) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5012);
+        this._socket.sendBitStream.Add(ProtocolGame.REQUEST2_TodayMissionList);
         this._socket.sendBitStream.Add(iTeamId);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_MissionCheck(int iTeamId, int imMissionId, int isMissionLv, int idMissionId, int iparam1, int iparam2) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5013);
+        this._socket.sendBitStream.Add(ProtocolGame.REQUEST2_MissionCheck);
         this._socket.sendBitStream.Add(iTeamId);
         this._socket.sendBitStream.Add(imMissionId);
         this._socket.sendBitStream.Add(isMissionLv);
@@ -1096,7 +1096,7 @@ public class GameNet {
 
     public void REQUEST2_MissionReceiveReward(int iTeamId, int imMissionId, int isMissionLv, int idMissionId, int iselectItemId) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5014);
+        this._socket.sendBitStream.Add(ProtocolGame.REQUEST2_MissionReceiveReward);
         this._socket.sendBitStream.Add(iTeamId);
         this._socket.sendBitStream.Add(imMissionId);
         this._socket.sendBitStream.Add(isMissionLv);
@@ -1107,7 +1107,7 @@ public class GameNet {
 
     public void REQUEST2_KeepAlive() {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5015);
+        this._socket.sendBitStream.Add(ProtocolGame.REQUEST2_KeepAlive);
         // The keep-alive does not show the loading indicator, so periodic pings do not block the
         // UI.
         this.Send(this._socket.sendBitStream.GetBytes(), false);
@@ -1115,13 +1115,13 @@ public class GameNet {
 
     public void REQUEST2_XTrapAlive() {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5016);
+        this._socket.sendBitStream.Add(ProtocolGame.REQUEST2_XTrapAlive);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_XTrapAliveResp(int iSize, byte[] aBuffers) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5017);
+        this._socket.sendBitStream.Add(ProtocolGame.REQUEST2_XTrapAliveResp);
         this._socket.sendBitStream.Add(iSize);
         this._socket.sendBitStream.Add(aBuffers);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
@@ -1129,14 +1129,14 @@ public class GameNet {
 
     public void REQUEST2_TeamReward_List(int iTeamId) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5018);
+        this._socket.sendBitStream.Add(ProtocolGame.REQUEST2_TeamReward_List);
         this._socket.sendBitStream.Add(iTeamId);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_TeamReward_Receive(int iTeamId, int iItemSlot) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5019);
+        this._socket.sendBitStream.Add(ProtocolGame.REQUEST2_TeamReward_Receive);
         this._socket.sendBitStream.Add(iTeamId);
         this._socket.sendBitStream.Add(iItemSlot);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
@@ -1144,7 +1144,7 @@ public class GameNet {
 
     public void REQUEST2_SecondPWAuth(string strUserId, int icurRetryCount, string strPW) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5020);
+        this._socket.sendBitStream.Add(ProtocolGame.REQUEST2_SecondPWAuth);
         this._socket.sendBitStream.AddFCMString(strUserId);
         this._socket.sendBitStream.Add(icurRetryCount);
         this._socket.sendBitStream.AddFCMString(strPW);
@@ -1153,19 +1153,19 @@ public class GameNet {
 
     public void REQUEST2_GetServerTime() {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5021);
+        this._socket.sendBitStream.Add(ProtocolGame.REQUEST2_GetServerTime);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_NationCityList() {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5022);
+        this._socket.sendBitStream.Add(ProtocolGame.REQUEST2_NationCityList);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_TeamReward_List_PCRoom(int iTeamId, int iType) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5023);
+        this._socket.sendBitStream.Add(ProtocolGame.REQUEST2_TeamReward_List_PCRoom);
         this._socket.sendBitStream.Add(iTeamId);
         this._socket.sendBitStream.Add(iType);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
@@ -1173,21 +1173,21 @@ public class GameNet {
 
     public void REQUEST2_Event_Attendance_List(int iTeamId) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5024);
+        this._socket.sendBitStream.Add(ProtocolGame.REQUEST2_Event_Attendance_List);
         this._socket.sendBitStream.Add(iTeamId);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_Event_Collect_List(int iTeamId) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5025);
+        this._socket.sendBitStream.Add(ProtocolGame.REQUEST2_Event_Collect_List);
         this._socket.sendBitStream.Add(iTeamId);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_Event_Collect_Reward_Receive(int iTeamId, int iItemId) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5026);
+        this._socket.sendBitStream.Add(ProtocolGame.REQUEST2_Event_Collect_Reward_Receive);
         this._socket.sendBitStream.Add(iTeamId);
         this._socket.sendBitStream.Add(iItemId);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
@@ -1195,40 +1195,40 @@ public class GameNet {
 
     public void REQ2_TeamBuildingList(int iTeamId) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)2700);
+        this._socket.sendBitStream.Add(ProtocolGame.REQ2_TeamBuildingList);
         this._socket.sendBitStream.Add(iTeamId);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQ2_DailyTeamReward_List() {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5058);
+        this._socket.sendBitStream.Add(ProtocolGame.REQ2_DailyTeamReward_List);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQ2_DailyTeamReward_Receive(int iRewardIndex) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5059);
+        this._socket.sendBitStream.Add(ProtocolGame.REQ2_DailyTeamReward_Receive);
         this._socket.sendBitStream.Add(iRewardIndex);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_TeamManagement(int iTeamId) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5500);
+        this._socket.sendBitStream.Add(ProtocolTeamManagement.REQUEST2_TeamManagement);
         this._socket.sendBitStream.Add(iTeamId);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_TEAMINFO(int TeamID) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)7500);
+        this._socket.sendBitStream.Add(ProtocolClientToGamePacketDispatcher.REQUEST2_PacketDispatcher_Main_GameServer);
         // This is the nested layout: a sub-type short and its fields are built in
         // m_sendBitStreamSub. The outer packet then carries the sub-packet size followed by its
         // bytes. DataSize must be written before the bytes, and it must be read before the ReUse
         // below. For example, a short plus one int gives a DataSize of 6 if the BitStream counts
         // raw bytes.
-        this.m_sendBitStreamSub.Add((short)1280);
+        this.m_sendBitStreamSub.Add((short)ProtocolClientToGamePacketDispatcher.PACKETTYPE.EPT_TEAM_REQ_TEAMINFO);
         this.m_sendBitStreamSub.Add(TeamID);
         this._socket.sendBitStream.Add(this.m_sendBitStreamSub.DataSize);
         this._socket.sendBitStream.Add(this.m_sendBitStreamSub.GetBytes());
@@ -1241,28 +1241,28 @@ public class GameNet {
 
     public void REQUEST2_TeamManagement_TeamInfo_Basic(int iTeamId) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5501);
+        this._socket.sendBitStream.Add(ProtocolTeamManagement.REQUEST2_TeamManagement_TeamInfo_Basic);
         this._socket.sendBitStream.Add(iTeamId);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_TeamManagement_TeamInfo_Best11(int iTeamId) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5502);
+        this._socket.sendBitStream.Add(ProtocolTeamManagement.REQUEST2_TeamManagement_TeamInfo_Best11);
         this._socket.sendBitStream.Add(iTeamId);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_TeamManagement_TeamInfo_TeamHistory(int iTeamId) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5503);
+        this._socket.sendBitStream.Add(ProtocolTeamManagement.REQUEST2_TeamManagement_TeamInfo_TeamHistory);
         this._socket.sendBitStream.Add(iTeamId);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_TeamManagement_TeamManagement_PlayerContractInfo(int iPlayerID) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5504);
+        this._socket.sendBitStream.Add(ProtocolTeamManagement.REQUEST2_TeamManagement_TeamManagement_PlayerContractInfo);
         this._socket.sendBitStream.Add(iPlayerID);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
@@ -1270,7 +1270,7 @@ public class GameNet {
     public void REQUEST2_TeamManagement_UpdateTeamFormation(int iTeamId, byte[] abySquadBox, byte[] abyFormationBuffer) {
         UnityEngine.Debug.Log("<<dragon>> °³ÀÎÀüŒúÆÐÅ¶ÀüŒÛ");
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5505);
+        this._socket.sendBitStream.Add(ProtocolTeamManagement.REQUEST2_TeamManagement_UpdateTeamFormation);
         this._socket.sendBitStream.Add(iTeamId);
         this._socket.sendBitStream.Add(abySquadBox);
         this._socket.sendBitStream.Add(abyFormationBuffer);
@@ -1279,14 +1279,14 @@ public class GameNet {
 
     public void REQUEST2_TeamManagement_Player_Set_PlayingNationId(int iPlayerID) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5539);
+        this._socket.sendBitStream.Add(ProtocolTeamManagement.REQUEST2_TeamManagement_Player_Set_PlayingNationId);
         this._socket.sendBitStream.Add(iPlayerID);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_TeamManagement_PlayerRenewContract(int iPlayerID, int icontractDays) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5506);
+        this._socket.sendBitStream.Add(ProtocolTeamManagement.REQUEST2_TeamManagement_PlayerRenewContract);
         this._socket.sendBitStream.Add(iPlayerID);
         this._socket.sendBitStream.Add(icontractDays);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
@@ -1294,7 +1294,7 @@ public class GameNet {
 
     public void REQUEST2_TeamManagement_PlayerReamove(int iTeamId, int iPlayerID, long i64Refund) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5507);
+        this._socket.sendBitStream.Add(ProtocolTeamManagement.REQUEST2_TeamManagement_PlayerReamove);
         this._socket.sendBitStream.Add(iTeamId);
         this._socket.sendBitStream.Add(iPlayerID);
         // The refund is a 64-bit value, 8 bytes, unlike the 4-byte ids before it.
@@ -1304,7 +1304,7 @@ public class GameNet {
 
     public void REQUEST2_TeamManagement_PlayerReamove_Exp(int iTeamId, int iPlayerID) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5545);
+        this._socket.sendBitStream.Add(ProtocolTeamManagement.REQUEST2_TeamManagement_PlayerReamove_Exp);
         this._socket.sendBitStream.Add(iTeamId);
         this._socket.sendBitStream.Add(iPlayerID);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
@@ -1312,21 +1312,21 @@ public class GameNet {
 
     public void REQUEST2_TeamManagement_PlayerInfo(int iPlayerID) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5508);
+        this._socket.sendBitStream.Add(ProtocolTeamManagement.REQUEST2_TeamManagement_PlayerInfo);
         this._socket.sendBitStream.Add(iPlayerID);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_TeamManagement_PlayerInfo_Record(int iPlayerID) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5509);
+        this._socket.sendBitStream.Add(ProtocolTeamManagement.REQUEST2_TeamManagement_PlayerInfo_Record);
         this._socket.sendBitStream.Add(iPlayerID);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_TeamManagement_PlayerChangeName(int iPlayerID, byte[] abyLayerName) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5510);
+        this._socket.sendBitStream.Add(ProtocolTeamManagement.REQUEST2_TeamManagement_PlayerChangeName);
         this._socket.sendBitStream.Add(iPlayerID);
         this._socket.sendBitStream.Add(abyLayerName);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
@@ -1334,7 +1334,7 @@ public class GameNet {
 
     public void REQUEST2_TeamManagement_PlayerChangeName_Check(int iPlayerID, byte[] abyPlayerName) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5511);
+        this._socket.sendBitStream.Add(ProtocolTeamManagement.REQUEST2_TeamManagement_PlayerChangeName_Check);
         this._socket.sendBitStream.Add(iPlayerID);
         this._socket.sendBitStream.Add(abyPlayerName);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
@@ -1342,28 +1342,28 @@ public class GameNet {
 
     public void REQUEST2_TeamManagement_PlayerInfo_Draft(int iPlayerID) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5512);
+        this._socket.sendBitStream.Add(ProtocolTeamManagement.REQUEST2_TeamManagement_PlayerInfo_Draft);
         this._socket.sendBitStream.Add(iPlayerID);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_TeamManagement_PlayerInfo_Trial(int iPlayerID) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5513);
+        this._socket.sendBitStream.Add(ProtocolTeamManagement.REQUEST2_TeamManagement_PlayerInfo_Trial);
         this._socket.sendBitStream.Add(iPlayerID);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_TeamManagement_PlayerInfo_LicensePlayer(int iLicenseID) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5514);
+        this._socket.sendBitStream.Add(ProtocolTeamManagement.REQUEST2_TeamManagement_PlayerInfo_LicensePlayer);
         this._socket.sendBitStream.Add(iLicenseID);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_PlayerInfo_AbilUp(int iPlayerID, FCMGameCommon.E_PlayerAb_Category_V2 eAbCategory) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5515);
+        this._socket.sendBitStream.Add(ProtocolTeamManagement.REQUEST2_PlayerInfo_AbilUp);
         this._socket.sendBitStream.Add(iPlayerID);
         // The enum is sent as its int value, so changing the enum numbering changes what the
         // server receives.
@@ -1373,14 +1373,14 @@ public class GameNet {
 
     public void REQUEST2_TeamManagement_PlayerInfo_AbilHistory(int iPlayerID) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5525);
+        this._socket.sendBitStream.Add(ProtocolTeamManagement.REQUEST2_TeamManagement_PlayerInfo_AbilHistory);
         this._socket.sendBitStream.Add(iPlayerID);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_TeamManagement_SetAutoSquade(int iTeamId, bool bOn) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5526);
+        this._socket.sendBitStream.Add(ProtocolTeamManagement.REQUEST2_TeamManagement_SetAutoSquade);
         this._socket.sendBitStream.Add(iTeamId);
         this._socket.sendBitStream.Add(bOn);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
@@ -1388,7 +1388,7 @@ public class GameNet {
 
     public void REQUEST2_TeamManagement_PlayerTeamKindSet(int iteamFormtNum, int iPlayerID, int iIteamKind) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5527);
+        this._socket.sendBitStream.Add(ProtocolTeamManagement.REQUEST2_TeamManagement_PlayerTeamKindSet);
         this._socket.sendBitStream.Add(iteamFormtNum);
         this._socket.sendBitStream.Add(iPlayerID);
         this._socket.sendBitStream.Add(iIteamKind);
@@ -1397,20 +1397,20 @@ public class GameNet {
 
     public void REQUEST2_TeamManagement_PlayerInfo_FA(int iPlayerID) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5528);
+        this._socket.sendBitStream.Add(ProtocolTeamManagement.REQUEST2_TeamManagement_PlayerInfo_FA);
         this._socket.sendBitStream.Add(iPlayerID);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_TeamManagement_PlayerList() {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5529);
+        this._socket.sendBitStream.Add(ProtocolTeamManagement.REQUEST2_TeamManagement_PlayerList);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_TeamManagement_PlayerCombine(int iPlayerID_1, int iPlayerID_2, int iPlayerID_3, int iPlayerID_4, int iPlayerID_5) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5530);
+        this._socket.sendBitStream.Add(ProtocolTeamManagement.REQUEST2_TeamManagement_PlayerCombine);
         this._socket.sendBitStream.Add(iPlayerID_1);
         this._socket.sendBitStream.Add(iPlayerID_2);
         this._socket.sendBitStream.Add(iPlayerID_3);
@@ -1421,7 +1421,7 @@ public class GameNet {
 
     public void REQUEST2_TeamManagement_PlayerAgeLockSlot_SetPlayer(int iSlotNum, int iPlayerID) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5531);
+        this._socket.sendBitStream.Add(ProtocolTeamManagement.REQUEST2_TeamManagement_PlayerAgeLockSlot_SetPlayer);
         this._socket.sendBitStream.Add(iSlotNum);
         this._socket.sendBitStream.Add(iPlayerID);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
@@ -1429,14 +1429,14 @@ public class GameNet {
 
     public void REQUEST2_TeamManagement_PlayerProtectAbilDeclineSlot_Remove(int iSlotNum) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5532);
+        this._socket.sendBitStream.Add(ProtocolTeamManagement.REQUEST2_TeamManagement_PlayerProtectAbilDeclineSlot_Remove);
         this._socket.sendBitStream.Add(iSlotNum);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_TeamManagement_AutoStartingLineupConfig_Set(int iteamFormtNum, int iselectInTheWhole1stLineup, int iabilPrio, int iposPrio, int iphyPrio, int icondPrio) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5533);
+        this._socket.sendBitStream.Add(ProtocolTeamManagement.REQUEST2_TeamManagement_AutoStartingLineupConfig_Set);
         this._socket.sendBitStream.Add(iteamFormtNum);
         this._socket.sendBitStream.Add(iselectInTheWhole1stLineup);
         this._socket.sendBitStream.Add(iabilPrio);
@@ -1448,7 +1448,7 @@ public class GameNet {
 
     public void REQUEST2_TeamManagement_TeamFormt_Update(int iteamFormtNum, CommonUITeamanagement.S_TeamManagement_TeamFormt stTeamFormt) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5534);
+        this._socket.sendBitStream.Add(ProtocolTeamManagement.REQUEST2_TeamManagement_TeamFormt_Update);
         this._socket.sendBitStream.Add(iteamFormtNum);
         this._socket.sendBitStream.Add(stTeamFormt.abyFormationTextEncoded);
         // The number of starting player ids sent is the length of the array, and no count is
@@ -1461,21 +1461,21 @@ public class GameNet {
 
     public void REQUEST2_TeamManagement_TeamFormt_On(int iteamFormtNum) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5535);
+        this._socket.sendBitStream.Add(ProtocolTeamManagement.REQUEST2_TeamManagement_TeamFormt_On);
         this._socket.sendBitStream.Add(iteamFormtNum);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_TeamManagement_TeamFormt_Off(int iteamFormtNum) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5536);
+        this._socket.sendBitStream.Add(ProtocolTeamManagement.REQUEST2_TeamManagement_TeamFormt_Off);
         this._socket.sendBitStream.Add(iteamFormtNum);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_TeamManagement_TeamColor_Set(CommonUITeamanagement.S_TeamManagement_TeamColor stTeamColor) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5537);
+        this._socket.sendBitStream.Add(ProtocolTeamManagement.REQUEST2_TeamManagement_TeamColor_Set);
         // The colours are written row by row: [0,0], [0,1], [1,0], [1,1], [2,0], [2,1]. That is
         // six ints in total. nTeamColorID must be at least 3 by 2.
         for (int i = 0; i < 2; i++) {
@@ -1492,7 +1492,7 @@ public class GameNet {
 
     public void REQUEST2_TeamManagement_PlayerEnchant(int iTeamId, int iPlayerId, int iPlayerIdVictim, FCMGameCommon.E_PlayerAbType_V2 att_Category, FCMGameCommon.E_PlayerAbType_V2 tec_Category, FCMGameCommon.E_PlayerAbType_V2 men_Category, FCMGameCommon.E_PlayerAbType_V2 phy_Category, FCMGameCommon.E_PlayerAbType_V2 def_Category, FCMGameCommon.E_PlayerAbType_V2 gk_Categor) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5538);
+        this._socket.sendBitStream.Add(ProtocolTeamManagement.REQUEST2_TeamManagement_PlayerEnchant);
         this._socket.sendBitStream.Add(iTeamId);
         this._socket.sendBitStream.Add(iPlayerId);
         this._socket.sendBitStream.Add(iPlayerIdVictim);
@@ -1508,21 +1508,21 @@ public class GameNet {
 
     public void REQ2_TeamManagement_ReExperience_Info(int nTeamID) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5543);
+        this._socket.sendBitStream.Add(ProtocolTeamManagement.REQ2_TeamManagement_ReExperience_Info);
         this._socket.sendBitStream.Add(nTeamID);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_TrainingCenter_TrainingMatchDone_Load(int iTeamId) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5900);
+        this._socket.sendBitStream.Add(PtotocolTraining.REQUEST2_TrainingCenter_TrainingMatchDone_Load);
         this._socket.sendBitStream.Add(iTeamId);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_TrainingCenter_TrainingMatch_Start(int iTeamId, int iMatchStarLevel, int iMatchNum) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5901);
+        this._socket.sendBitStream.Add(PtotocolTraining.REQUEST2_TrainingCenter_TrainingMatch_Start);
         this._socket.sendBitStream.Add(iTeamId);
         this._socket.sendBitStream.Add(iMatchStarLevel);
         this._socket.sendBitStream.Add(iMatchNum);
@@ -1531,7 +1531,7 @@ public class GameNet {
 
     public void REQUEST2_TrainingCenter_TrainingMatch_Finished(int iTeamId, int iMatchStarLevel, int iMatchNum, int iWin) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5902);
+        this._socket.sendBitStream.Add(PtotocolTraining.REQUEST2_TrainingCenter_TrainingMatch_Finished);
         this._socket.sendBitStream.Add(iTeamId);
         this._socket.sendBitStream.Add(iMatchStarLevel);
         this._socket.sendBitStream.Add(iMatchNum);
@@ -1541,14 +1541,14 @@ public class GameNet {
 
     public void REQUEST2_TrainingCenter_TrainingScheduleLoad(int iTeamId) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5903);
+        this._socket.sendBitStream.Add(PtotocolTraining.REQUEST2_TrainingCenter_TrainingScheduleLoad);
         this._socket.sendBitStream.Add(iTeamId);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_TrainingCenter_TrainingUpdate(int iTeamId, int iTrainingSlotNum, int iTrainingId, int iItemId, int iPlayerCount, int[] aiPlayerList) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5904);
+        this._socket.sendBitStream.Add(PtotocolTraining.REQUEST2_TrainingCenter_TrainingUpdate);
         this._socket.sendBitStream.Add(iTeamId);
         this._socket.sendBitStream.Add(iTrainingSlotNum);
         this._socket.sendBitStream.Add(iTrainingId);
@@ -1565,7 +1565,7 @@ public class GameNet {
 
     public void REQUEST2_TrainingCenter_TrainingStart(int iTeamId, int iTrainingSlotNum) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5905);
+        this._socket.sendBitStream.Add(PtotocolTraining.REQUEST2_TrainingCenter_TrainingStart);
         this._socket.sendBitStream.Add(iTeamId);
         this._socket.sendBitStream.Add(iTrainingSlotNum);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
@@ -1573,7 +1573,7 @@ public class GameNet {
 
     public void REQUEST2_TrainingCenter_TrainingCancel(int iTeamId, int iTrainingSlotNum) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5906);
+        this._socket.sendBitStream.Add(PtotocolTraining.REQUEST2_TrainingCenter_TrainingCancel);
         this._socket.sendBitStream.Add(iTeamId);
         this._socket.sendBitStream.Add(iTrainingSlotNum);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
@@ -1581,7 +1581,7 @@ public class GameNet {
 
     public void REQUEST2_TrainingCenter_TrainingFinish(int iTeamId, int iTrainingSlotNum) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5907);
+        this._socket.sendBitStream.Add(PtotocolTraining.REQUEST2_TrainingCenter_TrainingFinish);
         this._socket.sendBitStream.Add(iTeamId);
         this._socket.sendBitStream.Add(iTrainingSlotNum);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
@@ -1589,14 +1589,14 @@ public class GameNet {
 
     public void REQUEST2_TrainingMatchTeam_Load(int iTeamLevel) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5908);
+        this._socket.sendBitStream.Add(PtotocolTraining.REQUEST2_TrainingMatchTeam_Load);
         this._socket.sendBitStream.Add(iTeamLevel);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_LeagueCenter_SystemGames(int iSearchTeamNameSize, string strSearchTeamName, FCMGameCommon.E_GAMES_TYPE_T enGamesType, int iNationId, int iCityId, int iGamesLevel, int iGamesNode, int iLgToSpecIndex, int iMatchNum) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5300);
+        this._socket.sendBitStream.Add(ProtocolLeagueCenter.REQUEST2_LeagueCenter_SystemGames);
         this._socket.sendBitStream.Add(iSearchTeamNameSize);
         // The name string is written only when the given size is positive. With a size of 0, the
         // next field is the games type directly. The size is taken from the caller and is not
@@ -1616,7 +1616,7 @@ public class GameNet {
 
     public void REQ3_LeagueCenter_SystemGames(int iSearchTeamNameSize, string strSearchTeamName, FCMGameCommon.E_GAMES_TYPE_T enGamesType, int iNationId, int iCityId, int iGamesLevel, int iGamesNode, int iLgToSpecIndex, int iMatchNum) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5317);
+        this._socket.sendBitStream.Add(ProtocolLeagueCenter.REQ3_LeagueCenter_SystemGames);
         this._socket.sendBitStream.Add(iSearchTeamNameSize);
         // This has the same conditional name field as REQUEST2_LeagueCenter_SystemGames, under
         // type 5317.
@@ -1635,7 +1635,7 @@ public class GameNet {
 
     public void REQUEST2_LeagueCenter_SystemGames_Best11Players(FCMGameCommon.E_GAMES_TYPE_T enGamesType, int iNationId, int iCityId, int iGamesLevel, int iGamesNode) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5301);
+        this._socket.sendBitStream.Add(ProtocolLeagueCenter.REQUEST2_LeagueCenter_SystemGames_Best11Players);
         this._socket.sendBitStream.Add((int)enGamesType);
         this._socket.sendBitStream.Add(iNationId);
         this._socket.sendBitStream.Add(iCityId);
@@ -1646,7 +1646,7 @@ public class GameNet {
 
     public void REQUEST2_LeagueCenter_SystemGames_PlayerRanking(FCMGameCommon.E_GAMES_TYPE_T enGamesType, int iNationId, int iCityId, int iGamesLevel, int iGamesNode) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5302);
+        this._socket.sendBitStream.Add(ProtocolLeagueCenter.REQUEST2_LeagueCenter_SystemGames_PlayerRanking);
         this._socket.sendBitStream.Add((int)enGamesType);
         this._socket.sendBitStream.Add(iNationId);
         this._socket.sendBitStream.Add(iCityId);
@@ -1657,7 +1657,7 @@ public class GameNet {
 
     public void REQUEST2_LeagueCenter_SystemGames_GamesHistory(FCMGameCommon.E_GAMES_TYPE_T enGamesType, int iNationId, int iCityId, int iGamesLevel, int iGamesNode) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5303);
+        this._socket.sendBitStream.Add(ProtocolLeagueCenter.REQUEST2_LeagueCenter_SystemGames_GamesHistory);
         this._socket.sendBitStream.Add((int)enGamesType);
         this._socket.sendBitStream.Add(iNationId);
         this._socket.sendBitStream.Add(iCityId);
@@ -1668,14 +1668,14 @@ public class GameNet {
 
     public void REQUEST2_LeagueCenter_SystemGames_AllCityGamesLevel(int iNationId) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5304);
+        this._socket.sendBitStream.Add(ProtocolLeagueCenter.REQUEST2_LeagueCenter_SystemGames_AllCityGamesLevel);
         this._socket.sendBitStream.Add(iNationId);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_LeagueCenter_GamesSchedule(int iTeamId, int iPrevSeasonRecord) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5305);
+        this._socket.sendBitStream.Add(ProtocolLeagueCenter.REQUEST2_LeagueCenter_GamesSchedule);
         this._socket.sendBitStream.Add(iTeamId);
         this._socket.sendBitStream.Add(iPrevSeasonRecord);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
@@ -1683,7 +1683,7 @@ public class GameNet {
 
     public void REQUEST2_LeagueCenter_GamesSchedule_DetailView(int iGamesId, int iScheduleId, int iPrevSeasonRecord) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5306);
+        this._socket.sendBitStream.Add(ProtocolLeagueCenter.REQUEST2_LeagueCenter_GamesSchedule_DetailView);
         this._socket.sendBitStream.Add(iGamesId);
         this._socket.sendBitStream.Add(iScheduleId);
         this._socket.sendBitStream.Add(iPrevSeasonRecord);
@@ -1692,7 +1692,7 @@ public class GameNet {
 
     public void REQUEST2_LeagueCenter_FriendlyRankingList(int iYear, int iMonth) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5307);
+        this._socket.sendBitStream.Add(ProtocolLeagueCenter.REQUEST2_LeagueCenter_FriendlyRankingList);
         this._socket.sendBitStream.Add(iYear);
         this._socket.sendBitStream.Add(iMonth);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
@@ -1700,7 +1700,7 @@ public class GameNet {
 
     public void REQUEST2_LeagueCenter_UG_CreateNew(CommonUILeagueCenter.S_LeagueCenter_UG_CreateNew_V2 stCreateNew) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5308);
+        this._socket.sendBitStream.Add(ProtocolLeagueCenter.REQUEST2_LeagueCenter_UG_CreateNew);
         this._socket.sendBitStream.Add(stCreateNew.iTeamId);
         this._socket.sendBitStream.AddFCMString(stCreateNew.strGamesTitle);
         this._socket.sendBitStream.Add(stCreateNew.iMaxTeamCount);
@@ -1725,20 +1725,20 @@ public class GameNet {
 
     public void REQUEST2_LeagueCenter_UG_Join(int iUgId) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5309);
+        this._socket.sendBitStream.Add(ProtocolLeagueCenter.REQUEST2_LeagueCenter_UG_Join);
         this._socket.sendBitStream.Add(iUgId);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_LeagueCenter_UG_List() {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5310);
+        this._socket.sendBitStream.Add(ProtocolLeagueCenter.REQUEST2_LeagueCenter_UG_List);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_LeagueCenter_UG_Info(int iUgId, int ipwLen, string strPw) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5311);
+        this._socket.sendBitStream.Add(ProtocolLeagueCenter.REQUEST2_LeagueCenter_UG_Info);
         this._socket.sendBitStream.Add(iUgId);
         this._socket.sendBitStream.Add(ipwLen);
         // The password is written with Add, not AddFCMString, after a length the caller supplies.
@@ -1748,14 +1748,14 @@ public class GameNet {
 
     public void REQUEST2_LeagueCenter_UG_PlayerRanking(int iGamesId) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5312);
+        this._socket.sendBitStream.Add(ProtocolLeagueCenter.REQUEST2_LeagueCenter_UG_PlayerRanking);
         this._socket.sendBitStream.Add(iGamesId);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_LeagueCenter_UG_TeamRanking(int iGamesId, int iLgToSpecIndex) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5313);
+        this._socket.sendBitStream.Add(ProtocolLeagueCenter.REQUEST2_LeagueCenter_UG_TeamRanking);
         this._socket.sendBitStream.Add(iGamesId);
         this._socket.sendBitStream.Add(iLgToSpecIndex);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
@@ -1763,7 +1763,7 @@ public class GameNet {
 
     public void REQUEST2_LeagueCenter_BettingMatch(int iGamesId, int iScheduleId, int iMatchStarCount, int iBettingTeamId, int iBettingSeat, int iBettingAmount) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5314);
+        this._socket.sendBitStream.Add(ProtocolLeagueCenter.REQUEST2_LeagueCenter_BettingMatch);
         this._socket.sendBitStream.Add(iGamesId);
         this._socket.sendBitStream.Add(iScheduleId);
         this._socket.sendBitStream.Add(iMatchStarCount);
@@ -1775,7 +1775,7 @@ public class GameNet {
 
     public void REQUEST2_LeagueCenter_GamesSchedule_TeamFormt_Update(CommonUILeagueCenter.S_GamesSchedule_TeamFormtNum_Update stUpdateInfo) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)5315);
+        this._socket.sendBitStream.Add(ProtocolLeagueCenter.REQUEST2_LeagueCenter_GamesSchedule_TeamFormt_Update);
         // This always writes exactly 10 entries of three ints each, so 30 ints in all. sched must
         // hold at least 10 elements, or the loop throws.
         for (int i = 0; i < 10; i++) {
@@ -1788,47 +1788,47 @@ public class GameNet {
 
     public void REQUEST_LeagueServer_MatchOnAirInfo(int iTeamId) {
         this._socket.sendBitStream.Add((byte)110);
-        this._socket.sendBitStream.Add((short)2100);
+        this._socket.sendBitStream.Add(ProtocolClientToLeague.REQUEST_LeagueServer_MatchOnAirInfo);
         this._socket.sendBitStream.Add(iTeamId);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_LeagueServer_OnAirList(int iTeamId) {
         this._socket.sendBitStream.Add((byte)110);
-        this._socket.sendBitStream.Add((short)2101);
+        this._socket.sendBitStream.Add(ProtocolClientToLeague.REQUEST2_LeagueServer_OnAirList);
         this._socket.sendBitStream.Add(iTeamId);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_LeagueServer_PracticeMatch_TeamLoad(int iTeamId) {
         this._socket.sendBitStream.Add((byte)110);
-        this._socket.sendBitStream.Add((short)2102);
+        this._socket.sendBitStream.Add(ProtocolClientToLeague.REQUEST2_LeagueServer_PracticeMatch_TeamLoad);
         this._socket.sendBitStream.Add(iTeamId);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST_LeagueServer_MatchOnAirInfo_FriendlyMatch(int iTeamId) {
         this._socket.sendBitStream.Add((byte)110);
-        this._socket.sendBitStream.Add((short)2103);
+        this._socket.sendBitStream.Add(ProtocolClientToLeague.REQUEST_LeagueServer_MatchOnAirInfo_FriendlyMatch);
         this._socket.sendBitStream.Add(iTeamId);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_GMLeagueServerKeepAlive() {
         this._socket.sendBitStream.Add((byte)110);
-        this._socket.sendBitStream.Add((short)2104);
+        this._socket.sendBitStream.Add(ProtocolClientToLeague.REQUEST2_GMLeagueServerKeepAlive);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_GMLeagueServer_MatchServerList() {
         this._socket.sendBitStream.Add((byte)110);
-        this._socket.sendBitStream.Add((short)2105);
+        this._socket.sendBitStream.Add(ProtocolClientToLeague.REQUEST2_GMLeagueServer_MatchServerList);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_LeagueCenter_BettingMatchList(SYSTEMTIME dateMatch) {
         this._socket.sendBitStream.Add((byte)110);
-        this._socket.sendBitStream.Add((short)2106);
+        this._socket.sendBitStream.Add(ProtocolClientToLeague.REQUEST2_LeagueCenter_BettingMatchList);
         // The date is sent with its byte length written before it.
         this._socket.sendBitStream.Add(dateMatch.abyDate.Length);
         this._socket.sendBitStream.Add(dateMatch.abyDate);
@@ -1837,7 +1837,7 @@ public class GameNet {
 
     public void REQUEST2_PacketDispatcher_Main_LeagueServer(byte[] aBuffers) {
         this._socket.sendBitStream.Add((byte)110);
-        this._socket.sendBitStream.Add((short)2107);
+        this._socket.sendBitStream.Add(ProtocolClientToLeague.REQUEST2_PacketDispatcher_Main_LeagueServer);
         this._socket.sendBitStream.Add(aBuffers.Length);
         this._socket.sendBitStream.Add(aBuffers);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
@@ -1845,7 +1845,7 @@ public class GameNet {
 
     public void REQ2_PacketDispatcher_Main_GameServer(BitStream bitSubStream) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)7500);
+        this._socket.sendBitStream.Add(ProtocolClientToGamePacketDispatcher.REQUEST2_PacketDispatcher_Main_GameServer);
         // The caller builds and owns bitSubStream. It is not reset here, so the caller must clear
         // it before building the next sub-packet.
         this._socket.sendBitStream.Add(bitSubStream.DataSize);
@@ -1855,9 +1855,9 @@ public class GameNet {
 
     public void EPT_TEAM_REQ_GET_OPTION(int nTeamID) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)7500);
+        this._socket.sendBitStream.Add(ProtocolClientToGamePacketDispatcher.REQUEST2_PacketDispatcher_Main_GameServer);
         // The GET_OPTION reply arrives inside a 7600 packet as EPT_TEAM_RET_GET_OPTION.
-        this.m_sendBitStreamSub.Add((short)1282);
+        this.m_sendBitStreamSub.Add((short)ProtocolClientToGamePacketDispatcher.PACKETTYPE.EPT_TEAM_REQ_GET_OPTION);
         this.m_sendBitStreamSub.Add(nTeamID);
         this._socket.sendBitStream.Add(this.m_sendBitStreamSub.DataSize);
         this._socket.sendBitStream.Add(this.m_sendBitStreamSub.GetBytes());
@@ -1867,10 +1867,10 @@ public class GameNet {
 
     public void REQUEST2_COMPETITION_LG_LIST_OF_MATCH(int iGamesId, int iLgToSpecIndex) {
         this._socket.sendBitStream.Add((byte)110);
-        this._socket.sendBitStream.Add((short)2107);
+        this._socket.sendBitStream.Add(ProtocolClientToLeague.REQUEST2_PacketDispatcher_Main_LeagueServer);
         // The sub-type 280 here and 282 below travel inside outer type 2107. The 282 reply comes
         // back inside a 2209 packet in Receive.
-        this.m_sendBitStreamSub.Add((short)280);
+        this.m_sendBitStreamSub.Add((short)ProtocolClientToGamePacketDispatcher.PACKETTYPE.EPT_COMPETITION_REQ_COMPETITION_LG_LIST_OF_MATCH);
         this.m_sendBitStreamSub.Add(iGamesId);
         this.m_sendBitStreamSub.Add(iLgToSpecIndex);
         this._socket.sendBitStream.Add(this.m_sendBitStreamSub.DataSize);
@@ -1881,8 +1881,8 @@ public class GameNet {
 
     public void REQUEST2_COMPETITION_LG_MATCH_SCHEDULE(int iKeyTeam, bool isPrevSeasonRecord) {
         this._socket.sendBitStream.Add((byte)110);
-        this._socket.sendBitStream.Add((short)2107);
-        this.m_sendBitStreamSub.Add((short)282);
+        this._socket.sendBitStream.Add(ProtocolClientToLeague.REQUEST2_PacketDispatcher_Main_LeagueServer);
+        this.m_sendBitStreamSub.Add((short)ProtocolClientToGamePacketDispatcher.PACKETTYPE.EPT_COMPETITION_REQ_COMPETITION_LG_MATCH_SCHEDULE);
         this.m_sendBitStreamSub.Add(iKeyTeam);
         // The bool is sent as a 4-byte int, 1 or 0, not as a bool field.
         this.m_sendBitStreamSub.Add(isPrevSeasonRecord ? 1 : 0);
@@ -1894,14 +1894,14 @@ public class GameNet {
 
     public void REQUEST2_Inventory_Item_Load(int iTeamId) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)6300);
+        this._socket.sendBitStream.Add(ProtocolInventory.REQUEST2_Inventory_Item_Load);
         this._socket.sendBitStream.Add(iTeamId);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_Inventory_Item_Delete(int iTeamId, int iSlotNum, int iItemId) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)6301);
+        this._socket.sendBitStream.Add(ProtocolInventory.REQUEST2_Inventory_Item_Delete);
         this._socket.sendBitStream.Add(iTeamId);
         this._socket.sendBitStream.Add(iSlotNum);
         this._socket.sendBitStream.Add(iItemId);
@@ -1910,7 +1910,7 @@ public class GameNet {
 
     public void REQUEST2_Inventory_Item_Use(int iTeamId, int iSlotNum, int iItemId, FCMGameCommon.E_ItemType_V2 eItemType, object obj = null) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)6302);
+        this._socket.sendBitStream.Add(ProtocolInventory.REQUEST2_Inventory_Item_Use);
         this._socket.sendBitStream.Add(iTeamId);
         this._socket.sendBitStream.Add(iSlotNum);
         this._socket.sendBitStream.Add(iItemId);
@@ -1966,7 +1966,7 @@ public class GameNet {
 
     public void REQUEST2_Inventory_Item_Use_PlayerCard_Exp(int iTeamId, int iSlotNum, int iItemId, FCMGameCommon.E_ItemType_V2 eItemType, object obj = null) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)6316);
+        this._socket.sendBitStream.Add(ProtocolInventory.REQUEST2_Inventory_Item_Use_PlayerCard_Exp);
         this._socket.sendBitStream.Add(iTeamId);
         this._socket.sendBitStream.Add(iSlotNum);
         this._socket.sendBitStream.Add(iItemId);
@@ -1987,13 +1987,13 @@ public class GameNet {
 
     public void REQUEST2_ItemPresent_List() {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)6304);
+        this._socket.sendBitStream.Add(ProtocolInventory.REQUEST2_ItemPresent_List);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_ItemPresent_Receive(int iPresentId, int iItemId, SYSTEMTIME timeRegdate) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)6305);
+        this._socket.sendBitStream.Add(ProtocolInventory.REQUEST2_ItemPresent_Receive);
         this._socket.sendBitStream.Add(iPresentId);
         this._socket.sendBitStream.Add(iItemId);
         this._socket.sendBitStream.Add(timeRegdate.GetBytes());
@@ -2002,13 +2002,13 @@ public class GameNet {
 
     public void REQUEST2_PremiumInven_Item_Load() {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)6308);
+        this._socket.sendBitStream.Add(ProtocolInventory.REQUEST2_PremiumInven_Item_Load);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_PremiumInven_Item_MoveToInven(CommonUIInventory.S_TeamItemPremiumInvenSlot stSlot) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)6309);
+        this._socket.sendBitStream.Add(ProtocolInventory.REQUEST2_PremiumInven_Item_MoveToInven);
         this._socket.sendBitStream.Add(stSlot.timeBuyReq.GetBytes());
         this._socket.sendBitStream.Add(stSlot.iItemId);
         this._socket.sendBitStream.Add(stSlot.iItemCount);
@@ -2018,13 +2018,13 @@ public class GameNet {
 
     public void REQUEST2_BonusCard_List() {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)6311);
+        this._socket.sendBitStream.Add(ProtocolInventory.REQUEST2_BonusCard_List);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQUEST2_BonusCard_Use(int iGamesId, int iScheduleId, int iBonusCardId) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)6313);
+        this._socket.sendBitStream.Add(ProtocolInventory.REQUEST2_BonusCard_Use);
         this._socket.sendBitStream.Add(iGamesId);
         this._socket.sendBitStream.Add(iScheduleId);
         this._socket.sendBitStream.Add(iBonusCardId);
@@ -2033,7 +2033,7 @@ public class GameNet {
 
     public void REQUEST2_Inventory_Item_UserResell(int iTeamId, int iSlotNum, int iItemId, int iResellCount, int iResellPrice) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)6314);
+        this._socket.sendBitStream.Add(ProtocolInventory.REQUEST2_Inventory_Item_UserResell);
         this._socket.sendBitStream.Add(iTeamId);
         this._socket.sendBitStream.Add(iSlotNum);
         this._socket.sendBitStream.Add(iItemId);
@@ -2044,20 +2044,20 @@ public class GameNet {
 
     public void REQ2_ItemPresent_ReceiveAll() {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)6315);
+        this._socket.sendBitStream.Add(ProtocolInventory.REQ2_ItemPresent_ReceiveAll);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQ2_UFG_Ranking(int iSearchRange) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)6504);
+        this._socket.sendBitStream.Add(ProtocolGameUFG.REQ2_UFG_Ranking);
         this._socket.sendBitStream.Add(iSearchRange);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQ3_UFG_Ranking(int iSearchRange, int isBetting) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)6506);
+        this._socket.sendBitStream.Add(ProtocolGameUFG.REQ3_UFG_Ranking);
         this._socket.sendBitStream.Add(iSearchRange);
         this._socket.sendBitStream.Add(isBetting);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
@@ -2065,7 +2065,7 @@ public class GameNet {
 
     public void REQ2_UFG_OfferAcceptReject(int iReply, int iOfferTeamID, SYSTEMTIME sMatchTime, long lBettingMoneyAmount) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)6502);
+        this._socket.sendBitStream.Add(ProtocolGameUFG.REQ2_UFG_OfferAcceptReject);
         this._socket.sendBitStream.Add(iReply);
         this._socket.sendBitStream.Add(iOfferTeamID);
         this._socket.sendBitStream.Add(sMatchTime.GetBytes());
@@ -2077,7 +2077,7 @@ public class GameNet {
 
     public void REQ2_ShoppingCenter_Item_Buy(int iTeamID, int iItemID, string strItemName, int iItemUnitPrice, int iBuyCount, int iMoneyType, int iGift, int iGiftRecvTeamID, string strGiftMsg) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)6102);
+        this._socket.sendBitStream.Add(ProtocolShopping.REQ2_ShoppingCenter_Item_Buy);
         this._socket.sendBitStream.Add(iTeamID);
         this._socket.sendBitStream.Add(iItemID);
         this._socket.sendBitStream.AddFCMString(strItemName);
@@ -2092,14 +2092,14 @@ public class GameNet {
 
     public void REQ2_ShoppingCenter_GiftRecvTeamSearch(string strTeamSearch) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)6103);
+        this._socket.sendBitStream.Add(ProtocolShopping.REQ2_ShoppingCenter_GiftRecvTeamSearch);
         this._socket.sendBitStream.AddFCMString(strTeamSearch);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQ2_ShoppingCenter_CashAmount_Load() {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)6101);
+        this._socket.sendBitStream.Add(ProtocolShopping.REQ2_ShoppingCenter_CashAmount_Load);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
@@ -2172,21 +2172,21 @@ public class GameNet {
 
     public void REQ2_Federation_Buff_List(int nFederationID) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)7320);
+        this._socket.sendBitStream.Add(ProtocolFederation.REQ2_Federation_Buff_List);
         this._socket.sendBitStream.Add(nFederationID);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQ2_Federation_MemberList(int nFederationID) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)7309);
+        this._socket.sendBitStream.Add(ProtocolFederation.REQ2_Federation_MemberList);
         this._socket.sendBitStream.Add(nFederationID);
         this.Send(this._socket.sendBitStream.GetBytes(), true);
     }
 
     public void REQ2_Federation_Report_Online(int nTeamID, int nFederationID) {
         this._socket.sendBitStream.Add((byte)120);
-        this._socket.sendBitStream.Add((short)7319);
+        this._socket.sendBitStream.Add(ProtocolFederation.REQ2_Federation_Report_Online);
         this._socket.sendBitStream.Add(nTeamID);
         this._socket.sendBitStream.Add(nFederationID);
         this.Send(this._socket.sendBitStream.GetBytes(), true);

@@ -868,19 +868,19 @@ public class AMisc
 			{
 				case 0:
 					nNowExp = teamPlayerInfo.iAtt_Exp;
-					nTargetExp = (int)0;
+					nTargetExp = 0;
 					break;
                 case 1:
                     nNowExp = teamPlayerInfo.iTec_Exp;
-                    nTargetExp = (int)12;
+                    nTargetExp = 12;
                     break;
                 case 2:
                     nNowExp = teamPlayerInfo.iMen_Exp;
-                    nTargetExp = (int)16;
+                    nTargetExp = 16;
                     break;
                 case 3:
                     nNowExp = teamPlayerInfo.iPhy_Exp;
-                    nTargetExp = (int)8;
+                    nTargetExp = 8;
                     break;
                 case 4:
 
@@ -888,12 +888,12 @@ public class AMisc
                         FCMGameCommon.E_PlayerPosAbType.PLAYER_POS_AB_TYPE_GK)
                     {
                         nNowExp = teamPlayerInfo.iGk_Exp;
-                        nTargetExp = (int)20;
+                        nTargetExp = 20;
                     }
                     else
                     {
                         nNowExp = teamPlayerInfo.iDef_Exp;
-                        nTargetExp = (int)4;
+                        nTargetExp = 4;
                     }
                     break;
             }

@@ -358,7 +358,7 @@ public class GameNet {
     public void Receive(BitStream val) {
         // The leading byte is read only to move past it. Its value is not checked.
         val.ReadByte();
-        int nPacketType = (int)val.ReadShort();
+        int nPacketType = val.ReadShort();
         // Every type except 5215 and 5244 is logged. 5244 ends here with no callback, and the
         // loading indicator is left as it is.
         if (nPacketType != ProtocolGame.RESPONSE2_KeepAlive) {
@@ -378,8 +378,8 @@ public class GameNet {
         // so they must be handled before the generic result read below.
         if (nPacketType == ProtocolClientToLeague.RESPONSE2_PacketDispatcher_Main_LeagueServer) {
             val.ReadInt();
-            ProtocolClientToGamePacketDispatcher.PACKETTYPE eProtocolSub = (ProtocolClientToGamePacketDispatcher.PACKETTYPE)((int)val.ReadShort());
-            int iErrorCode = (int)val.ReadInt();
+            ProtocolClientToGamePacketDispatcher.PACKETTYPE eProtocolSub = (ProtocolClientToGamePacketDispatcher.PACKETTYPE)val.ReadShort();
+            int iErrorCode = val.ReadInt();
             UnityEngine.Debug.Log("eProtocolSub " + eProtocolSub + " iErrorCode " + iErrorCode);
             switch (eProtocolSub) {
             case ProtocolClientToGamePacketDispatcher.PACKETTYPE.EPT_COMPETITION_RET_COMPETITION_LG_LIST_OF_MATCH:
@@ -405,9 +405,9 @@ public class GameNet {
         // size. They are the reply side of the requests that send type 7500 with
         // m_sendBitStreamSub.
         if (nPacketType == ProtocolClientToGamePacketDispatcher.RESPONSE2_PacketDispatcher_Main_GameServer) {
-            int iSubSize = (int)val.ReadInt();
-            ProtocolClientToGamePacketDispatcher.PACKETTYPE eProtocolSub2 = (ProtocolClientToGamePacketDispatcher.PACKETTYPE)((int)val.ReadShort());
-            int iErrorCode2 = (int)val.ReadInt();
+            int iSubSize = val.ReadInt();
+            ProtocolClientToGamePacketDispatcher.PACKETTYPE eProtocolSub2 = (ProtocolClientToGamePacketDispatcher.PACKETTYPE)val.ReadShort();
+            int iErrorCode2 = val.ReadInt();
             UnityEngine.Debug.Log(iSubSize + " eProtocolSub " + eProtocolSub2 + " iErrorCode " + iErrorCode2);
             switch (eProtocolSub2) {
             case ProtocolClientToGamePacketDispatcher.PACKETTYPE.EPT_TEAM_RET_TEAMINFO:{
@@ -438,7 +438,7 @@ public class GameNet {
         }
         // The result code is read once here and passed to every handler below as iResult. Handlers
         // start reading the stream at the first byte after it.
-        int iResult = (int)val.ReadInt();
+        int iResult = val.ReadInt();
         switch (nPacketType) {
         case ProtocolGame.RESPONSE2_Init_CheckMyTeamList:
             this.CheckDelegate(this._delegateRESPONSE2_Init_CheckMyTeamList, iResult, val, true);

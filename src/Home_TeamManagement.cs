@@ -686,7 +686,7 @@ public class Home_TeamManagement : BaseScene
 		val.ReadInt();
 		// The second int is a byte length. Dividing it by the struct size gives the record count,
 		// and any remainder is dropped.
-		int	count = (int)val.ReadInt() / AMisc.SizeOf( typeof( CommonUIFederation.S_FederationMemberInfo ) );
+		int	count = val.ReadInt() / AMisc.SizeOf( typeof( CommonUIFederation.S_FederationMemberInfo ) );
 
 		FederationMGR.I.ltFederationMember.Clear();
 
@@ -708,7 +708,7 @@ public class Home_TeamManagement : BaseScene
 		val.ReadInt();
 		// The record count is derived the same way as in the member list: byte length divided by
 		// the record size.
-		int	count	=	(int)val.ReadInt() / AMisc.SizeOf( typeof( CommonUIFederation.S_FederationBuffInfo ) );
+		int	count	=	val.ReadInt() / AMisc.SizeOf( typeof( CommonUIFederation.S_FederationBuffInfo ) );
 
 		FederationMGR.I.ltFederationBuffInfo.Clear();
 

@@ -47,7 +47,8 @@ public class CommonBaseAndroid
       {
         Array childs = f.GetValue(obj) as Array;
         System.Object subChild = null;
-        // Null elements get a fresh instance that is filled and stored back into the array; null strings are left as they are.
+        // Null elements get a fresh instance that is filled and stored back into the array; null
+        // strings are left as they are.
         int index = -1;
         foreach (var tobj in childs)
         {

@@ -53,8 +53,8 @@ public class UniWebViewEdgeInsets : System.Object
 
 	}
 	/// <summary>
-	/// Dispatches through Equals on the left operand when it is non-null; two nulls are equal. A null right operand
-	/// gives false.
+	/// Dispatches through Equals on the left operand when it is non-null; two nulls are equal. A
+	/// null right operand gives false.
 	/// </summary>
 	public static bool operator ==(UniWebViewEdgeInsets inset1, UniWebViewEdgeInsets inset2)
 	{

@@ -43,6 +43,8 @@ public class CommonBase
   }
 
   private void Read(System.Object obj, BitStream val, FieldInfo f) {
+    // Constants carry no data, at any depth.
+    if (f.IsLiteral) return;
     string str = f.FieldType.Name;
     // Enums are matched through their base type name "Enum" and read as a 4-byte int.
     if (IsBaseType(str) || IsBaseType(f.FieldType.BaseType.Name))
@@ -73,7 +75,6 @@ public class CommonBase
 
           foreach (FieldInfo fff in fields)
           {
-            if (fff.IsLiteral) continue;
             Read(temp, val, fff);
           }
 
@@ -121,7 +122,7 @@ public class CommonBase
           System.Type tem = subChild.GetType();
           FieldInfo[] fit = tem.GetFields();
           foreach (FieldInfo fff in fit)
-            if (!fff.IsLiteral) Read(subChild, val, fff);
+            Read(subChild, val, fff);
         }
         else
         {
@@ -138,14 +139,13 @@ public class CommonBase
             System.Type ttem = subChild.GetType();
             FieldInfo[] fis = ttem.GetFields();
             foreach (FieldInfo fff in fis)
-              if (!fff.IsLiteral) Read(subChild, val, fff);
+              Read(subChild, val, fff);
           }
         }
       }
       else
       {
         foreach (FieldInfo fff in fi) {
-          if (fff.IsLiteral) continue;
           Read(child, val, fff);
         }
         f.SetValue(obj, child);

@@ -17,15 +17,15 @@ public class CommonBaseAndroid
     FieldInfo[] fi = t.GetFields();
     foreach (FieldInfo f in fi)
     {
-      // Constants are skipped here, as in CommonBase.
-      if (f.IsLiteral)
-        continue;
       Read(this, val, f);
     }
   }
 
   private void Read(System.Object obj, AndroidJavaObject val, FieldInfo f)
   {
+    // Constants are skipped at any depth, as in CommonBase.
+    if (f.IsLiteral)
+      return;
     string str = f.FieldType.Name;
     if (IsBaseType(str) || IsBaseType(f.FieldType.BaseType.Name))
     {
@@ -64,7 +64,6 @@ public class CommonBaseAndroid
           FieldInfo[] fit = tem.GetFields();
           foreach (FieldInfo fff in fit)
           {
-            if (fff.IsLiteral) continue;
             Read(subChild, val, fff);
           }
           childs.SetValue(subChild, index);
@@ -74,7 +73,6 @@ public class CommonBaseAndroid
       {
         foreach (FieldInfo fff in fi)
         {
-          if (fff.IsLiteral) continue;
           Read(child, val, fff);
         }
         f.SetValue(obj, child);

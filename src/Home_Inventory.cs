@@ -340,27 +340,14 @@ public class Home_Inventory : BaseScene
     /// </summary>
     void addItem(int nShopIdx, InvenItemEx Item)
     {
-        switch (nShopIdx)
-        {
-            case 1:
-                break;
-            case 2:
-                break;
-            case 3:
-                break;
-            default:
-                nShopIdx = 4;
-                break;
-        }
-
         // Because the object is shared, removal has to happen in both lists: its category and list
         // 0.
-        dicInvenData[nShopIdx].Add(Item);
+        dicInvenData[getListKey(nShopIdx)].Add(Item);
         dicInvenData[0].Add(Item);
     }
 
     /// <summary>
-    /// Returns the list key that addItem uses for this shop index.
+    /// The list an item of this shop index is kept in: 1 to 3 their own, anything else 4.
     /// </summary>
     private int getListKey(int nShopIdx)
     {

@@ -63,8 +63,11 @@ public class SimpleClient
 	{
 		if(m_Socket != null)
 		{
-			m_Socket.Shutdown(SocketShutdown.Both);
-			m_Socket.Disconnect(true);
+			if(m_Socket.Connected)
+			{
+				m_Socket.Shutdown(SocketShutdown.Both);
+				m_Socket.Disconnect(true);
+			}
 			m_Socket.Close();
 			m_Socket = null;
 		}
@@ -102,7 +105,7 @@ public class SimpleClient
 		catch(System.Exception msg)
 		{
 			Debug.Log ("Send Error : " + msg.Message);
-			return msg.Message;
+			return string.Empty;
 		}
 	}
 

@@ -32,7 +32,8 @@ namespace Client.Tests
 			}
 		}
 
-		// A push service that refuses the connection: Connect returns, and no connection is reported.
+		// A push service that refuses the connection: Connect returns, no connection is reported, and the
+		// plug-in's request gives no reply rather than an error's text or an exception.
 		[Fact]
 		public void RefusedConnectionReturnsWithoutConnecting()
 		{
@@ -50,6 +51,7 @@ namespace Client.Tests
 			connect.Start();
 			Assert.True(connect.Join(5000));
 			Assert.False(connected);
+			Assert.Equal("", new ObsanorPlugin().GetNotificationUseList("amy"));
 		}
 	}
 }

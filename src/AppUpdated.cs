@@ -268,6 +268,16 @@ public class AppUpdated
 				}
 			}
 		}
+		else if (int.Parse(strUpdateArray[0]) > int.Parse(strCurArray[0]))
+		{
+			if (eventOverVer != null)
+			{
+				eventOverVer();
+				eventOverVer = null;
+			}
+
+			bResult = true;
+		}
 
 		return bResult;
 	}

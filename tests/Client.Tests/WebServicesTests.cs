@@ -38,10 +38,13 @@ namespace Client.Tests
 			m_server = Game.Server(web);
 		}
 
-		[Fact]
-		public void NewerAppVersionOffersItsLinkAndQuitsInsteadOfPatching()
+		// A newer minor version, and a newer major one, each ask the 1.0.0 client to update.
+		[Theory]
+		[InlineData("1.1.0")]
+		[InlineData("2.0.0")]
+		public void NewerAppVersionOffersItsLinkAndQuitsInsteadOfPatching(string version)
 		{
-			Serve("ANDROID_UPDATED=1\r\nANDROID_VER=1.1.0\r\nANDROID_MESSAGE=Update me\r\nANDROID_DOWNLINK=https://store.example/client\r\n");
+			Serve("ANDROID_UPDATED=1\r\nANDROID_VER=" + version + "\r\nANDROID_MESSAGE=Update me\r\nANDROID_DOWNLINK=https://store.example/client\r\n");
 			Game.Start(1);
 			Game.UseServer(m_server);
 

@@ -1218,7 +1218,8 @@ public class BaseScene : MonoBehaviour
 		AMiscPacket.SetPlayerRecord(ref GameInfo.Instance.stTeamManagementPlayerRecord1, val);
 		AMiscPacket.SetPlayerRecord(ref GameInfo.Instance.stTeamManagementPlayerRecord2, val);
 		
-		for (int i = 0; i < iPacketSize; i++)
+		int iRecordCount = val.ReadInt();
+		for (int i = 0; i < iRecordCount; i++)
 		{
 			CommonUITeamanagement.S_TeamManagement_Player_Record_V2 data = new CommonUITeamanagement.S_TeamManagement_Player_Record_V2();
 
@@ -1843,20 +1844,20 @@ public class BaseScene : MonoBehaviour
 		int iCount = val.ReadInt();
 		for (int i=0; i<iCount; i++)
 		{
-			
-			if (temp.eGamesTypeList[i] == E_GAMES_TYPE_T.GAMES_TYPE_PROLEAGUE ||
-			    temp.eGamesTypeList[i] == E_GAMES_TYPE_T.GAMES_TYPE_AMALEAGUE ||
-			    temp.eGamesTypeList[i] == E_GAMES_TYPE_T.GAMES_TYPE_ROOKIELEAGUE)	//과거 국내 리그 제거
+			E_GAMES_TYPE_T eType = (E_GAMES_TYPE_T)val.ReadInt();	//열린 리그 정보(오픈된 리그만 받음)
+			if (eType == E_GAMES_TYPE_T.GAMES_TYPE_PROLEAGUE ||
+			    eType == E_GAMES_TYPE_T.GAMES_TYPE_AMALEAGUE ||
+			    eType == E_GAMES_TYPE_T.GAMES_TYPE_ROOKIELEAGUE)	//과거 국내 리그 제거
 				continue;
 			
-			if (temp.eGamesTypeList[i] == E_GAMES_TYPE_T.GAMES_TYPE_NATIONALLEAGUE)	//월드 리그  열림 여부 
+			if (eType == E_GAMES_TYPE_T.GAMES_TYPE_NATIONALLEAGUE)	//월드 리그  열림 여부 
 			{
 				blNational=true;
 				Debug.Log ("******************************"+blNational);
 			}
 			else
 			{
-				temp.eGamesTypeList[temp.iGamesTypeCount] = (E_GAMES_TYPE_T)val.ReadInt();	//열린 리그 정보(오픈된 리그만 받음)
+				temp.eGamesTypeList[temp.iGamesTypeCount] = eType;
 				temp.iGamesTypeCount++;
 			}
 		}
@@ -2432,7 +2433,7 @@ public class BaseScene : MonoBehaviour
 
 	public virtual void RET2_TeamTitle_Info(int iResult, BitStream val)
 	{
-		if (iResult == (int)NETWORK_RESULT.SUCCESS)
+		if (iResult != (int)NETWORK_RESULT.SUCCESS)
 			return;
 
 		int iTeamInfoCount = val.ReadInt();
@@ -2446,7 +2447,7 @@ public class BaseScene : MonoBehaviour
 
 	public virtual void RESPONSE2_TeamTitle_Info_LeagueServer(int iResult, BitStream val)
 	{
-		if (iResult == (int)NETWORK_RESULT.SUCCESS)
+		if (iResult != (int)NETWORK_RESULT.SUCCESS)
 			return;
 		
 		int iTeamInfoCount = val.ReadInt();

@@ -46,6 +46,7 @@ public class CommonBaseAndroid
       else if (fi.Count() == 0)
       {
         Array childs = f.GetValue(obj) as Array;
+        AndroidJavaObject[] vals = val.Get<AndroidJavaObject[]>(f.Name);
         System.Object subChild = null;
         // Null elements get a fresh instance that is filled and stored back into the array; null
         // strings are left as they are.
@@ -64,16 +65,17 @@ public class CommonBaseAndroid
           FieldInfo[] fit = tem.GetFields();
           foreach (FieldInfo fff in fit)
           {
-            Read(subChild, val, fff);
+            Read(subChild, vals[index], fff);
           }
           childs.SetValue(subChild, index);
         }
       }
       else
       {
+        AndroidJavaObject childVal = val.Get<AndroidJavaObject>(f.Name);
         foreach (FieldInfo fff in fi)
         {
-          Read(child, val, fff);
+          Read(child, childVal, fff);
         }
         f.SetValue(obj, child);
       }

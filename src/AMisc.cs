@@ -980,7 +980,7 @@ public class AMisc
 
     public static void ImmediateClearTransform(Transform SrcTf)
     {
-        for (int i = 0; i < SrcTf.childCount; i++)
+        for (int i = SrcTf.childCount - 1; i >= 0; i--)
         {
             Transform SrcTf03 = SrcTf.GetChild(i);
             GameObject SrcGo03 = SrcTf03.gameObject;

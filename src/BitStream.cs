@@ -456,12 +456,11 @@ public class BitStream : BaseBitStream
 		string sz;
 		if (NetEndian.IsBigEndian)
 		{
-			Encoding unicode =  new UnicodeEncoding(true, true, true);
-			sz = unicode.GetString(m_pBuffer, m_nSeek, count);
+			sz = NetEndian.SwapInt64(BitConverter.ToInt64(m_pBuffer, m_nSeek)).ToString();
 		}
 		else
 		{
-			sz= GetEncoding().GetString(m_pBuffer, m_nSeek, count);
+			sz= BitConverter.ToInt64(m_pBuffer, m_nSeek).ToString();
 		}
 		m_nSeek += count;
 		return sz;		

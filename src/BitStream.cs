@@ -451,19 +451,7 @@ public class BitStream : BaseBitStream
 	// Int64이 Int32로 캐스팅되어야 하기때문에.. Int64는 String으로 리턴
 	public string ReadInt64Str()
 	{
-		int count = 8;
-		
-		string sz;
-		if (NetEndian.IsBigEndian)
-		{
-			sz = NetEndian.SwapInt64(BitConverter.ToInt64(m_pBuffer, m_nSeek)).ToString();
-		}
-		else
-		{
-			sz= BitConverter.ToInt64(m_pBuffer, m_nSeek).ToString();
-		}
-		m_nSeek += count;
-		return sz;		
+		return ReadInt64().ToString();
 	}
 	public Int64 ReadInt64()
 	{
